@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using ECApi.Base;
+
+namespace ECApi.BillSynchData
+{
+    /// <summary>
+    /// 出库单
+    /// </summary>
+    public class OutStock : IBillSynchData
+    {
+        /// <summary>
+        /// Stock-out bills are passed on with no data.
+        /// </summary>
+        public SynchData GetSynchData(string BillId, Dictionary<string, string> dicWhere = null)
+        {
+            return new SynchData(BillId, null);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using FenroRix.Common;
+using ECApi.Base;
+using ECApi.Pritalia.Entities.Request.StockData;
+using ECApi.Pritalia.Utilities;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+namespace ECApi.Pritalia.Synch
+{
+    /// <summary>
+    /// 店铺采购退货单
+    /// </summary>
+    public class CustPurchaseReturn : ISynch
+    {
+        /// <summary>
+        /// Only upload is handled; asking this sync to download always throws.
+        /// </summary>
+        public SynchResult Download(SynchDownload synchDownload)
+        {
+            throw new NotSupportedException();
+        }
+        public SynchResult Upload(SynchUpload synchRequest)
+        {
+            DataTable dtMain = synchRequest.GetData<DataTable>("MainData"); 
+
+            // Only the customer code and bill source are checked; the warehouse column is passed
+            // empty.
+            string result = BillVerifyHelper.CheckMainInfo(dtMain, "", "gyCustCode", "BillSource");
+            if (!string.IsNullOrWhiteSpace(result))
+            {
+                SynchResult ret1 = new SynchResult();
+                ret1.IsSuccess = false;
+                ret1.errorDesc = result;
+                return ret1;
+            }
+
+            DataTable dtGoods = synchRequest.GetData<DataTable>("GoodsDetailData");
+            ECApiUtils.CheckGoodsInfo(dtGoods);
+
+            DataRow dr = dtMain.Rows[0];
+            var req = new KctzdItem();
+            req.djbh = DataConverter.ToString(dr["CustPurchaseReturnId"]);
+            // The store's customer code is sent as the remote warehouse code.
+            req.ckCode = DataConverter.ToString(dr["gyCustCode"]);
+            req.rq = DateTime.Now;
+            req.zdrq = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            req.zdr = DataConverter.ToString(dr["CreateUserName"]);
+            req.created = DateTime.Now;
+            req.bz = "店铺采购退货推送:";
+            // The keys and values here point the other way from the sibling syncs, which map
+            // SkuCode to sku and Quantity to number.
+            var dic = new Dictionary<string, string>();
+            dic.Add("sku", "SkuCode");
+            dic.Add("number", "Quantity");
+            req.sku = dtGoods.Comrade_ToListObject<KctzdSkuItem>(dic);
+            var requestMain = new KctzdAddRequest();
+            requestMain.kctzdItems = new List<KctzdItem>();
+            // The request always carries exactly one document.
+            requestMain.kctzdItems.Add(req);
+            requestMain.BranchId = synchRequest.BranchId;
+            requestMain.billId = synchRequest.BillId;
+            return RequestUtility.PostGetJson(requestMain);
+        }
+    }
+}

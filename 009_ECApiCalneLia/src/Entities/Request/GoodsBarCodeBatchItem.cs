@@ -1,0 +1,58 @@
+using System;
+using System.Xml.XPath;
+using System.Xml.Schema;
+
+namespace ECApi.CalneLia.Entities.Request
+{
+    /// <summary>
+    /// 含批次商品对象
+    /// </summary>
+    [Serializable]
+    public class GoodsBarCodeBatchItem
+    {
+        /// <summary>
+        /// barCode
+        /// </summary>
+        public String barcode { get; set; }
+        /// <summary>
+        /// 物品编码
+        /// </summary>
+        public String item_code { get; set; }
+        /// <summary>
+        /// 规格编码
+        /// </summary>
+        public String sku_code { get; set; }
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public String qty { get; set; }
+        /// <summary>
+        /// 原价
+        /// </summary>
+        public String originPrice { get; set; }
+        /// <summary>
+        /// 单价
+        /// </summary>
+        public String price { get; set; }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public String note { get; set; }
+        /// <summary>
+        /// 批次编码
+        /// </summary>
+        public String batch_code { get; set; }
+        /// <summary>
+        /// 生产日期
+        /// </summary>
+        public String production_time { get; set; }
+        /// <summary>
+        /// 有效期
+        /// </summary>
+        public String valid_time { get; set; }
+        /// <summary>
+        /// 入库日期
+        /// </summary>
+        public String warehousing_time { get; set; }
+    }
+}

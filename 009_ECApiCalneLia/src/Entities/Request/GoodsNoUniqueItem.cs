@@ -1,0 +1,34 @@
+using System;
+using System.Xml.XPath;
+using System.Xml.Schema;
+
+namespace ECApi.CalneLia.Entities.Request
+{
+    /// <summary>
+    /// 商品对象无唯一码
+    /// </summary>
+    [Serializable]
+    public class GoodsNoUniqueItem
+    {
+        /// <summary>
+        /// 商品编码
+        /// </summary>
+        public String item_code { get; set; }
+        /// <summary>
+        /// 规格编码 无规格传空值
+        /// </summary>
+        public String sku_code { get; set; }
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public String qty { get; set; }
+        /// <summary>
+        /// 价格
+        /// </summary>
+        public String price { get; set; }
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public String note { get; set; }
+    }
+}

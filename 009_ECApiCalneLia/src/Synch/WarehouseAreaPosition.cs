@@ -1,0 +1,107 @@
+using ECApi.Base;
+using System;
+using FenroRix.SqlClient;
+using FenroRix.Common;
+using System.Data;
+using ECApi.CalneLia.Entities;
+using System.Web.UI;
+using ECApi.CalneLia.Entities.Request;
+using ECApi.CalneLia.Utilities;
+using ECApi.CalneLia.Entities.Request.Stock;
+using ECApi.CalneLia.Entities.Request.OMS;
+using Newtonsoft.Json;
+using ECApi.CalneLia.Entities.Response.Trade;
+
+
+namespace ECApi.CalneLia.Synch
+{
+  /// <summary>
+  /// Binds each goods barcode to a shelf location in a warehouse of the cloud service, one request
+  /// per detail row.
+  /// </summary>
+  public  class WarehouseAreaPosition : ISynch
+    {
+        /// <summary>
+        /// 下载
+        /// </summary>
+        /// <param name="synchDownload"></param>
+        /// <returns></returns>
+        public SynchResult Download(SynchDownload synchDownload)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 上载
+        /// </summary>
+        /// <param name="synchRequest"></param>
+        /// <returns></returns>
+        public SynchResult Upload(SynchUpload synchRequest)
+        {
+            // This result is only filled after the loop; a failed main-table check returns a
+            // separate result instead.
+            SynchResult synchResult = new SynchResult();
+            //单据主表信息
+            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+
+            //验证单据主表信息，返回错误信息
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            if (!string.IsNullOrWhiteSpace(checkHandleResult))
+            {
+                SynchResult erroSynchResult = new SynchResult();
+                erroSynchResult.IsSuccess = false;
+                erroSynchResult.errorDesc = checkHandleResult;
+                return erroSynchResult;
+            }
+
+            //单据明细表信息
+            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
+            // Runs before Rows[0] is read, so a bad detail table fails here rather than inside the
+            // loop.
+            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+
+            // Only the first main row is used; every binding goes to that one warehouse.
+            var mainData = wareHouseDT.Rows[0];
+            var gyWarehouseCode = DataConverter.ToString(mainData["gyWareCode"]);//管易仓库编码
+
+            // Holds only the last response: an earlier failed binding is overwritten by a later
+            // success, and with no detail rows the default result (success false) is reported.
+            GyJsonResult gyJsonResult = new GyJsonResult();
+            for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+            {
+                DataRow d = goodsUniqueCodeDT.Rows[i];
+
+                string gyBarCode = DataConverter.ToString(d["GyBarCode"]);
+                string locationCode = DataConverter.ToString(d["PositionCode"]);
+                string barCode = DataConverter.ToString(d["BarCode"]);
+                string goodsNo = DataConverter.ToString(d["GoodsNo"]);
+
+                // A row without a service barcode stops the whole upload with an exception, after
+                // earlier rows were already posted.
+                if (string.IsNullOrWhiteSpace(gyBarCode))
+                    throw new Exception("找不到管易条码信息，货号[" + goodsNo + "]条码[" + barCode + "]!");
+
+                LocationAddRequest locationAddRequest = new LocationAddRequest();
+                locationAddRequest.BillId = synchRequest.BillId;
+                locationAddRequest.warehouse_code = gyWarehouseCode;
+                locationAddRequest.location_code = locationCode;//库位编号
+                locationAddRequest.barcode = gyBarCode;
+                gyJsonResult = RequestUtility.PostGetJson<GyJsonResult>(locationAddRequest);
+            }
+
+            if (gyJsonResult.success)
+            {
+                synchResult.code = gyJsonResult.code;
+                synchResult.IsSuccess = true;
+                synchResult.errorDesc = "操作成功";
+            }
+            else
+            {
+                synchResult.code = gyJsonResult.code;
+                synchResult.IsSuccess = false;
+                synchResult.errorDesc = gyJsonResult.errorDesc;
+            }
+            return synchResult;
+        }
+    }
+}

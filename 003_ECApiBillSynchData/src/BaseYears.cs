@@ -1,7 +1,7 @@
 using ECApi.Base;
 using System.Collections.Generic;
 using System.Text;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using System.Data;
 
 namespace ECApi.BillSynchData

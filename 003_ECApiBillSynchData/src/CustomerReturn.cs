@@ -1,5 +1,5 @@
 using ECApi.Base;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;

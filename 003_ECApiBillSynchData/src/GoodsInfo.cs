@@ -1,5 +1,5 @@
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 using ECApi.Base;
 using System;
 using System.Collections.Generic;

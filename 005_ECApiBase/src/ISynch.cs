@@ -1,4 +1,4 @@
-using FenroRix.Common;
+using ComradeSoft.Common;
 
 namespace ECApi.Base
 {

@@ -1,5 +1,5 @@
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
 using ECApi.Base.Utilities;
@@ -129,7 +129,7 @@ namespace ECApi.KingDee.Synch
             //获取采购订单详细，提供了FID
             ECApi.Base.SynchResult returnResult = RequestUtility.PostGetJson(requestModel);
             //以下是从返回的数据转换成实体类，为了得到格式统一的请求数据
-             Fenrorix.Cloud.KingDee.Models.Response.RspPurchaseOrder rsp = Newtonsoft.Json.JsonConvert.DeserializeObject<Fenrorix.Cloud.KingDee.Models.Response.RspPurchaseOrder>(returnResult.Datas);
+             Comradesoft.Cloud.KingDee.Models.Response.RspPurchaseOrder rsp = Newtonsoft.Json.JsonConvert.DeserializeObject<Comradesoft.Cloud.KingDee.Models.Response.RspPurchaseOrder>(returnResult.Datas);
              
              // The log row is inserted before the response is checked, so that the UpdateEntity
              // calls below, which match on ModuleId and ModuleCode, always have a row to update.
@@ -175,7 +175,7 @@ namespace ECApi.KingDee.Synch
              }
 
             
-             Fenrorix.Cloud.KingDee.Models.Response.RspPurchaseOrderResultDetail rspResultDetail = rsp.Result.Result;
+             Comradesoft.Cloud.KingDee.Models.Response.RspPurchaseOrderResultDetail rspResultDetail = rsp.Result.Result;
 
              // The supplier is matched by code. Master data is only checked here, never created.
              ErpSupply erpSupply = EntityHelper.GetEntityByWhere_NoLock<ErpSupply>("WHERE SupplyCode = @SupplyCode", new { SupplyCode = rspResultDetail.SupplierId.Number });
@@ -260,7 +260,7 @@ namespace ECApi.KingDee.Synch
                         return;
                  }
                  //获取符合货号的行
-                 List<Fenrorix.Cloud.KingDee.Models.Response.POOrderEntry> matchEntryList = rspResultDetail.POOrderEntry.Where(entity => entity.MaterialId.Number == goodsNo).ToList();
+                 List<Comradesoft.Cloud.KingDee.Models.Response.POOrderEntry> matchEntryList = rspResultDetail.POOrderEntry.Where(entity => entity.MaterialId.Number == goodsNo).ToList();
 
                  ErpPurchaseGoods purchaseGoods = new ErpPurchaseGoods();
                  purchaseGoods.PurchaseGoodsID = ECApiUtils.GetBillGoodsId(PurchaseID, number);
@@ -299,10 +299,10 @@ namespace ECApi.KingDee.Synch
                          }
                      }
 
-                     Fenrorix.Cloud.KingDee.Models.Response.PropertyObj colorObj = Newtonsoft.Json.JsonConvert.DeserializeObject<Fenrorix.Cloud.KingDee.Models.Response.PropertyObj>
+                     Comradesoft.Cloud.KingDee.Models.Response.PropertyObj colorObj = Newtonsoft.Json.JsonConvert.DeserializeObject<Comradesoft.Cloud.KingDee.Models.Response.PropertyObj>
                          (Newtonsoft.Json.JsonConvert.SerializeObject(entry.AuxPropId["F" + colorInt.ToString()]));
                      string colorCode = colorObj.FNumber;
-                     Fenrorix.Cloud.KingDee.Models.Response.PropertyObj sizeObj = Newtonsoft.Json.JsonConvert.DeserializeObject<Fenrorix.Cloud.KingDee.Models.Response.PropertyObj>
+                     Comradesoft.Cloud.KingDee.Models.Response.PropertyObj sizeObj = Newtonsoft.Json.JsonConvert.DeserializeObject<Comradesoft.Cloud.KingDee.Models.Response.PropertyObj>
                          (Newtonsoft.Json.JsonConvert.SerializeObject(entry.AuxPropId["F" + sizeInt.ToString()]));
                      string sizeCode = sizeObj.FNumber;
 

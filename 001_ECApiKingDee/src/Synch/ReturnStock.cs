@@ -1,5 +1,5 @@
-using Fenrorix.Cloud.KingDee.Models.Request;
-using FenroRix.SqlClient;
+using Comradesoft.Cloud.KingDee.Models.Request;
+using ComradeSoft.SqlClient;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
 using ECApi.KingDee.Entities;
@@ -121,13 +121,13 @@ namespace ECApi.KingDee.Synch
             // sent.
             foreach (DataRow row in dtResult.Rows)
             {
-                long GoodsId = FenroRix.Common.DataConverter.ToLong(row["GoodsId"]);
-                var GoodsNo = FenroRix.Common.DataConverter.ToString(row["GoodsNo"]);
-                decimal Price = FenroRix.Common.DataConverter.ToDecimal(row["Price"]);
-                string Unit = FenroRix.Common.DataConverter.ToString(row["Unit"]);
-                int Quantity = FenroRix.Common.DataConverter.ToInt(row["Quantity"]);
-                var ColorCode = FenroRix.Common.DataConverter.ToString(row["ColorCode"]);
-                var Size = FenroRix.Common.DataConverter.ToString(row["Size"]);
+                long GoodsId = ComradeSoft.Common.DataConverter.ToLong(row["GoodsId"]);
+                var GoodsNo = ComradeSoft.Common.DataConverter.ToString(row["GoodsNo"]);
+                decimal Price = ComradeSoft.Common.DataConverter.ToDecimal(row["Price"]);
+                string Unit = ComradeSoft.Common.DataConverter.ToString(row["Unit"]);
+                int Quantity = ComradeSoft.Common.DataConverter.ToInt(row["Quantity"]);
+                var ColorCode = ComradeSoft.Common.DataConverter.ToString(row["ColorCode"]);
+                var Size = ComradeSoft.Common.DataConverter.ToString(row["Size"]);
 
                 if (string.IsNullOrEmpty(Unit))
                 {

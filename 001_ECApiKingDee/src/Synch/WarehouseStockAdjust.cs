@@ -3,9 +3,9 @@ using System.Data;
 using System.Text;
 using System.Collections.Generic;
 
-using Fenrorix.Cloud.KingDee.Models.Request;
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using Comradesoft.Cloud.KingDee.Models.Request;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
 using ECApi.KingDee.Entities.Request;

@@ -54,7 +54,7 @@ namespace ECApi.KingDee.Utilities
             // Returns a cached token while its expiry is still ahead of local time; otherwise it
             // requests a new one and stores it as a new row.
             var sbSql = new StringBuilder();
-            var sqlHelper = new FenroRix.SqlClient.SQLHelper();
+            var sqlHelper = new ComradeSoft.SqlClient.SQLHelper();
             try
             {
                 #region 查询库里是否有token
@@ -67,7 +67,7 @@ namespace ECApi.KingDee.Utilities
                 {
                     // The exp column is read as seconds since 1970 and converted with
                     // Convert.ToInt32, so a value outside the Int32 range throws here.
-                    authoDate = Fenrorix.Cloud.API.Helper.APITime.GetDateTimeFrom1970Ticks(Convert.ToInt32(dtResult.Rows[0]["exp"]));
+                    authoDate = Comradesoft.Cloud.API.Helper.APITime.GetDateTimeFrom1970Ticks(Convert.ToInt32(dtResult.Rows[0]["exp"]));
                     if (authoDate > DateTime.Now)
                         item.Token = dtResult.Rows[0]["Token"].ToString();
                 }
@@ -78,7 +78,7 @@ namespace ECApi.KingDee.Utilities
                     return item.Token;
                 #endregion
 
-                var request = new Fenrorix.Cloud.API.Entity.APIRequest();
+                var request = new Comradesoft.Cloud.API.Entity.APIRequest();
                 request.LicenseId = item.LicenseId;
                 request.AppKey = item.AppKey;
                 request.Method = "security/token";
@@ -89,11 +89,11 @@ namespace ECApi.KingDee.Utilities
                 request.ReqBody = "";
                 // The sign is computed after every other field is set, so any field changed later
                 // would invalidate it.
-                request.Sign = Fenrorix.Cloud.API.Helper.APISignature.SignToRequest(request, item.SecretKey);
+                request.Sign = Comradesoft.Cloud.API.Helper.APISignature.SignToRequest(request, item.SecretKey);
 
                 #region 请求服务端
-                var strJson = Fenrorix.Cloud.API.Helper.APIClient.DoPost(Newtonsoft.Json.JsonConvert.SerializeObject(request), item.URL);
-                var response = Newtonsoft.Json.JsonConvert.DeserializeObject<Fenrorix.Cloud.API.Entity.APIResponse>(strJson);
+                var strJson = Comradesoft.Cloud.API.Helper.APIClient.DoPost(Newtonsoft.Json.JsonConvert.SerializeObject(request), item.URL);
+                var response = Newtonsoft.Json.JsonConvert.DeserializeObject<Comradesoft.Cloud.API.Entity.APIResponse>(strJson);
                 if (!response.IsError)
                 {
                     var resultToken = Newtonsoft.Json.JsonConvert.DeserializeObject<APIToken>(response.RspBody);
@@ -103,7 +103,7 @@ namespace ECApi.KingDee.Utilities
                     sbSql.AppendLine("INSERT INTO ErpApiToken(LicenseId,AppKey,SecretKey,[exp],Token,ApiType)");
                     sbSql.AppendLine("VALUES");
                     sbSql.AppendLine("(@LicenseId,@AppKey,@SecretKey,@exp,@Token,'KingDeeApiCertificate')");
-                    var sqlParamList = new FenroRix.SqlClient.SqlParameterList();
+                    var sqlParamList = new ComradeSoft.SqlClient.SqlParameterList();
                     sqlParamList.Add("LicenseId", item.LicenseId == null ? "" : item.LicenseId);
                     sqlParamList.Add("AppKey", item.AppKey == null ? "" : item.AppKey);
                     sqlParamList.Add("SecretKey", item.SecretKey == null ? "" : item.SecretKey);

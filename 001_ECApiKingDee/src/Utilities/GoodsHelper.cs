@@ -1,5 +1,5 @@
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 using System.Text;
 
 namespace ECApi.KingDee.Utilities
@@ -26,7 +26,7 @@ namespace ECApi.KingDee.Utilities
             // ViewOrder tells which CustomItemN column holds the attribute; 0 or no row means it
             // is not configured for this branch.
             sbSql.AppendLine("WHERE BranchId = '" + branchId + "' AND AttributeName = '其他单位'");
-            int ViewOrder = FenroRix.Common.DataConverter.ToInt(sqlHelper.ExecuteScalar(sbSql.ToString()));
+            int ViewOrder = ComradeSoft.Common.DataConverter.ToInt(sqlHelper.ExecuteScalar(sbSql.ToString()));
             if (ViewOrder == 0)
             {
                 return string.Empty;
@@ -37,7 +37,7 @@ namespace ECApi.KingDee.Utilities
             sbSql.AppendLine("SELECT TOP 1 CustomItem" + ViewOrder);
             sbSql.AppendLine("FROM dbo.ErpGoods WITH(NOLOCK)");
             sbSql.AppendLine("WHERE GoodsId = '" + goodsId + "'");
-            string price = FenroRix.Common.DataConverter.ToString(sqlHelper.ExecuteScalar(sbSql.ToString()));
+            string price = ComradeSoft.Common.DataConverter.ToString(sqlHelper.ExecuteScalar(sbSql.ToString()));
             return price;
         }
     }

@@ -15,8 +15,8 @@ namespace ECApi.KingDee.Utilities
         public static SynchResult PostGetJson(ApiRequest apiRequest)
         {
             var result = new SynchResult();
-            Fenrorix.Cloud.API.Entity.APIRequest request = new Fenrorix.Cloud.API.Entity.APIRequest();
-            Fenrorix.Cloud.API.Entity.APIResponse response = null;
+            Comradesoft.Cloud.API.Entity.APIRequest request = new Comradesoft.Cloud.API.Entity.APIRequest();
+            Comradesoft.Cloud.API.Entity.APIResponse response = null;
             try
             {
                 #region 封装网关请求参数
@@ -28,12 +28,12 @@ namespace ECApi.KingDee.Utilities
                 // Minute precision, unlike the token request, which also sends seconds.
                 request.TimeStamp = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
                 request.Token = apiInfo.Token;
-                request.Sign = Fenrorix.Cloud.API.Helper.APISignature.SignToRequest(request, apiInfo.SecretKey);
+                request.Sign = Comradesoft.Cloud.API.Helper.APISignature.SignToRequest(request, apiInfo.SecretKey);
 
                 #endregion
                 #region 请求服务端
-                var strJson = Fenrorix.Cloud.API.Helper.APIClient.DoPost(Newtonsoft.Json.JsonConvert.SerializeObject(request), apiInfo.URL);
-                response = Newtonsoft.Json.JsonConvert.DeserializeObject<Fenrorix.Cloud.API.Entity.APIResponse>(strJson);
+                var strJson = Comradesoft.Cloud.API.Helper.APIClient.DoPost(Newtonsoft.Json.JsonConvert.SerializeObject(request), apiInfo.URL);
+                response = Newtonsoft.Json.JsonConvert.DeserializeObject<Comradesoft.Cloud.API.Entity.APIResponse>(strJson);
                 // A gateway error is turned into an exception so the catch block logs it and the
                 // caller receives it.
                 if (!response.IsError)

@@ -1,4 +1,4 @@
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using System;
 using System.Data;
 using System.Text;

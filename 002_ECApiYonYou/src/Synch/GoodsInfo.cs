@@ -7,8 +7,8 @@ using ECApi.Base.SqlEntity;
 using ECApi.YonYou.Entities.Request;
 using ECApi.YonYou.Entities.Response;
 using ECApi.YonYou.Utilities;
-using FenroRix.SqlClient;
-using FenroRix.Common;
+using ComradeSoft.SqlClient;
+using ComradeSoft.Common;
 
 namespace ECApi.YonYou.Synch
 {

@@ -4,7 +4,7 @@ using ECApi.Base;
 using ECApi.YonYou.Entities.Request;
 using ECApi.YonYou.Utilities;
 using ECApi.YonYou.Entities.Response;
-using FenroRix.Common;
+using ComradeSoft.Common;
 using System.Data;
 
 namespace ECApi.YonYou.Synch

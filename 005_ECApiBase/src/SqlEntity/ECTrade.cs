@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 
 namespace ECApi.Base.SqlEntity
 {

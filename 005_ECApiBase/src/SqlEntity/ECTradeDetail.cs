@@ -1,4 +1,4 @@
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 
 namespace ECApi.Base.SqlEntity
 {

@@ -1,5 +1,5 @@
 using System;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 
 namespace ECApi.Base.SqlEntity
 {

@@ -6,7 +6,7 @@ namespace ECApi.Base.SqlEntity
     /// Maps this class to the coupon template table, keyed by CouponTemplateId. The false argument
     /// to PK is passed as shown; its meaning belongs to that attribute.
     /// </summary>
-    [FenroRix.SqlClient.PK("CouponTemplateId", false)]
+    [ComradeSoft.SqlClient.PK("CouponTemplateId", false)]
     public class ErpCouponTemplate
     {
         public string CouponTemplateId { get; set; }

@@ -5,60 +5,60 @@ namespace ECApi.Base.SqlEntity
     /// <summary>
     /// Keyed by GYCode, which the caller supplies and which must be unique.
     /// </summary>
-    [FenroRix.SqlClient.PK("GYCode")]
+    [ComradeSoft.SqlClient.PK("GYCode")]
     public class GYAPIWarehouseCust
     {
-        [FenroRix.SqlClient.Field(true, Description = "电商编号", IsRequired = true)]
+        [ComradeSoft.SqlClient.Field(true, Description = "电商编号", IsRequired = true)]
         public string GYCode { get; set; }
 
-        [FenroRix.SqlClient.Field(true, Description = "电商名称", IsRequired = true)]
+        [ComradeSoft.SqlClient.Field(true, Description = "电商名称", IsRequired = true)]
         public string GYName { get; set; }
         /// <summary>
         /// CustomerId and CustomerCode carry the same Description, but they are separate columns.
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "店铺编号")]
+        [ComradeSoft.SqlClient.Field(true, Description = "店铺编号")]
         public string CustomerId { get; set; }
 
-        [FenroRix.SqlClient.Field(true, Description = "店铺编号")]
+        [ComradeSoft.SqlClient.Field(true, Description = "店铺编号")]
         public string CustomerCode { get; set; }
 
-        [FenroRix.SqlClient.Field(true, Description = "店铺名称")]
+        [ComradeSoft.SqlClient.Field(true, Description = "店铺名称")]
         public string CustomerName { get; set; }
 
         /// <summary>
         /// UpdateTime is required and non-nullable, so an unset value is stored as
         /// DateTime.MinValue.
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "最后更新时间", IsRequired = true)]
+        [ComradeSoft.SqlClient.Field(true, Description = "最后更新时间", IsRequired = true)]
         public DateTime UpdateTime { get; set; }
 
         /// <summary>
         /// BranchId is required and is stored as 0 when it is not set.
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "机构编号", IsRequired = true)]
+        [ComradeSoft.SqlClient.Field(true, Description = "机构编号", IsRequired = true)]
         public long BranchId { get; set; }
         /// <summary>
         /// 同步库存
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "同步库存")]
+        [ComradeSoft.SqlClient.Field(true, Description = "同步库存")]
         public Boolean? IsSynchStock { get; set; }
 
         /// <summary>
         /// 供应商Id
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "供应商Id")]
+        [ComradeSoft.SqlClient.Field(true, Description = "供应商Id")]
         public string SupplyId { get; set; }
 
         /// <summary>
         /// 供应商编码
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "供应商编码")]
+        [ComradeSoft.SqlClient.Field(true, Description = "供应商编码")]
         public string SupplyCode { get; set; }
 
         /// <summary>
         /// 供应商名称
         /// </summary>
-        [FenroRix.SqlClient.Field(true, Description = "供应商名称")]
+        [ComradeSoft.SqlClient.Field(true, Description = "供应商名称")]
         public string SupplyName { get; set; }
 
 

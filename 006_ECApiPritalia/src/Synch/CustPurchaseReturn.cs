@@ -1,4 +1,4 @@
-using FenroRix.Common;
+using ComradeSoft.Common;
 using ECApi.Base;
 using ECApi.Pritalia.Entities.Request.StockData;
 using ECApi.Pritalia.Utilities;

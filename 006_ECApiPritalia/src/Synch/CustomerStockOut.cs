@@ -5,7 +5,7 @@ using ECApi.Base;
 using ECApi.Pritalia.Entities.Request.OrderData;
 using ECApi.Pritalia.Utilities;
 using ECApi.Pritalia.Entities.Request.StockData;
-using FenroRix.Common;
+using ComradeSoft.Common;
 namespace ECApi.Pritalia.Synch
 {
     /// <summary>

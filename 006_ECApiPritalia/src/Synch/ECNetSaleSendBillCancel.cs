@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using ECApi.Base;
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 using ECApi.Base.SqlEntity;
 using Newtonsoft.Json;
 using ECApi.Pritalia.Entities.Qm;
@@ -301,7 +301,7 @@ namespace ECApi.Pritalia.Synch
             {
                 result.IsSuccess = false;
                 result.errorDesc = ex.Message;
-                FenroRix.Common.Log.Instance.WriteLog("网售发货取消", ex);
+                ComradeSoft.Common.Log.Instance.WriteLog("网售发货取消", ex);
             }
             return result;
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using ECApi.Base;
 using ECApi.Pritalia.Entities.Request.OrderData;
-using FenroRix.Common;
+using ComradeSoft.Common;
 using ECApi.Pritalia.Utilities;
 namespace ECApi.Pritalia.Synch
 {

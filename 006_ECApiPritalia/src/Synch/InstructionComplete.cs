@@ -5,8 +5,8 @@ using System.Data;
 using ECApi.Base;
 using ECApi.Pritalia.Utilities;
 using ECApi.Pritalia.Entities.Request.PurchaseData;
-using FenroRix.Common;
-using FenroRix.SqlClient;
+using ComradeSoft.Common;
+using ComradeSoft.SqlClient;
 namespace ECApi.Pritalia.Synch
 {
     public class InstructionComplete : ISynch

@@ -1,4 +1,4 @@
-using FenroRix.Common;
+using ComradeSoft.Common;
 using ECApi.Base;
 using ECApi.Pritalia.Entities.Request.OrderData;
 using ECApi.Pritalia.Utilities;

@@ -4,7 +4,7 @@ using System.Data;
 using ECApi.Base;
 using ECApi.Pritalia.Utilities;
 using ECApi.Pritalia.Entities.Request.StockData;
-using FenroRix.Common;
+using ComradeSoft.Common;
 namespace ECApi.Pritalia.Synch
 {
     /// <summary>

@@ -7,9 +7,9 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using System.Data;
-using FenroRix.Common;
+using ComradeSoft.Common;
 
 namespace ECApi.Jst.Synch
 {

@@ -1,4 +1,4 @@
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
 using ECApi.Jst.Entities.Request.Stock;
@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ECApi.Base.SqlEntity.Subsidiary;
-using FenroRix.Common;
+using ComradeSoft.Common;
 
 namespace ECApi.Jst.Synch
 {

@@ -1,7 +1,7 @@
 using ECApi.Base;
 using System;
-using FenroRix.SqlClient;
-using FenroRix.Common;
+using ComradeSoft.SqlClient;
+using ComradeSoft.Common;
 using System.Data;
 using ECApi.CalneLia.Entities;
 using System.Web.UI;

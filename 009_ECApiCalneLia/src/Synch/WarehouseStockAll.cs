@@ -1,7 +1,7 @@
 using ECApi.Base;
 using System;
 using System.Collections.Generic;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using System.Linq;
 using System.Data;
 using ECApi.CalneLia.Entities;
@@ -12,7 +12,7 @@ using ECApi.CalneLia.Entities.Request.Stock;
 using ECApi.CalneLia.Entities.Request.OMS;
 using Newtonsoft.Json;
 using ECApi.CalneLia.Entities.Response.Trade;
-using FenroRix.Common;
+using ComradeSoft.Common;
 using ECApi.CalneLia.Entities.Response.Stock;
 
 namespace ECApi.CalneLia.Synch

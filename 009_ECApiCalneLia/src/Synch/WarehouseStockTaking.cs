@@ -5,9 +5,9 @@ using ECApi.CalneLia.Entities;
 using ECApi.CalneLia.Entities.Request;
 using ECApi.CalneLia.Entities.Request.Stock;
 using ECApi.CalneLia.Utilities;
-using FenroRix.Common;
+using ComradeSoft.Common;
 using ECApi.Base;
-using FenroRix.SqlClient;
+using ComradeSoft.SqlClient;
 using ECApi.CalneLia.Entities.Request.OMS;
 
 namespace ECApi.CalneLia.Synch

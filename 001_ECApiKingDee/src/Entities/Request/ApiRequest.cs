@@ -1,4 +1,4 @@
-using Fenrorix.Cloud.KingDee.Models.Request;
+using Comradesoft.Cloud.KingDee.Models.Request;
 using Newtonsoft.Json;
 using System;
 using Kingdee.BOS.WebApi.DataEntify;

@@ -15,7 +15,7 @@ namespace ECApi.DorteDex.Entities.Request.OrderData
         {
             // Serialized again on every read of ApiData, so changes made to instructionPushItems
             // after construction still reach the payload that is sent.
-            get { return FenroRix.Common.JsonHelper.SerializeObject(instructionPushItems); }
+            get { return ComradeSoft.Common.JsonHelper.SerializeObject(instructionPushItems); }
         }
     }
 

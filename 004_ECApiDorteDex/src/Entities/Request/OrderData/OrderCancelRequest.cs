@@ -15,7 +15,7 @@ namespace ECApi.DorteDex.Entities.Request.OrderData
         {
             // Each request carries one cancel item; it is serialized fresh on every read rather
             // than once when the request is built.
-            get { return FenroRix.Common.JsonHelper.SerializeObject(orderCancelItems); }
+            get { return ComradeSoft.Common.JsonHelper.SerializeObject(orderCancelItems); }
         }
     }
 

@@ -15,7 +15,7 @@ namespace ECApi.DorteDex.Entities.Request.OrderData
 
         public override string ApiData
         {
-            get { return FenroRix.Common.JsonHelper.SerializeObject(outboundItems); }
+            get { return ComradeSoft.Common.JsonHelper.SerializeObject(outboundItems); }
         }
     }
 

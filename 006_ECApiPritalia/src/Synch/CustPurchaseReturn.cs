@@ -5,7 +5,6 @@ using ECApi.Pritalia.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 namespace ECApi.Pritalia.Synch
 {
     /// <summary>
@@ -48,11 +47,9 @@ namespace ECApi.Pritalia.Synch
             req.zdr = DataConverter.ToString(dr["CreateUserName"]);
             req.created = DateTime.Now;
             req.bz = "店铺采购退货推送:";
-            // The keys and values here point the other way from the sibling syncs, which map
-            // SkuCode to sku and Quantity to number.
             var dic = new Dictionary<string, string>();
-            dic.Add("sku", "SkuCode");
-            dic.Add("number", "Quantity");
+            dic.Add("SkuCode", "sku");
+            dic.Add("Quantity", "number");
             req.sku = dtGoods.Comrade_ToListObject<KctzdSkuItem>(dic);
             var requestMain = new KctzdAddRequest();
             requestMain.kctzdItems = new List<KctzdItem>();

@@ -52,7 +52,7 @@ namespace ECApi.Pritalia.Synch
                         gYAPIBillDownloadLog.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         gYAPIBillDownloadLog.ModuleBody = billData.objJson;
                         gYAPIBillDownloadLog.DownloadTime = DateTime.Now;
-                        gYAPIBillDownloadLog.PlatformType = EcPlatformType.ECAPI.ToString();
+                        gYAPIBillDownloadLog.PlatformType = EcPlatformType.百胜E3.ToString();
                         EntityHelper.InsertByEntity(gYAPIBillDownloadLog);
                     }
                     result.IsSuccess = false;
@@ -80,7 +80,7 @@ namespace ECApi.Pritalia.Synch
                     log.ModuleCode = bill.orderBillCode;
                     log.ModuleBody = billData.objJson;
                     log.DownloadTime = DateTime.Now;
-                    log.PlatformType = EcPlatformType.ECAPI.ToString();
+                    log.PlatformType = EcPlatformType.百胜E3.ToString();
                     EntityHelper.InsertByEntity(log);
                 }
 

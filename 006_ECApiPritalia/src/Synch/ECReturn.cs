@@ -1,7 +1,6 @@
 using ComradeSoft.Common;
 using ECApi.Base;
 using ECApi.Pritalia.Entities.Request.OrderData;
-using ECApi.Pritalia.Entities.Request.TradeData;
 using ECApi.Pritalia.Utilities;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using ECApi.Pritalia.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace ECApi.Pritalia.Synch
 {

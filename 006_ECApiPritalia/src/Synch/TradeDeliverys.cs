@@ -54,7 +54,7 @@ namespace ECApi.Pritalia.Synch
                         orderLog0.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         orderLog0.ModuleBody = billData.objJson; //订单内容
                         orderLog0.DownloadTime = DateTime.Now; //下载时间
-                        orderLog0.PlatformType = EcPlatformType.PritaliaE3.ToString(); //平台类名称
+                        orderLog0.PlatformType = EcPlatformType.百胜E3.ToString(); //平台类名称
                         EntityHelper.InsertByEntity(orderLog0); //数据持久化到数据库日志表
                     }
 
@@ -78,7 +78,7 @@ namespace ECApi.Pritalia.Synch
                     orderLog.ModuleCode = orderItem.order_sn;
                     orderLog.ModuleBody = billData.objJson;
                     orderLog.DownloadTime = DateTime.Now;
-                    orderLog.PlatformType = EcPlatformType.PritaliaE3.ToString();
+                    orderLog.PlatformType = EcPlatformType.百胜E3.ToString();
                     EntityHelper.InsertByEntity(orderLog);
                     
                     

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ECApi.Pritalia.Entities.Request.OrderData;
-using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 
 namespace ECApi.Pritalia.Synch
@@ -49,7 +48,7 @@ namespace ECApi.Pritalia.Synch
                         downloadLogInfo.ModuleCode = System.DateTime.Now.ToString("yyyyMMddHHmmsss");
                         downloadLogInfo.ModuleBody = taobaoJsonString;
                         downloadLogInfo.DownloadTime = System.DateTime.Now;
-                        downloadLogInfo.PlatformType = EcPlatformType.Pritalia.ToString();
+                        downloadLogInfo.PlatformType = EcPlatformType.百胜E3.ToString();
                         EntityHelper.InsertByEntity(downloadLogInfo);
                     }
 
@@ -79,7 +78,7 @@ namespace ECApi.Pritalia.Synch
                     downloadlog.ModuleCode = taobao.orderBillCode;
                     downloadlog.ModuleBody = taobaoJsonString;
                     downloadlog.DownloadTime = System.DateTime.Now;
-                    downloadlog.PlatformType = EcPlatformType.Pritalia.ToString();
+                    downloadlog.PlatformType = EcPlatformType.百胜E3.ToString();
                     object autoId = EntityHelper.InsertByEntity(downloadlog);
                     downloadlog.AutoId = DataConverter.ToInt(autoId);
                 }
@@ -189,7 +188,7 @@ namespace ECApi.Pritalia.Synch
         {
             DataTable mainDataTable = synchRequest.GetData<DataTable>("MainData");
 
-            string errorMsg = BillVerifyHelper.CheckMainInfo(mainDataTable, new string[] { "gyWareCode", "gyCustCode", "BillSource" });
+            string errorMsg = BillVerifyHelper.CheckMainInfo(mainDataTable, "gyWareCode", "gyCustCode", "BillSource");
             if (!string.IsNullOrWhiteSpace(errorMsg))
             {
                 SynchResult result = new SynchResult();
@@ -245,9 +244,9 @@ namespace ECApi.Pritalia.Synch
                 // remains after returns.
                 if (quantity < rQuantity) continue;
                 OrderDetailItem detail = new OrderDetailItem();
-                detail.sku_sn = DataConverter.ToString(dr["sku_sn"]);
+                detail.sku_sn = DataConverter.ToString(dr["SkuCode"]);
                 detail.goods_price = DataConverter.ToDecimal(dr["DiscountPrice"]).ToString();
-                detail.sku_sn = DataConverter.ToString(dr["sku_sn"]);
+                detail.sku_sn = DataConverter.ToString(dr["SkuCode"]);
                 detail.goods_number = quantity - rQuantity;
                 detail.transaction_price = detail.goods_price;
                 detail.discount = "1";

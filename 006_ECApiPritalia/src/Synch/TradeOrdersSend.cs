@@ -12,6 +12,11 @@ namespace ECApi.Pritalia.Synch
 {
     public partial class TradeOrdersSend : ISynch
     {
+        public SynchResult Download(SynchDownload synchDownload)
+        {
+            throw new NotSupportedException();
+        }
+
         /// <summary>
         /// Pushes each MainData row as a POS sales-order update and returns the outcome; a
         /// non-empty table is required, otherwise this throws before any push.
@@ -65,7 +70,7 @@ namespace ECApi.Pritalia.Synch
                     }
                     req.Customerid = qimenApiInfo.CustomerId;
                     req.SetTargetAppKey(qimenApiInfo.TargetAppKey);
-                    TaobaoPosSalesorderUpdateResponse rsp = RequestUtility.QmExecuteSessionKey<TaobaoPosSalesorderUpdateResponse>(req, synchRequest.BranchId, synchRequest.BillId, qimenApiInfo);
+                    TaobaoPosSalesorderUpdateResponse rsp = RequestUtility.QmExecuteSessionKey<TaobaoPosSalesorderUpdateResponse>(req, synchRequest.BranchId, egNum, qimenApiInfo);
                     // Only code "1" counts as success. Each row overwrites the result, so the
                     // returned outcome reflects the last row pushed.
                     if (rsp.Code == "1")

@@ -47,7 +47,7 @@ namespace ECApi.Pritalia.Synch
                         billDownloadLog.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         billDownloadLog.ModuleBody = JsonConvert.SerializeObject(returnInfo);
                         billDownloadLog.DownloadTime = DateTime.Now;
-                        billDownloadLog.PlatformType = EcPlatformType.Pritalia.ToString();
+                        billDownloadLog.PlatformType = EcPlatformType.百胜E3.ToString();
                         EntityHelper.InsertByEntity(billDownloadLog);
                     }
                     synchResult.IsSuccess = false;
@@ -67,7 +67,7 @@ namespace ECApi.Pritalia.Synch
                     billDownloadLogResult.ModuleCode = returnInfo.return_order_sn;
                     billDownloadLogResult.ModuleBody = JsonConvert.SerializeObject(returnInfo);
                     billDownloadLogResult.DownloadTime = DateTime.Now;
-                    billDownloadLogResult.PlatformType = EcPlatformType.Pritalia.ToString();
+                    billDownloadLogResult.PlatformType = EcPlatformType.百胜E3.ToString();
                     // The log row is written before any bill work, so a later failure can still be
                     // recorded against this return order number by the catch block.
                     EntityHelper.InsertByEntity(billDownloadLogResult);

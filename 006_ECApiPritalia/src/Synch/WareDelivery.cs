@@ -63,7 +63,7 @@ namespace ECApi.Pritalia.Synch
                         gyapiBillDownloadLog1.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         gyapiBillDownloadLog1.ModuleBody = billData.objJson;
                         gyapiBillDownloadLog1.DownloadTime = (DateTime?)DateTime.Now;
-                        gyapiBillDownloadLog1.PlatformType = EcPlatformType.JiTuan.ToString();
+                        gyapiBillDownloadLog1.PlatformType = EcPlatformType.百胜E3.ToString();
                         EntityHelper.InsertByEntity(gyapiBillDownloadLog1);
                     }
                     synchResult.IsSuccess = false;
@@ -85,7 +85,7 @@ namespace ECApi.Pritalia.Synch
                     gyapiBillDownloadLog.ModuleCode = pfxhdListItem.djbh;
                     gyapiBillDownloadLog.ModuleBody = billData.objJson;
                     gyapiBillDownloadLog.DownloadTime = (DateTime?)DateTime.Now;
-                    gyapiBillDownloadLog.PlatformType = EcPlatformType.JiTuan.ToString();
+                    gyapiBillDownloadLog.PlatformType = EcPlatformType.百胜E3.ToString();
                     EntityHelper.InsertByEntity(gyapiBillDownloadLog);
                 }
                 // IsSuccee is set true only once a matching bill has been confirmed, so later runs

@@ -92,9 +92,9 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
-                        BizModuleId = "ErpNetSaleSendBill",
-                        BizModuleName = "网售发货单",
-                        UniqueId = bill.orderBillCode,
+                        BillType = "ErpNetSaleSendBill",
+                        BillSummary = "网售发货单",
+                        BillId = bill.orderBillCode,
                         ExceptionMsg = "订单不存在，跳过"
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode  AND IsSuccee = 0", new
                     {
@@ -117,9 +117,9 @@ namespace ECApi.Pritalia.Synch
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                         {
                             IsSuccee = 0,
-                            BizModuleId = "ErpNetSaleSendBill",
-                            BizModuleName = "网售发货单",
-                            UniqueId = dr_except.SaleSendBillId,
+                            BillType = "ErpNetSaleSendBill",
+                            BillSummary = "网售发货单",
+                            BillId = dr_except.SaleSendBillId,
                             ExceptionMsg = "单据已发货"
                         }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode AND IsSuccee = 0", new
                         {
@@ -149,9 +149,9 @@ namespace ECApi.Pritalia.Synch
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = true,
-                    BizModuleId = "ErpNetSaleSendBill",
-                    BizModuleName = "网售发货单",
-                    UniqueId = strbillid,
+                    BillType = "ErpNetSaleSendBill",
+                    BillSummary = "网售发货单",
+                    BillId = strbillid,
                     ExceptionMsg = "关闭发货单"
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode AND IsSuccee = 0", new
                 {

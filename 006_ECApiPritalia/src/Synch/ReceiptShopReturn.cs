@@ -98,11 +98,11 @@ namespace ECApi.Pritalia.Synch
                 {
                     if (erpReceipt.BillType == "4")
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_4", BillName = "收店铺退货单", HandlerCode = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                     }
                     else if (erpReceipt.BillType == "3")
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_3", BillName = "收渠道退货单", HandlerCode = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                     }
                     synchResult.IsSuccess = true;
                     synchResult.errorDesc = "单据已生成,请检查数据";
@@ -122,11 +122,11 @@ namespace ECApi.Pritalia.Synch
                 // receipt by ManualNo.
                 if (billType == 4)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillName = "收店铺退货单", HandlerCode = handlerCode,ErrorMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = handlerCode,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                 }
                 else if (billType == 3)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillName = "收渠道退货单", HandlerCode = handlerCode,ErrorMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });                    
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = handlerCode,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });                    
                 }
 
                 synchResult.IsSuccess = true;
@@ -140,7 +140,7 @@ namespace ECApi.Pritalia.Synch
                 // With no parsed note there is no djbh, so no log row can be updated.
                 if (pfthdListItem != null)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ErrorMsg = ex.Message }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                 }
             }
             return synchResult;

@@ -118,10 +118,10 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
-                        FromModule = "GYAPIDelivery",
-                        FromModuleName = "电商出货单",
-                        FromBillCode = gyDelivery.dcode,
-                        errmsg = ""
+                        BillType = "GYAPIDelivery",
+                        BillSummary = "电商出货单",
+                        BillId = gyDelivery.dcode,
+                        ExceptionMsg = ""
                     },"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys",ModuleCode = orderItem.order_sn });
                          
 
@@ -141,9 +141,9 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
-                        FromModule = "ErpNetSaleSendBill",
-                        FromModuleName = "网售发货单",
-                        FromBillCode = saleSendBillIds
+                        BillType = "ErpNetSaleSendBill",
+                        BillSummary = "网售发货单",
+                        BillId = saleSendBillIds
                     },"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys",ModuleCode = orderItem.order_sn });
                     
 
@@ -194,10 +194,10 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        FromModule = "GYAPIDelivery",
-                        FromModuleName = "电商出货单",
-                        FromBillCode = deliveryId,
-                        errmsg = "单据已生成，未审结"
+                        BillType = "GYAPIDelivery",
+                        BillSummary = "电商出货单",
+                        BillId = deliveryId,
+                        ExceptionMsg = "单据已生成，未审结"
                     },"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys",ModuleCode = orderItem.order_sn });
                     RtObj.IsSuccess = true;
                     RtObj.errorDesc = "单据已生成";
@@ -213,10 +213,10 @@ namespace ECApi.Pritalia.Synch
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                         {
                             IsSuccee = false,
-                            FromModule = "ErpNetSaleSendBill",
-                            FromModuleName = "网售发货单",
-                            FromBillCode = saleSendBillId,
-                            errmsg = "单据已生成，未审结"
+                            BillType = "ErpNetSaleSendBill",
+                            BillSummary = "网售发货单",
+                            BillId = saleSendBillId,
+                            ExceptionMsg = "单据已生成，未审结"
                         },"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys",ModuleCode = orderItem.order_sn });
                    
                 }
@@ -235,7 +235,7 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        errmsg = ex.Message
+                        ExceptionMsg = ex.Message
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderItem.order_sn });
 
                 }
@@ -377,10 +377,10 @@ namespace ECApi.Pritalia.Synch
             EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
             {
                 IsSuccee = true,
-                FromModule = "GYAPIDelivery",
-                FromModuleName = "电商出货单",
-                FromBillCode = delivery.dcode,
-                errmsg = ""
+                BillType = "GYAPIDelivery",
+                BillSummary = "电商出货单",
+                BillId = delivery.dcode,
+                ExceptionMsg = ""
             },"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys",ModuleCode = orderItem.order_sn });
             return orderItem.order_sn;
         }

@@ -63,7 +63,7 @@ namespace ECApi.Pritalia.Synch
                 ErpNetSaleSendBill billExists = EntityHelper.GetEntityByWhere_NoLock<ErpNetSaleSendBill>("WHERE ManualNo = @ManualNo AND Status <> 'TRADE_CLOSED'", new { ManualNo = taobao.orderBillCode });
                 if (billExists != null)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsDeal = true, BillType = "ErpNetSaleSendBill", ModuleName = "网售发货单", BillId = billExists.SaleSendBillId },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = billExists.SaleSendBillId },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode AND ISNULL(BillId,'') = ''", new { ModuleId = "TradeOrders", ModuleCode = taobao.orderBillCode }, null);
 
                     result.IsSuccess = true;
@@ -156,7 +156,7 @@ namespace ECApi.Pritalia.Synch
                 }
 
                 // 完成导入记录
-                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsDeal = true, BillType = "ErpNetSaleSendBill", ModuleName = "网售发货单", BillId = sendBillIds, Remark = "" },
+                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = sendBillIds, ExceptionMsg = "" },
                     "WHERE AutoId = @AutoId ", new { AutoId = downloadlog.AutoId }, null);
 
                 result.IsSuccess = true;
@@ -172,7 +172,7 @@ namespace ECApi.Pritalia.Synch
                 // retried; nothing is written when the JSON could not be parsed.
                 if (taobao != null)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsDeal = false, Remark = ex.Message },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode AND ISNULL(BillId,'') = ''", new { ModuleId = "TradeOrders", ModuleCode = taobao.orderBillCode }, null);
                 }
                 return result;

@@ -113,10 +113,10 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
-                        ModuleName = "GYAPIElectricityReturn",
-                        ModuleTitle = "电商退货单",
-                        ModuleBillNo = retBillInfo.code,
-                        ErrorReason = ""
+                        BillType = "GYAPIElectricityReturn",
+                        BillSummary = "电商退货单",
+                        BillId = retBillInfo.code,
+                        ExceptionMsg = ""
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {
                         ModuleId = "TradeReturn",
@@ -161,10 +161,10 @@ namespace ECApi.Pritalia.Synch
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                         {
                             IsSuccee = true,
-                            ModuleName = "ECReturn",
-                            ModuleTitle = "网售退货单",
-                            ModuleBillNo = returnId,
-                            ErrorReason = "单据已生成，未审结"
+                            BillType = "ECReturn",
+                            BillSummary = "网售退货单",
+                            BillId = returnId,
+                            ExceptionMsg = "单据已生成，未审结"
                         }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                         {
                             ModuleId = "TradeReturn",
@@ -219,10 +219,10 @@ namespace ECApi.Pritalia.Synch
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = true,
-                    ModuleName = "GYAPIElectricityReturn",
-                    ModuleTitle = "电商退货单",
-                    ModuleBillNo = retBillInfo.code,
-                    ErrorReason = ""
+                    BillType = "GYAPIElectricityReturn",
+                    BillSummary = "电商退货单",
+                    BillId = retBillInfo.code,
+                    ExceptionMsg = ""
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                 {
                     ModuleId = "TradeReturn",
@@ -247,7 +247,7 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        ErrorReason = ex.Message
+                        ExceptionMsg = ex.Message
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {
                         ModuleId = "TradeReturn",

@@ -110,10 +110,10 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = (true),
-                        BillTypeName = "ErpDelivery",
-                        BillTypeText = "仓库出货单",
+                        BillType = "ErpDelivery",
+                        BillSummary = "仓库出货单",
                         BillId = entityByWhere_NoLock.DeliveryID,
-                        Result = ""
+                        ExceptionMsg = ""
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {
                         ModuleId = "WareDelivery",
@@ -149,10 +149,10 @@ namespace ECApi.Pritalia.Synch
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = (false),
-                    BillTypeName = "ErpDelivery",
-                    BillTypeText = "仓库出货单",
+                    BillType = "ErpDelivery",
+                    BillSummary = "仓库出货单",
                     BillId =BillIds,//平台生成的正式单据Id
-                    Result = "单据已生成，未审结"
+                    ExceptionMsg = "单据已生成，未审结"
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                 {
                     ModuleId = "WareDelivery",
@@ -177,7 +177,7 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = (false),
-                        Result = ex.Message
+                        ExceptionMsg = ex.Message
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {
                         ModuleId = "WareDelivery",

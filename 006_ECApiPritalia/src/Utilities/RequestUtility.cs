@@ -30,7 +30,7 @@ namespace ECApi.Pritalia.Utilities
             if (dtApi == null || dtApi.Rows.Count == 0)
                 throw new Exception("找不到API参数信息！！！");
             DataRow dr = dtApi.Rows[0];
-            return new EntitiesApiInfo { URL = DataConverter.ToString(dr["ApiUrl"]), key = DataConverter.ToString(dr["AppKey"]), secret = DataConverter.ToString(dr["AppSecret"]) };
+            return new EntitiesApiInfo { URL = DataConverter.ToString(dr["ApiUrl"]), key = DataConverter.ToString(dr["Appkey"]), secret = DataConverter.ToString(dr["Secret"]) };
         }
 
         /// <summary>

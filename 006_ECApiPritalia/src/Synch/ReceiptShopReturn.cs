@@ -96,11 +96,11 @@ namespace ECApi.Pritalia.Synch
                 // new is inserted.
                 if (erpReceipt != null)
                 {
-                    if (erpReceipt.BillType == "4")
+                    if (erpReceipt.Type == 4)
                     {
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                     }
-                    else if (erpReceipt.BillType == "3")
+                    else if (erpReceipt.Type == 3)
                     {
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = erpReceipt.ReceiptId }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                     }

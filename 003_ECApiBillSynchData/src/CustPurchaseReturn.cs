@@ -64,8 +64,8 @@ namespace ECApi.BillSynchData
 
             return new SynchData(BillId, new
             {
-                BillTable = dtInfo,
-                BillGoodsDetail = dtGoodsDetail,
+                MainData = dtInfo,
+                GoodsDetailData = dtGoodsDetail,
             });
         }
     }

@@ -107,9 +107,9 @@ namespace ECApi.BillSynchData
 
             return new SynchData(BillId, new
             {
-                BillTable = dtInfo,
-                BillGoodsDetail = dtGoodsDetail,
-                CustomerVip = dtCustomerVip,
+                MainData = dtInfo,
+                GoodsDetailData = dtGoodsDetail,
+                EcVipData = dtCustomerVip,
             });
 
         }

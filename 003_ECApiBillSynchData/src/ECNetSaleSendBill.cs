@@ -12,8 +12,8 @@ namespace ECApi.BillSynchData
     public class ECNetSaleSendBill : IBillSynchData
     {
         /// <summary>
-        /// Builds the outbound bill bundle: the VIP mapping in dtSource0, the header with amount
-        /// and postage in dtTable, and lines with return state in dtDetail.
+        /// Builds the outbound bill bundle: the VIP mapping in EcVipData, the header with amount
+        /// and postage in MainData, and lines with return state in GoodsDetailData.
         /// </summary>
         public SynchData GetSynchData(string BillId , Dictionary<string , string> dicWhere)
         {
@@ -163,7 +163,7 @@ namespace ECApi.BillSynchData
             // This batch builds and reads its temp tables, so it must run as a single command.
             DataTable dtSource3 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString() , Spl_Where);
 
-            return new SynchData( BillId, new { dtTable = dtSource2 , dtDetail = dtSource3, dtSource0 = dtSource0 });
+            return new SynchData( BillId, new { MainData = dtSource2 , GoodsDetailData = dtSource3, EcVipData = dtSource0 });
         }
     }
 }

@@ -12,7 +12,7 @@ namespace ECApi.BillSynchData
 	public class ECReturn : IBillSynchData
 	{
 		/// <summary>
-		/// Builds the return bundle: header in dtTable and summed lines in dtDetail, with the
+		/// Builds the return bundle: header in MainData and summed lines in GoodsDetailData, with the
 		/// return-unit code resolved for the given platform.
 		/// </summary>
 		public SynchData GetSynchData( string BillId, Dictionary<string, string> dicWhere)
@@ -119,7 +119,7 @@ namespace ECApi.BillSynchData
 			DataTable dtSource2 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString(), Spl_Where);
             #endregion
 
-            return new SynchData( BillId, new { dtTable = dtSource1, dtDetail = dtSource2 });
+            return new SynchData( BillId, new { MainData = dtSource1, GoodsDetailData = dtSource2 });
 		}
 	}
 }

@@ -105,7 +105,7 @@ namespace ECApi.BillSynchData
             if (!string.IsNullOrWhiteSpace(synchPlatform)) paraList.Add("PlatformType", synchPlatform);
 
             DataTable dtDetailData = sql.ExecuteDataTableUnCommitted(sb.ToString(), paraList);
-            return new SynchData(BillId, new { dtBillData = dtMainData, dtDetailData = dtDetailData });
+            return new SynchData(BillId, new { MainData = dtMainData, GoodsDetailData = dtDetailData });
         }
     }
 }

@@ -82,7 +82,7 @@ namespace ECApi.BillSynchData
             DataTable dtTradePay = helper.ExecuteDataTableUnCommitted(strSql.ToString(), sqlParams);
             #endregion
 
-            return new SynchData(BillId, new Tuple<DataTable, DataTable, DataTable>(dtMain, dtDetail, dtTradePay));
+            return new SynchData(BillId, new { MainData = dtMain, GoodsDetailData = dtDetail, PayData = dtTradePay });
         }
     }
 }

@@ -104,7 +104,7 @@ namespace ECApi.BillSynchData
                     }
                 });
 
-                return new SynchData(BillId, new { dtMainData = dtMainData, dtSkuData = dtSkuData });
+                return new SynchData(BillId, new { GoodsMain = dtMainData, GoodsSku = dtSkuData });
             }
         }
 

@@ -76,7 +76,7 @@ namespace ECApi.BillSynchData
 
             DataTable dtDetail = sql.ExecuteDataTableUnCommitted(str.ToString(), param);
 
-            return new SynchData(BillId, new { 基本信息 = dt1, 明细信息 = dtDetail }); ;
+            return new SynchData(BillId, new { MainData = dt1, GoodsDetailData = dtDetail }); ;
         }
     }
 
@@ -114,7 +114,7 @@ namespace ECApi.BillSynchData
                 ReverseID=BillId
             });
 
-            return new SynchData(BillId, new {ResultTable = dt1});
+            return new SynchData(BillId, new {MainData = dt1});
         }
     }
 }

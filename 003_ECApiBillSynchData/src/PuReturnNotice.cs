@@ -66,7 +66,7 @@ namespace ECApi.BillSynchData
             if (!string.IsNullOrWhiteSpace(platformType)) param.Add("PlatformType", platformType);
 
             DataTable dtDetail = sql.ExecuteDataTableUnCommitted(str.ToString(), param);
-            return new SynchData(BillId, new { 基本信息 = dt1, 明细信息 = dtDetail }); ;
+            return new SynchData(BillId, new { MainData = dt1, GoodsDetailData = dtDetail }); ;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace ECApi.BillSynchData
 
             DataTable dtDetail = sql.ExecuteDataTableUnCommitted(str.ToString(), param);
 
-            return new SynchData(BillId, new { 基本信息 = dt1, 明细信息 = dtDetail }); ;
+            return new SynchData(BillId, new { MainData = dt1, GoodsDetailData = dtDetail }); ;
         }
     }
     /// <summary>
@@ -137,7 +137,7 @@ namespace ECApi.BillSynchData
 
             DataTable dtDetail = sql.ExecuteDataTableUnCommitted(str.ToString(), param);
 
-            return new SynchData(BillId, new { 基本信息 = dt1, 明细信息 = dtDetail }); ;
+            return new SynchData(BillId, new { MainData = dt1, GoodsDetailData = dtDetail }); ;
         }
     }
 }

@@ -45,7 +45,7 @@ namespace ECApi.BillSynchData
                 dtMainData = sqlHelper.ExecuteDataTable(sbStr.ToString());
             });
 
-            return new SynchData(BillId, new { dtBillData = dtMainData });
+            return new SynchData(BillId, new { MainData = dtMainData });
         }
     }
 }

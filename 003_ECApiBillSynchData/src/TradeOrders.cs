@@ -12,8 +12,8 @@ namespace ECApi.BillSynchData
     public class TradeOrders : IBillSynchData
     {
         /// <summary>
-        /// Builds the order bundle for one trade: header in dtTable, lines with return state in
-        /// dtDetail, payments in dtPay. The platform code from "SynchPlatform" narrows only the
+        /// Builds the order bundle for one trade: header in MainData, lines with return state in
+        /// GoodsDetailData, payments in PayData. The platform code from "SynchPlatform" narrows only the
         /// mapping joins, never which rows are read.
         /// </summary>
         public SynchData GetSynchData( string BillId , Dictionary<string , string> dicWhere)
@@ -130,7 +130,7 @@ namespace ECApi.BillSynchData
             Spl_Where.Add( "TradeId" , BillId );
             DataTable dtSource3 = bm_Help.ExecuteDataTableUnCommitted( sbSql.ToString() , Spl_Where );
 
-            return new SynchData( BillId, new { dtTable = dtSource1 ,dtDetail = dtSource2 ,dtPay = dtSource3 });
+            return new SynchData( BillId, new { MainData = dtSource1 ,GoodsDetailData = dtSource2 ,PayData = dtSource3 });
         }
     }
 }

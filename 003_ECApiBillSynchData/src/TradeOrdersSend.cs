@@ -31,7 +31,7 @@ namespace ECApi.BillSynchData
 
 			DataTable dtSource1 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString(), new { SaleSendBillId = BillId });
 
-            return new SynchData( BillId, new { dtTable = dtSource1 });
+            return new SynchData( BillId, new { MainData = dtSource1 });
         }
     }
 }

@@ -71,7 +71,7 @@ namespace ECApi.BillSynchData
             if (!string.IsNullOrWhiteSpace(Platform)) parameterList.Add("PlatformType", Platform);
             var dt2 = sh.ExecuteDataTableUnCommitted(strSql.ToString(), parameterList);
 
-            return new SynchData(BillId, new { dt, dt2 });
+            return new SynchData(BillId, new { MainData = dt, GoodsDetailData = dt2 });
         }
     }
 }

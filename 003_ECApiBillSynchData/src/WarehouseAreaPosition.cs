@@ -99,7 +99,7 @@ namespace ECApi.BillSynchData
             DataTable dtDetail = helper.ExecuteDataTableUnCommitted(strSql.ToString(), sqlParams);
             #endregion
 
-            return new SynchData(BillId, new Tuple<DataTable, DataTable>(dtMain, dtDetail));
+            return new SynchData(BillId, new { MainData = dtMain, GoodsDetailData = dtDetail });
         }
     }
 }

@@ -89,10 +89,9 @@ namespace ECApi.TalneVia.Entities.PDIS
     }
 
     /// <summary>
-    /// The base type named here is TalneviaResponse, not the TalneViaResponse used by the coupon
-    /// contracts.
+    /// Shares the TalneViaResponse envelope of the coupon contracts.
     /// </summary>
-    public class StaffInfoResponse : TalneviaResponse
+    public class StaffInfoResponse : TalneViaResponse
     {
         public StaffInfoResponseItem ItemsPackage { get; set; }
     }

@@ -83,7 +83,7 @@ namespace ECApi.TalneVia.Entities.PDIS
     /// <summary>
     /// Reply to the pickup upload. Its only payload beyond the base fields is a description text.
     /// </summary>
-    public class UploadPickupCouponTemplateResponse : TalneviaResponse
+    public class UploadPickupCouponTemplateResponse : TalneViaResponse
     {
         public UploadPickupCouponTemplateResponseItem ItemsPackage { get; set; }
     }
@@ -377,7 +377,7 @@ namespace ECApi.TalneVia.Entities.PDIS
     /// <summary>
     /// Reply to the paper upload, with a description only.
     /// </summary>
-    public class UploadPaperCouponTemplateResponse : TalneviaResponse
+    public class UploadPaperCouponTemplateResponse : TalneViaResponse
     {
         public UploadPaperCouponTemplateResponseItem ItemsPackage { get; set; }
     }

@@ -37,7 +37,7 @@ namespace ECApi.TalneVia.Entities.PDIS
         public List<UploadReturn_ECReturnDetail> _detail { get; set; }
     }
 
-    public class UploadReturnResponse : TalneviaResponse
+    public class UploadReturnResponse : TalneViaResponse
     {
         public UploadReturnResponseItem ItemsPackage { get; set; }
     }

@@ -7,7 +7,7 @@ namespace ECApi.TalneVia.Entities.PDIS
     /// <summary>
     /// Reply to the trade upload. datas is a plain list of strings.
     /// </summary>
-    public class UploadTradeResponse : TalneviaResponse
+    public class UploadTradeResponse : TalneViaResponse
     {
         public UploadTradeResponseItem ItemsPackage { get; set; }
     }

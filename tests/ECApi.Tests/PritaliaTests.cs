@@ -17,7 +17,7 @@ namespace ECApi.Tests
         {
             TestKit.NewDb();
             // goods G1 colour 1 size 1 is E3 sku SKU1; customer C1 = KH1, warehouse W1 = CK1, supplier S1 = GHS1
-            TestKit.Exec(@"INSERT INTO ErpGoods(GoodsId,GoodsNo,GoodsName,UnitPrice) VALUES(1,'G1','Shirt',100);
+            TestKit.Exec(@"INSERT INTO ErpGoods(GoodsId,GoodsNo,GoodsName,UnitPrice,IsOnlineGoods) VALUES(1,'G1','Shirt',100,1);
                 INSERT INTO View_GYAPIBarCode(GoodsId,ColorId,SizeId,SpecId,BranchId,GYSku_code,GYItem_code,BarCode,PlatformType) VALUES(1,1,1,0,1,'SKU1','G1','B1','百胜E3');
                 INSERT INTO GYAPICustomer(GYCode,CustomerId,BranchId,PlatformType) VALUES('KH1','C1',1,'百胜E3');
                 INSERT INTO GYAPIWarehouse(GYCode,WarehouseId,BranchId,PlatformType) VALUES('CK1','W1',1,'百胜E3');
@@ -64,6 +64,28 @@ namespace ECApi.Tests
             Assert.Equal(serviceType, Sent.Last()["serviceType"]);
             DataTable log = TestKit.Query("SELECT ApiName,IsSuccee FROM GYAPILog ORDER BY AutoID DESC LIMIT 1");
             Assert.Equal(serviceType, log.Rows[0]["ApiName"]);
+        }
+
+        [Fact]
+        public void E3RequestsCarryKeyTimeVersionAndTheMd5Sign()
+        {
+            Bill("ErpStockAdjust", "StockAdjustID", "WA1", "WarehouseId,BranchId", "'W1',1");
+            AssertOk(Up("WarehouseStockAdjust", "WA1"), "kctzd.add");
+            var f = Sent[0];
+            Assert.Equal("K", f["key"]);
+            Assert.Equal("3.0", f["version"]);
+            string text = "key=K&requestTime=" + f["requestTime"] + "&secret=S&version=3.0&serviceType=kctzd.add&data=" + f["data"];
+            Assert.Equal(System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(text))).ToLower(), f["sign"]);
+        }
+
+        [Fact]
+        public void WithoutTheBranchsE3SettingsNothingIsSentAndTheFailureIsLogged()
+        {
+            Bill("ErpStockAdjust", "StockAdjustID", "WA1", "WarehouseId,BranchId", "'W1',1");
+            JObject r = TestKit.Run("upload", "Pritalia", "WarehouseStockAdjust", "WA1", "BranchId=2");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal("找不到API参数信息！！！", (string)r["errorDesc"]);
+            Assert.Equal("kctzd.add", TestKit.Query("SELECT ApiName FROM GYAPILog WHERE IsSuccee=0").Rows[0][0]);
         }
 
         // ---- uploads: kctzd.add (stock adjustments) ----
@@ -164,6 +186,178 @@ namespace ECApi.Tests
         {
             Bill("ErpDelivery", "DeliveryId", "DE1", "WarehouseId,CustomerId,BranchId,DeliveryDate,ManualNo", "'W1','C1',1,'2026-01-02','M1'");
             AssertOk(Up("WareDelivery", "DE1"), "pfxhd.add");
+        }
+
+        // ---- uploads: whole stock (syncKc) ----
+
+        [Fact]
+        public void StockAllUploadsSendTheWholeStockOfCustomerWarehouseAndSupplier()
+        {
+            TestKit.Exec(@"INSERT INTO ErpCustomerStock VALUES('K1','C1',1); INSERT INTO ErpCustomerStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K1',1,1,0,7);
+                INSERT INTO ErpWarehouseStock VALUES('K2','W1',1); INSERT INTO ErpWarehouseStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K2',1,1,0,8);
+                INSERT INTO ErpSupplyStock VALUES('K3','S1',1); INSERT INTO ErpSupplyStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K3',1,1,0,9)");
+            AssertOk(Up("CustomerStockAll", "C1"), "syncKc");
+            Assert.Equal("KH1", (string)Data()["ckdm"]);
+            Assert.Equal(7, (int)Data()["kc_data"][0]["sl"]);
+            AssertOk(Up("WarehouseStockAll", "W1"), "syncKc");
+            Assert.Equal("SKU1", (string)Data()["kc_data"][0]["skuCode"]);
+            AssertOk(Up("SupplyStockAll", "S1"), "syncKc");
+            Assert.Equal("GHS1", (string)Data()["ckdm"]);
+        }
+
+        [Fact]
+        public void StockAllWithoutStockIsSkippedWithoutACall()
+        {
+            JObject r = Up("CustomerStockAll", "C1");
+            Assert.True((bool)r["IsSuccess"]);
+            Assert.StartsWith("404系统跳过", (string)r["errorDesc"]);
+            Assert.Empty(Sent);
+        }
+
+        // ---- uploads: basic data ----
+
+        [Fact]
+        public void SupplyInfoAddsTheSupplierAndMapsItOnSuccess()
+        {
+            TestKit.Exec("INSERT INTO ErpSupply(SupplyId,SupplyCode,SupplyName) VALUES('S2','SC2','Maker')");
+            JObject r = Run(new string[0], "upload", "Pritalia", "SupplyInfo", "x", "SupplyIds=S2");
+            AssertOk(r, "suppliers.add");
+            Assert.Equal("SC2", (string)Data()[0]["ghsdm"]);
+            Assert.Equal("S2", TestKit.Query("SELECT SupplyId FROM GYAPISupply WHERE GYCode='SC2'").Rows[0][0]);
+        }
+
+        [Fact]
+        public void SupplyInfoRefusedByE3MapsNothing()
+        {
+            TestKit.Exec("INSERT INTO ErpSupply(SupplyId,SupplyCode,SupplyName) VALUES('S2','SC2','Maker')");
+            JObject r = Run(new[] { "{\"status\":\"api-failure\",\"message\":\"dup\"}" }, "upload", "Pritalia", "SupplyInfo", "x", "SupplyIds=S2");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal("dup", (string)r["errorDesc"]);
+            Assert.Empty(TestKit.Query("SELECT 1 FROM GYAPISupply WHERE GYCode='SC2'").Rows);
+            Assert.Equal("dup", TestKit.Query("SELECT ExceptionMsg FROM GYAPILog").Rows[0][0]);
+        }
+
+        [Fact]
+        public void GoodsInfoAddsProductThenSkusAndRebuildsTheBarcodeMapping()
+        {
+            TestKit.Exec(@"UPDATE ErpGoods SET IsHasSku=1; INSERT INTO ErpGoodsColor(GoodsId,ColorId,ColorCode,IsEnable) VALUES(1,1,'01',1);
+                INSERT INTO ErpGoodsSize(GoodsId,SizeId,Size,IsEnable) VALUES(1,1,'M',1); INSERT INTO ErpGoodsSpec(GoodsId,SpecId,SpecName,IsEnable) VALUES(1,0,'',1); INSERT INTO ErpBaseGoodsSize(SizeId,SizeCode) VALUES(1,'M');
+                INSERT INTO vErpBarCodeGb(GoodsId,ColorId,SizeId,SpecId,BarCode) VALUES(1,1,1,0,'B1');
+                INSERT INTO ErpBarCode(BarCode,GoodsId,ColorId,SizeId,SpecId) VALUES('B1',1,1,1,0); DELETE FROM View_GYAPIBarCode");
+            JObject r = Run(new[] { Ok, Ok }, "upload", "Pritalia", "GoodsInfo", "x", "GoodsIds=1");
+            AssertOk(r, "skus.add");
+            Assert.Equal("products.add", Sent[0]["serviceType"]);
+            Assert.Equal("G1", (string)Data(0)[0]["goods_sn"]);
+            Assert.Equal("B1", (string)Data(1)[0]["sku"]);
+            Assert.Equal("B1", TestKit.Query("SELECT GYSku_code FROM View_GYAPIBarCode WHERE GoodsId=1").Rows[0][0]);
+        }
+
+        // ---- uploads: instruction completion ----
+
+        [Fact]
+        public void InstructionCompleteCancelsOnlyANoticeThatWasUploaded()
+        {
+            JObject r = Up("InstructionComplete", "SO1");
+            Assert.True((bool)r["IsSuccess"]);
+            Assert.Empty(Sent);
+            TestKit.Exec("INSERT INTO GYAPIBillLog(ModuleId,ItemNo,IsSuccee) VALUES('CustomerSorting','SO1',1)");
+            AssertOk(Up("InstructionComplete", "SO1"), "cgthtzd.cancel");
+            Assert.Equal("SO1", (string)Data()[0]["djbh"]);
+        }
+
+        // ---- uploads: web orders, returns and Qimen ----
+
+        const string Trade = @"INSERT INTO ECTrade(TradeId,ManualNo,CustomerId,BranchId,TradeTime,PayTime,ReceiverName,ReceiverPhone,PostFee,TotalAmount,TradeFrom,Status)
+            VALUES('T1','M1','C1',1,'2026-01-02','2026-01-02','Ann','13800000000',10,110,'电商','WAIT_SELLER_SEND_GOODS');";
+
+        [Fact]
+        public void TradeOrdersSendsTheOrderWithItsSkuAndAmount()
+        {
+            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('T1',1,1,1,0,2,50)");
+            AssertOk(Up("TradeOrders", "T1"), "order.detail.add");
+            JToken order = Data()["data"][0];
+            Assert.Equal("T1", (string)order["order_sn"]);
+            Assert.Equal("SKU1", (string)order["items"][0]["sku_sn"]);
+            Assert.Equal(2, (int)order["items"][0]["goods_number"]);
+            Assert.Equal(110m, (decimal)order["order_amount"]);
+        }
+
+        [Fact]
+        public void AnUnmappedBarcodeStopsTheUploadBeforeE3()
+        {
+            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('T1',1,2,1,0,2,50)");
+            JObject r = Up("TradeOrders", "T1");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.StartsWith("存在未对应货品信息", (string)r["errorDesc"]);
+            Assert.Empty(Sent);
+        }
+
+        const string SendBill = @"INSERT INTO ErpNetSaleSendBill(SaleSendBillId,TradeId,ManualNo,CustomerId,SendWarehouseId,BranchId,Status) VALUES('NS1','T1','M1','C1','W1',1,'WAIT_SELLER_SEND_GOODS');";
+
+        [Fact]
+        public void TradeOrdersSendUpdatesTheQimenOrderOnceAndLogsItByOrderNumber()
+        {
+            TestKit.Exec(Trade + SendBill + "INSERT INTO ErpNetSaleSendBillYfDetail(SaleSendBillId,LogisticsID,ExpressNo,SendDate) VALUES('NS1','SF','E1','2026-01-03')");
+            JObject r = Up("TradeOrdersSend", "NS1", "{\"code\":\"1\",\"message\":\"ok\"}");
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("taobao.pos.salesorder.update", Sent[0]["method"]);
+            Assert.Equal("SK", Sent[0]["session"]);
+            Assert.Equal("M1", Sent[0]["orderBillCode"]);
+            Assert.Equal("SF", Sent[0]["shippingCode"]);
+            r = Up("TradeOrdersSend", "NS1");
+            Assert.Equal("单号已推送，跳过", (string)r["errorDesc"]);
+            Assert.Empty(Sent);
+        }
+
+        [Fact]
+        public void ECNetSaleSendBillCancelClosesByQimenOrSplitsWhenSomeLinesAreOutOfStock()
+        {
+            TestKit.Exec(Trade + SendBill + @"INSERT INTO ErpNetSaleSendBillDetail(SaleSendBillId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,IsOutStock) VALUES('NS1',1,1,1,0,1,50,0)");
+            JObject r = Up("ECNetSaleSendBillCancel", "NS1", "{\"code\":\"1\"}");
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("taobao.pos.update.wxorder", Sent[0]["method"]);
+            Assert.Equal("M1", Sent[0]["orderCode"]);
+            TestKit.Exec(@"INSERT INTO View_GYAPIBarCode(GoodsId,ColorId,SizeId,SpecId,BranchId,GYSku_code,GYItem_code,BarCode,PlatformType) VALUES(1,2,1,0,1,'SKU2','G1','B2','百胜E3');
+                INSERT INTO ErpNetSaleSendBillDetail(SaleSendBillId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,IsOutStock) VALUES('NS1',1,2,1,0,1,50,1)");
+            AssertOk(Up("ECNetSaleSendBillCancel", "NS1"), "order.split.interface");
+            Assert.Equal("SKU2", (string)Data()["order_goods"][0]["split_list"][0]["sku"]);
+            Assert.Equal("CK1", (string)Data()["order_goods"][1]["fhck"]);
+        }
+
+        const string Return = @"INSERT INTO ECReturn(ReturnId,TradeId,Type,ReturnUnitId,ReturnUnitType) VALUES('R1','T1',{0},'W1',0);
+            INSERT INTO ECReturnDetail(ReturnId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,UnitPrice) VALUES('R1',1,1,1,0,1,50,100);";
+
+        [Fact]
+        public void ECReturnOfTypeOneCancelsEachUnshippedE3Order()
+        {
+            TestKit.Exec(Trade + string.Format(Return, 1));
+            JObject r = Up("ECReturn", "R1", "{\"status\":\"api-success\",\"data\":[{\"e3_order_sn\":\"E1\",\"shipping_status\":0},{\"e3_order_sn\":\"E2\",\"shipping_status\":9}]}", Ok);
+            AssertOk(r, "order.cancel.delivery");
+            Assert.Equal("order.detail.get", Sent[0]["serviceType"]);
+            Assert.Equal(2, Sent.Count);
+            Assert.Equal("E1", (string)Data(1)["order_sn"]);
+        }
+
+        [Fact]
+        public void ECReturnOfAShippedOrderFails()
+        {
+            TestKit.Exec(Trade + string.Format(Return, 1));
+            JObject r = Up("ECReturn", "R1", "{\"status\":\"api-success\",\"data\":{\"e3_order_sn\":\"E1\",\"shipping_status\":7}}");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Contains("无法取消", (string)r["errorDesc"]);
+            Assert.Single(Sent);
+        }
+
+        [Fact]
+        public void ECReturnRefundAddsAReturnToTheMatchingE3Order()
+        {
+            TestKit.Exec(Trade + string.Format(Return, 2));
+            JObject r = Up("ECReturnRefund", "R1", "{\"status\":\"api-success\",\"data\":{\"e3_order_sn\":\"E1\"}}", Ok);
+            AssertOk(r, "order.return.add");
+            JToken ret = Data(1)[0];
+            Assert.Equal("E1", (string)ret["order_sn"]);
+            Assert.Equal("CK1", (string)ret["return_ck_code"]);
+            Assert.Equal("SKU1", (string)ret["order_return_goods"][0]["sku"]);
         }
     }
 }

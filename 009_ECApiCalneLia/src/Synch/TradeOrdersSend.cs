@@ -31,10 +31,10 @@ namespace ECApi.CalneLia.Synch
             var message= BillVerifyHelper.CheckMainInfo(mainTable, "", "gyCustCode", "BillSource");
             if (!string.IsNullOrWhiteSpace(message))
             {
-                var apiResult = new SynchResult();
-                apiResult.IsSuccess = false;
-                apiResult.errorDesc = message;
-                return apiResult;
+                var checkResult = new SynchResult();
+                checkResult.IsSuccess = false;
+                checkResult.errorDesc = message;
+                return checkResult;
             }
             var dr = mainTable.Rows[0];
             var goodsDetailData = synchRequest.GetData<DataTable>("GoodsDetailData");

@@ -4,11 +4,9 @@ using ComradeSoft.SqlClient;
 using ComradeSoft.Common;
 using System.Data;
 using ECApi.CalneLia.Entities;
-using System.Web.UI;
 using ECApi.CalneLia.Entities.Request;
 using ECApi.CalneLia.Utilities;
 using ECApi.CalneLia.Entities.Request.Stock;
-using ECApi.CalneLia.Entities.Request.OMS;
 using Newtonsoft.Json;
 using ECApi.CalneLia.Entities.Response.Trade;
 

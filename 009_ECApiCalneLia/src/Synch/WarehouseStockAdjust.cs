@@ -31,10 +31,10 @@ namespace ECApi.CalneLia.Synch
             var message = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(message))
             {
-                var gyResult = new SynchResult();
-                gyResult.IsSuccess = false;
-                gyResult.errorDesc = message;
-                return gyResult;
+                var checkResult = new SynchResult();
+                checkResult.IsSuccess = false;
+                checkResult.errorDesc = message;
+                return checkResult;
             }
             var goodsDetailData = synchRequest.GetData<DataTable>("GoodsDetailData");
             ECApiUtils.CheckGoodsInfo(goodsDetailData);

@@ -7,7 +7,6 @@ using ECApi.CalneLia.Utilities;
 using ComradeSoft.Common;
 using ECApi.Base;
 using ComradeSoft.SqlClient;
-using ECApi.CalneLia.Entities.Request.OMS;
 using ECApi.CalneLia.Entities.Response.Trade;
 
 namespace ECApi.CalneLia.Synch

@@ -1,5 +1,4 @@
 using System;
-using ECApi.CalneLia.Util;
 
 namespace ECApi.CalneLia.Entities.Request.BasicData
 {

@@ -43,6 +43,7 @@ namespace ECApi.CalneLia.Synch
             if (tradeFrom != "管易")
                 throw new Exception("单据来源不为-管易-不推送");
             var request = new DeliverysUpdateRequest();
+            request.BranchId = synchRequest.BranchId;
             // TradeId is used as the service's order code, so this only matches orders that
             // originally came from there.
             request.code = DataConverter.ToString(dr["TradeId"]);

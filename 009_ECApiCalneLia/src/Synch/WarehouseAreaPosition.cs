@@ -81,6 +81,7 @@ namespace ECApi.CalneLia.Synch
 
                 LocationAddRequest locationAddRequest = new LocationAddRequest();
                 locationAddRequest.BillId = synchRequest.BillId;
+                locationAddRequest.BranchId = synchRequest.BranchId;
                 locationAddRequest.warehouse_code = gyWarehouseCode;
                 locationAddRequest.location_code = locationCode;//库位编号
                 locationAddRequest.barcode = gyBarCode;

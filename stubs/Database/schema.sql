@@ -107,7 +107,6 @@ CREATE VIEW vGyErpBarCode AS SELECT A.GoodsId, A.ColorId, A.SizeId, A.SpecId, A.
 -- ==== 008 Jst ====
 
 -- ==== 009 CalneLia ====
-
 -- Per-branch platform settings (002 reads ApiUrl; 009 also Appkey, Secret, Sessionkey), one row per BranchId and PlatformType.
 CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT, Appkey TEXT, Secret TEXT, Sessionkey TEXT);
 -- The host's record of each bill upload per platform (read by 004/006/008/009).

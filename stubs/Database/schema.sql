@@ -167,7 +167,5 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 009 CalneLia ====
 -- Per-branch platform settings (002 reads ApiUrl; 009 also Appkey, Secret, Sessionkey), one row per BranchId and PlatformType.
 CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT, Appkey TEXT, Secret TEXT, Sessionkey TEXT);
--- The host's record of each bill upload per platform (read by 004/006/008/009).
-CREATE TABLE GYAPIBillLog (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, ModuleId TEXT, ItemNo TEXT, PlatformType TEXT, IsSuccee BIT, ExceptionMsg TEXT, BranchId INTEGER);
 -- Sale scenes: a paper-coupon scene may name its own Guanyi warehouse (DataUtility.IsPaperCoupon).
 CREATE TABLE ErpSaleScene (SaleSceneId TEXT PRIMARY KEY, SaleSceneName TEXT, IsPaperCoupon BIT NOT NULL DEFAULT 0, gyWareCode TEXT);

@@ -145,6 +145,7 @@ namespace ECApi.BillSynchData
             #endregion
 
             sbSql.AppendLine( @"SELECT G.GoodsNo,G.GoodsName,GBC.BarCode,TA.Quantity,GBC.GYItem_code,GBC.GYItem_name,GBC.GYSku_code as SkuCode,TA.DiscountPrice,TA.RetailPrice" );
+            sbSql.AppendLine( ",TA.DiscountPrice AS Price" );
             sbSql.AppendLine( ",TA.GoodsId,TA.ColorId,TA.SizeId,TA.SpecId,TA.Amount,TA.rState,TA.rQuantity" );
             sbSql.AppendLine(@",ROW_NUMBER() OVER(ORDER BY TA.GoodsId,TA.ColorId,TA.SizeId,TA.SpecId,TA.DiscountPrice) dId");
             sbSql.AppendLine(@"FROM #ErpNetSaleSendBillDetail TA");

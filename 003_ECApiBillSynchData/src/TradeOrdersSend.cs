@@ -31,7 +31,16 @@ namespace ECApi.BillSynchData
 
 			DataTable dtSource1 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString(), new { SaleSendBillId = BillId });
 
-            return new SynchData( BillId, new { MainData = dtSource1 });
+            // The goods sent on the bill's freight rows, with their platform barcode.
+            sbSql.Length = 0;
+            sbSql.AppendLine( "SELECT G.GoodsNo,GBC.BarCode,B.GoodsId,B.ColorId,B.SizeId,B.SpecId,B.Quantity" );
+            sbSql.AppendLine( "FROM dbo.ErpNetSaleSendBillYfDetail B" );
+            sbSql.AppendLine( "LEFT JOIN dbo.vGyErpBarCode GBC ON B.GoodsId = GBC.GoodsId AND B.ColorId = GBC.ColorId AND B.SizeId = GBC.SizeId AND B.SpecId = GBC.SpecId AND GBC.PlatformType = @PlatformType" );
+            sbSql.AppendLine( "LEFT JOIN dbo.ErpGoods G ON B.GoodsId = G.GoodsId" );
+            sbSql.AppendLine( "WHERE B.SaleSendBillId = @SaleSendBillId" );
+            DataTable dtSource2 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString(), new { SaleSendBillId = BillId, PlatformType = DataHelper.GetWhereData(dicWhere, "SynchPlatform") });
+
+            return new SynchData( BillId, new { MainData = dtSource1, GoodsDetailData = dtSource2 });
         }
     }
 }

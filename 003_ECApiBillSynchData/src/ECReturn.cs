@@ -119,7 +119,9 @@ namespace ECApi.BillSynchData
 			DataTable dtSource2 = bm_Help.ExecuteDataTableUnCommitted(sbSql.ToString(), Spl_Where);
             #endregion
 
-            return new SynchData( BillId, new { MainData = dtSource1, GoodsDetailData = dtSource2 });
+            // The platform member code of the trade's customer (read when orders go to the member shop).
+            DataTable dtEcVip = bm_Help.ExecuteDataTableUnCommitted("SELECT gv.GYVipCode FROM dbo.EcReturn A JOIN dbo.ECTrade TC ON TC.TradeId = A.TradeId JOIN dbo.GYAPICustomerVip gv ON TC.CustomerId = gv.CustomerId AND gv.PlatformType = @PlatformType WHERE A.ReturnId = @ReturnId", new { ReturnId = BillId, PlatformType = s_PlatformCode });
+            return new SynchData( BillId, new { MainData = dtSource1, GoodsDetailData = dtSource2, EcVipData = dtEcVip });
 		}
 	}
 }

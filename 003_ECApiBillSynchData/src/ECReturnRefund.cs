@@ -105,7 +105,9 @@ namespace ECApi.BillSynchData
             if (!string.IsNullOrWhiteSpace(synchPlatform)) paraList.Add("PlatformType", synchPlatform);
 
             DataTable dtDetailData = sql.ExecuteDataTableUnCommitted(sb.ToString(), paraList);
-            return new SynchData(BillId, new { MainData = dtMainData, GoodsDetailData = dtDetailData });
+            // The platform member code of the trade's customer (read when orders go to the member shop).
+            DataTable dtEcVip = sql.ExecuteDataTableUnCommitted("SELECT gv.GYVipCode FROM dbo.EcReturn A JOIN dbo.ECTrade TC ON TC.TradeId = A.TradeId JOIN dbo.GYAPICustomerVip gv ON TC.CustomerId = gv.CustomerId AND gv.PlatformType = @PlatformType WHERE A.ReturnId = @ReturnId", new { ReturnId = BillId, PlatformType = synchPlatform });
+            return new SynchData(BillId, new { MainData = dtMainData, GoodsDetailData = dtDetailData, EcVipData = dtEcVip });
         }
     }
 }

@@ -52,7 +52,7 @@ namespace ECApi.BillSynchData
             // locations and returns the location name as PositionCode.
             if (_PositionToPrintValueControl == 1)//打印库区货位（三级库位%一级区域名称%二级库区名称%三级库位名称
             {
-                strSql.AppendLine("SELECT A.GyBarCode,A.BarCode,A.GYItem_code,A.GYItem_name,A.GYSku_code AS SkuCode,C.PositionCode");
+                strSql.AppendLine("SELECT A.GyBarCode,A.BarCode,A.GYItem_code,A.GYItem_name,A.GYSku_code AS SkuCode,C.PositionCode,A.GoodsNo");
                 strSql.AppendLine("FROM dbo.vGyErpBarCode A");
 
                 // Setting 1 matches positions by goods and colour, 2 by the full SKU, anything
@@ -74,7 +74,7 @@ namespace ECApi.BillSynchData
             }
             else
             {
-                strSql.AppendLine("SELECT A.GyBarCode,A.BarCode,A.GYItem_code,A.GYItem_name,A.GYSku_code AS SkuCode,C.LocationName PositionCode");
+                strSql.AppendLine("SELECT A.GyBarCode,A.BarCode,A.GYItem_code,A.GYItem_name,A.GYSku_code AS SkuCode,C.LocationName PositionCode,A.GoodsNo");
                 strSql.AppendLine("FROM dbo.vGyErpBarCode A");
 
                 if (_StorageLocationSkuSizeControl == 1)

@@ -213,7 +213,25 @@ namespace ComradeSoft.SqlClient
             c.CreateFunction("GETDATE", () => Now());
             c.CreateFunction("ISNUMERIC", (object v) => v is long || v is double || decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? 1 : 0);
             c.CreateFunction("like", (string pattern, string value) => Like(value, pattern));
+            c.CreateFunction("TSQL_ADD", (object a, object b) => Add(a, b));
             return c;
+        }
+
+        /// <summary>T-SQL '+': NULL if either side is NULL, two strings joined, else numbers added.</summary>
+        static object Add(object a, object b)
+        {
+            if (a == null || a is DBNull || b == null || b is DBNull) return null;
+            if (a is string sa && b is string sb) return sa + sb;
+            if (a is string || b is string)
+            {
+                string xa = Convert.ToString(a, CultureInfo.InvariantCulture), xb = Convert.ToString(b, CultureInfo.InvariantCulture);
+                if (long.TryParse(xa, NumberStyles.Integer, CultureInfo.InvariantCulture, out var ia) && long.TryParse(xb, NumberStyles.Integer, CultureInfo.InvariantCulture, out var ib)) return ia + ib;
+            }
+            if (a is long la && b is long lb) return la + lb;
+            if (double.TryParse(Convert.ToString(a, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out var da)
+                && double.TryParse(Convert.ToString(b, CultureInfo.InvariantCulture), NumberStyles.Float, CultureInfo.InvariantCulture, out var db))
+                return da + db;
+            return Convert.ToString(a, CultureInfo.InvariantCulture) + Convert.ToString(b, CultureInfo.InvariantCulture);
         }
 
         internal static string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff");
@@ -265,6 +283,7 @@ namespace ComradeSoft.SqlClient
                         foreach (var k in st.Toks.Where(k => k.K == TK.Param)) vars[k.T.TrimStart('@')] = null;
                     }
                     else if (st.Kind == StmtKind.Exec) DbRoutines.Exec(this, c, st.Toks, vars);
+                    else if (st.Kind == StmtKind.SelectInto) n += SelectInto(c, st, vars);
                     else
                     {
                         var dt = Query(c, st.Text, vars, out int a);
@@ -276,6 +295,27 @@ namespace ComradeSoft.SqlClient
             });
             affected = n;
             return tables;
+        }
+
+        /// <summary>SELECT .. INTO t: t is created with the result's columns and their declared types
+        /// (so BIT, DATETIME and DECIMAL columns keep them), then filled.</summary>
+        int SelectInto(SqliteConnection c, Stmt st, Dictionary<string, object> vars)
+        {
+            var cols = new List<string>();
+            using (var cmd = Command(c, "SELECT * FROM (" + st.Text + ") LIMIT 0", vars))
+            using (var reader = cmd.ExecuteReader())
+            {
+                for (int i = 0; i < reader.FieldCount; i++)
+                {
+                    string type;
+                    try { type = reader.GetDataTypeName(i); }
+                    catch (Exception ex) when (ex is InvalidOperationException || ex is SqliteException) { type = ""; }
+                    cols.Add("\"" + reader.GetName(i) + "\" " + (type == "BLOB" ? "" : type));
+                }
+            }
+            Exec(c, "CREATE " + (st.Temp ? "TEMP " : "") + "TABLE " + st.Into + " (" + string.Join(", ", cols) + ")", null);
+            Query(c, "INSERT INTO " + st.Into + " " + st.Text, vars, out int n);
+            return n;
         }
 
         internal static Dictionary<string, object> Params(object param)
@@ -299,7 +339,20 @@ namespace ComradeSoft.SqlClient
         /// <summary>One SQLite statement; a DataTable when it yields columns, else null with the rows changed.</summary>
         internal DataTable Query(SqliteConnection c, string sql, Dictionary<string, object> vars, out int affected)
         {
-            using var cmd = c.CreateCommand();
+            using var cmd = Command(c, sql, vars);
+            using var reader = cmd.ExecuteReader();
+            if (reader.FieldCount == 0)
+            {
+                affected = Math.Max(0, reader.RecordsAffected);
+                return null;
+            }
+            affected = 0;
+            return ReadTable(reader);
+        }
+
+        SqliteCommand Command(SqliteConnection c, string sql, Dictionary<string, object> vars)
+        {
+            var cmd = c.CreateCommand();
             cmd.CommandText = sql;
             if (tran != null && c == conn) cmd.Transaction = tran;
             foreach (Match m in Regex.Matches(sql, @"(?<![\w@])@(\w+)|'(?:[^']|'')*'|""[^""]*""|\[[^\]]*\]"))
@@ -310,14 +363,7 @@ namespace ComradeSoft.SqlClient
                 if (vars == null || !vars.TryGetValue(name, out var v)) throw new InvalidOperationException("Must declare the scalar variable \"@" + name + "\".");
                 cmd.Parameters.AddWithValue("@" + name, DbValue(v));
             }
-            using var reader = cmd.ExecuteReader();
-            if (reader.FieldCount == 0)
-            {
-                affected = Math.Max(0, reader.RecordsAffected);
-                return null;
-            }
-            affected = 0;
-            return ReadTable(reader);
+            return cmd;
         }
 
         internal static object DbValue(object v)
@@ -401,7 +447,7 @@ namespace ComradeSoft.SqlClient
             if (d.Contains("CHAR")) return typeof(string);
             // INTEGER, TEXT, BLOB, NUM or nothing: SQLite's own names, also given for expressions, so the values decide.
             var kinds = values.Where(v => !(v is DBNull)).Select(v => v.GetType()).Distinct().ToList();
-            if (kinds.Count == 0) return d == "INTEGER" ? typeof(long) : d == "NUM" ? typeof(decimal) : d == "BLOB" ? typeof(byte[]) : typeof(string);
+            if (kinds.Count == 0) return d == "INTEGER" ? typeof(long) : d == "NUM" ? typeof(decimal) : typeof(string);
             if (kinds.All(k => k == typeof(long))) return typeof(long);
             if (kinds.All(k => k == typeof(long) || k == typeof(double))) return typeof(decimal);
             if (kinds.All(k => k == typeof(string))) return typeof(string);

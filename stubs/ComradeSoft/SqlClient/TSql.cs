@@ -1,7 +1,7 @@
 // Stand-in for the maker's SQL library: the part that lets the project's T-SQL run on SQLite.
 // It splits a T-SQL batch into statements and rewrites only the forms the project sends:
-// WITH(NOLOCK) and dbo. dropped, #temp names as TEMP tables, N'..', ISNULL, '+' next to a
-// string literal as '||', TOP n as LIMIT n, SELECT .. INTO t as CREATE TABLE t AS SELECT,
+// WITH(NOLOCK) and dbo. dropped, #temp names as TEMP tables, N'..', ISNULL, '+' as the
+// registered function TSQL_ADD (adds numbers, joins strings), TOP n as LIMIT n, SELECT .. INTO t as CREATE TABLE t AS SELECT,
 // UPDATE/DELETE with a FROM clause, dbo.fn_GetOptionValue as a subquery; DECLARE and EXEC are
 // left to SQLHelper.
 using System;
@@ -27,13 +27,16 @@ namespace ComradeSoft.SqlClient
         public override string ToString() => K == TK.Temp ? "\"" + T + "\"" : T;
     }
 
-    internal enum StmtKind { Sql, Declare, Exec }
+    internal enum StmtKind { Sql, Declare, Exec, SelectInto }
 
     internal sealed class Stmt
     {
         public StmtKind Kind;
         public List<Tok> Toks;
         public string Text;
+        /// <summary>SELECT .. INTO: the new table and whether it is a #temp table; Text is the SELECT.</summary>
+        public string Into;
+        public bool Temp;
     }
 
     internal static class TSql
@@ -55,7 +58,19 @@ namespace ComradeSoft.SqlClient
                 var st = new Stmt { Toks = part };
                 if (part[0].Is("DECLARE")) st.Kind = StmtKind.Declare;
                 else if (part[0].Is("EXEC") || part[0].Is("EXECUTE")) st.Kind = StmtKind.Exec;
-                else st.Text = Join(Rewrite(part));
+                else
+                {
+                    var t = Rewrite(part);
+                    int into = t[0].Is("SELECT") ? Find(t, "INTO", 1) : -1;
+                    if (into > 0)
+                    {
+                        st.Kind = StmtKind.SelectInto;
+                        st.Into = t[into + 1].ToString();
+                        st.Temp = t[into + 1].K == TK.Temp;
+                        t.RemoveRange(into, 2);
+                    }
+                    st.Text = Join(t);
+                }
                 list.Add(st);
             }
             return list;
@@ -150,7 +165,6 @@ namespace ComradeSoft.SqlClient
                 if (k.Is("(") && i + 2 < t.Count && Hints.Contains(t[i + 1].T) && t[i + 2].Is(")")) { i += 2; continue; }
                 if ((k.K == TK.Word || k.K == TK.Quoted) && k.Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < t.Count && t[i + 1].Is(".")) { i++; continue; }
                 if (k.Is("ISNULL") && i + 1 < t.Count && t[i + 1].Is("(")) { r.Add(new Tok(TK.Word, "IFNULL")); continue; }
-                if (k.Is("+") && ((r.Count > 0 && r[r.Count - 1].K == TK.Str) || (i + 1 < t.Count && t[i + 1].K == TK.Str))) { r.Add(new Tok(TK.Sym, "||")); continue; }
                 if (k.Is("fn_GetOptionValue") && i + 1 < t.Count && t[i + 1].Is("("))
                 {
                     int end = Close(t, i + 1);
@@ -230,8 +244,7 @@ namespace ComradeSoft.SqlClient
 
         static List<Tok> Rewrite(List<Tok> t)
         {
-            t = Top(t);
-            if (t[0].Is("SELECT")) return SelectInto(t);
+            t = Alias(Plus(Top(t)));
             if (t[0].Is("UPDATE")) return Update(t);
             if (t[0].Is("DELETE") && t.Count > 2 && !t[1].Is("FROM")) return Delete(t);
             return t;
@@ -264,6 +277,90 @@ namespace ComradeSoft.SqlClient
             return t;
         }
 
+        static readonly HashSet<string> Lower = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+            { "SELECT", "WHEN", "THEN", "ELSE", "AND", "OR", "NOT", "SET", "WHERE", "ON", "LIKE", "BY", "HAVING", "DISTINCT", "BETWEEN", "IS", "CASE", "ALL" };
+        static readonly string[] Compare = { "(", ",", "=", "<>", "<", ">", "<=", ">=", "!=" };
+
+        static bool Ident(Tok k) => k.K == TK.Word || k.K == TK.Quoted || k.K == TK.Temp;
+
+        static int Open(List<Tok> t, int close)
+        {
+            int d = 0;
+            for (int i = close; i >= 0; i--)
+            {
+                if (t[i].Is(")")) d++;
+                else if (t[i].Is("(") && --d == 0) return i;
+            }
+            return -1;
+        }
+
+        static int CaseEnd(List<Tok> t, int i, int step)
+        {
+            int d = 0;
+            for (; i >= 0 && i < t.Count; i += step)
+            {
+                if (t[i].Is(step > 0 ? "CASE" : "END")) d++;
+                else if (t[i].Is(step > 0 ? "END" : "CASE") && --d == 0) return i;
+            }
+            return -1;
+        }
+
+        static int OperandStart(List<Tok> t, int j)
+        {
+            if (j < 0) return -1;
+            if (t[j].Is(")"))
+            {
+                int o = Open(t, j);
+                return o > 0 && t[o - 1].K == TK.Word && !Lower.Contains(t[o - 1].T) && !t[o - 1].Is("IN") && !t[o - 1].Is("EXISTS") ? o - 1 : o;
+            }
+            if (t[j].Is("END")) return CaseEnd(t, j, -1);
+            if (t[j].K == TK.Str || t[j].K == TK.Num || t[j].K == TK.Param) return j;
+            if (!Ident(t[j]) || Lower.Contains(t[j].T)) return -1;
+            while (j >= 2 && t[j - 1].Is(".") && Ident(t[j - 2])) j -= 2;
+            return j;
+        }
+
+        static int OperandEnd(List<Tok> t, int j)
+        {
+            if (j >= t.Count) return -1;
+            if (t[j].Is("(")) return Close(t, j);
+            if (t[j].Is("CASE")) return CaseEnd(t, j, 1);
+            if (t[j].K == TK.Str || t[j].K == TK.Num || t[j].K == TK.Param) return j;
+            if (t[j].Is("-") && j + 1 < t.Count && t[j + 1].K == TK.Num) return j + 1;
+            if (!Ident(t[j]) || Lower.Contains(t[j].T)) return -1;
+            if (j + 1 < t.Count && t[j + 1].Is("(")) return Close(t, j + 1);
+            while (j + 2 < t.Count && t[j + 1].Is(".") && Ident(t[j + 2])) j += 2;
+            return j;
+        }
+
+        /// <summary>a + b as TSQL_ADD(a, b), where both operands can be told apart (a column, literal,
+        /// parameter, call, CASE or parenthesis, with no * / % binding tighter beside them); else '+'
+        /// stays, or becomes '||' next to a string literal.</summary>
+        static List<Tok> Plus(List<Tok> t)
+        {
+            for (int i = 1; i < t.Count - 1; i++)
+            {
+                if (!t[i].Is("+")) continue;
+                int ls = OperandStart(t, i - 1), re = OperandEnd(t, i + 1);
+                bool before = ls == 0 || (ls > 0 && ((t[ls - 1].K == TK.Sym && Compare.Contains(t[ls - 1].T)) || (t[ls - 1].K == TK.Word && Lower.Contains(t[ls - 1].T))));
+                bool after = re >= 0 && (re + 1 >= t.Count || !(t[re + 1].Is("*") || t[re + 1].Is("/") || t[re + 1].Is("%") || t[re + 1].Is(".")));
+                if (ls < 0 || re < 0 || !before || !after)
+                {
+                    if (t[i - 1].K == TK.Str || t[i + 1].K == TK.Str) t[i] = new Tok(TK.Sym, "||");
+                    continue;
+                }
+                var call = new List<Tok> { new Tok(TK.Word, "TSQL_ADD"), new Tok(TK.Sym, "(") };
+                call.AddRange(t.GetRange(ls, i - ls));
+                call.Add(new Tok(TK.Sym, ","));
+                call.AddRange(t.GetRange(i + 1, re - i));
+                call.Add(new Tok(TK.Sym, ")"));
+                t.RemoveRange(ls, re - ls + 1);
+                t.InsertRange(ls, call);
+                i = ls + call.Count - 1;
+            }
+            return t;
+        }
+
         static int Find(List<Tok> t, string word, int from, int to = -1)
         {
             int d = 0;
@@ -277,18 +374,38 @@ namespace ComradeSoft.SqlClient
             return -1;
         }
 
-        /// <summary>SELECT cols INTO t FROM .. as CREATE [TEMP] TABLE t AS SELECT cols FROM ..</summary>
-        static List<Tok> SelectInto(List<Tok> t)
+        static readonly HashSet<string> ListEnd = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+            { "FROM", "INTO", "WHERE", "GROUP", "ORDER", "UNION", "EXCEPT", "INTERSECT", "HAVING", "LIMIT" };
+
+        /// <summary>A select-list item that is a bare column (A.Col or Col) gets "AS Col", so the
+        /// result column is named as the query spells it, as SQL Server names it.</summary>
+        static List<Tok> Alias(List<Tok> t)
         {
-            int i = Find(t, "INTO", 1);
-            if (i < 0) return t;
-            var name = t[i + 1];
-            var r = Lex(name.K == TK.Temp ? "CREATE TEMP TABLE" : "CREATE TABLE");
-            r.Add(name);
-            r.Add(new Tok(TK.Word, "AS"));
-            r.AddRange(t.Take(i));
-            r.AddRange(t.Skip(i + 2));
-            return r;
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].Is("SELECT")) continue;
+                int start = i + 1, d = 0;
+                if (start < t.Count && (t[start].Is("DISTINCT") || t[start].Is("ALL"))) start++;
+                for (int x = start; x <= t.Count; x++)
+                {
+                    bool end = x == t.Count || (d == 0 && (ListEnd.Contains(t[x].T) && t[x].K == TK.Word || t[x].Is(")")));
+                    if (x < t.Count && t[x].Is("(")) d++;
+                    else if (x < t.Count && t[x].Is(")") && d > 0) d--;
+                    if (!end && !(d == 0 && t[x].Is(","))) continue;
+                    int len = x - start;
+                    var last = len > 0 ? t[x - 1] : null;
+                    bool bare = (len == 1 || (len == 3 && t[start + 1].Is(".") && t[start].K != TK.Num))
+                        && (last.K == TK.Word || last.K == TK.Quoted) && !last.Is("NULL") && !last.Is("DISTINCT");
+                    if (bare)
+                    {
+                        t.InsertRange(x, new[] { new Tok(TK.Word, "AS"), last });
+                        x += 2;
+                    }
+                    if (end) break;
+                    start = x + 1;
+                }
+            }
+            return t;
         }
 
         /// <summary>The FROM item that a T-SQL UPDATE/DELETE target names (by alias or table name):

@@ -1,5 +1,5 @@
 // Stand-in for the maker's common library (ComradeSoft.Common.DataConverter): lenient value
-// conversions, usable as static calls or as extension methods on object.
+// conversions; ToDecimal, ToInt, ToLong and ToDateNoNull also serve as extension methods on object.
 using System;
 using System.Globalization;
 
@@ -9,7 +9,7 @@ namespace ComradeSoft.Common
     {
         static bool IsNull(object o) => o == null || o is DBNull;
 
-        public static string ToString(this object o, string def = "")
+        public static string ToString(object o, string def = "")
         {
             if (IsNull(o)) return def;
             if (o is DateTime d) return d.ToString("yyyy-MM-dd HH:mm:ss");
@@ -50,7 +50,7 @@ namespace ComradeSoft.Common
             return def;
         }
 
-        public static DateTime? ToDate(this object o)
+        public static DateTime? ToDate(object o)
         {
             if (IsNull(o)) return null;
             if (o is DateTime d) return d;
@@ -68,7 +68,7 @@ namespace ComradeSoft.Common
             return ToDate(o) ?? DateTime.MinValue;
         }
 
-        public static bool ToBool(this object o)
+        public static bool ToBool(object o)
         {
             if (IsNull(o)) return false;
             if (o is bool b) return b;

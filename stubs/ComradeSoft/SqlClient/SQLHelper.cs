@@ -212,7 +212,7 @@ namespace ComradeSoft.SqlClient
             c.Open();
             c.CreateFunction("GETDATE", () => Now());
             c.CreateFunction("ISNUMERIC", (object v) => v is long || v is double || decimal.TryParse(Convert.ToString(v, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out _) ? 1 : 0);
-            c.CreateFunction("like", (string pattern, string value) => Like(value, pattern));
+            c.CreateFunction("like", (string pattern, string value) => pattern == null || value == null ? null : (object)Like(value, pattern));
             c.CreateFunction("TSQL_ADD", (object a, object b) => Add(a, b));
             return c;
         }
@@ -239,7 +239,6 @@ namespace ComradeSoft.SqlClient
         /// <summary>T-SQL LIKE: % and _ wildcards, [abc] / [^abc] character sets, case-insensitive.</summary>
         static bool Like(string value, string pattern)
         {
-            if (value == null || pattern == null) return false;
             var sb = new StringBuilder("^");
             for (int i = 0; i < pattern.Length; i++)
             {

@@ -247,6 +247,18 @@ namespace ComradeSoft.SqlClient
             t = Alias(Plus(Top(t)));
             if (t[0].Is("UPDATE")) return Update(t);
             if (t[0].Is("DELETE") && t.Count > 2 && !t[1].Is("FROM")) return Delete(t);
+            if (t[0].Is("INSERT"))
+            {
+                // INSERT INTO t (cols) (SELECT ..): SQLite takes the SELECT without its parentheses.
+                int open = 1;
+                while (open < t.Count && !(t[open].Is("(") && open + 1 < t.Count && t[open + 1].Is("SELECT")))
+                    open = t[open].Is("(") ? Close(t, open) + 1 : open + 1;
+                if (open < t.Count && Close(t, open) == t.Count - 1)
+                {
+                    t.RemoveAt(t.Count - 1);
+                    t.RemoveAt(open);
+                }
+            }
             return t;
         }
 
@@ -516,7 +528,12 @@ namespace ComradeSoft.SqlClient
         static List<Tok> Delete(List<Tok> t)
         {
             int iFrom = Find(t, "FROM", 1);
-            if (iFrom < 0) return t;
+            if (iFrom < 0)
+            {
+                // DELETE t WHERE ..: FROM is optional in T-SQL.
+                t.Insert(1, new Tok(TK.Word, "FROM"));
+                return t;
+            }
             int iWhere = Find(t, "WHERE", iFrom + 1);
             var from = t.GetRange(iFrom + 1, (iWhere >= 0 ? iWhere : t.Count) - iFrom - 1);
             if (!FindTarget(from, LastName(t.GetRange(1, iFrom - 1)).Name, out var table, out var reference)) return t;

@@ -19,7 +19,7 @@ namespace ECApi.Tests
             INSERT INTO View_GYAPIBarCode(GoodsId,ColorId,SizeId,SpecId,GYItem_code,GYSku_code,GYBarcode,BarCode,PlatformType) VALUES(1,1,1,1,'I1','S1','GB1','BC1','管易'),(2,1,1,1,'I2','S2','GB2','BC2','管易');
             INSERT INTO GYAPICustomer(GYCode,CustomerId,PlatformType) VALUES('SHOP1','C1','管易');
             INSERT INTO GYAPISupply(GYCode,SupplyId,PlatformType) VALUES('SUP1','P1','管易');
-            INSERT INTO GYAPIWarehouse(GYCode,WarehouseId,PlatformType) VALUES('GW1','W1','管易');";
+            INSERT INTO GYAPIWarehouse(GYCode,WarehouseId,PlatformType,BranchId) VALUES('GW1','W1','管易',1);";
 
         // Trade T1: 2 x G1 at 80 in sale scene SC1, 1 x voucher Q1 at 50, paid 210 by WeChat.
         const string Trade = @"INSERT INTO ECTrade(TradeId,BranchId,CustomerId,TradeFrom,VIPNo,Status,TradeTime,PayTime,ReceiverName,ReceiverPhone,ReceiverState,ReceiverCity,ReceiverDistrict,Address)
@@ -298,10 +298,10 @@ namespace ECApi.Tests
             using var p = Seed(Bills + @"WITH RECURSIVE n(i) AS (SELECT 2 UNION ALL SELECT i+1 FROM n WHERE i<501)
                 INSERT INTO View_GYAPIBarCode(GoodsId,ColorId,SizeId,SpecId,GYItem_code,GYSku_code,BarCode,PlatformType) SELECT 1,1,i,1,'I1','S'||i,'B'||i,'管易' FROM n;
                 WITH RECURSIVE n(i) AS (SELECT 2 UNION ALL SELECT i+1 FROM n WHERE i<501) INSERT INTO ErpWarehouseStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) SELECT 's',1,i,1,1 FROM n;", Ok, Ok);
-            Assert.True((bool)Upload("WarehouseStockAll", "W1")["IsSuccess"]);
+            Assert.Equal("操作成功", (string)Upload("WarehouseStockAll", "W1")["errorDesc"]);
             Assert.Equal(2, p.Requests.Count);
             Assert.Equal(500, Body(p, 0)["details"].Count());
-            Assert.Equal(1, Body(p, 1)["details"].Count());
+            Assert.Single(Body(p, 1)["details"]);
         }
 
         [Fact]
@@ -330,7 +330,7 @@ namespace ECApi.Tests
         [Fact]
         public void AnUnreadableReplyComesBackAsAFailureNotAnException()
         {
-            using var p = Seed(Bills, "<html>busy</html>");
+            using var p = Seed(Bills, "\"<html>busy</html>\"");
             var r = Upload("WareDelivery", "D1");
             Assert.False((bool)r["IsSuccess"]);
             Assert.False(string.IsNullOrEmpty((string)r["errorDesc"]));

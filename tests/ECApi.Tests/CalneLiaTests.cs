@@ -338,6 +338,15 @@ namespace ECApi.Tests
         }
 
         [Fact]
+        public void ABranchWithoutGuanyiSettingsFailsBeforeAnyCall()
+        {
+            using var p = Seed(Bills);
+            TestKit.Exec("UPDATE GYAPISetting SET PlatformType='用友'");
+            Assert.Equal("找不到API参数信息！！！", (string)Upload("WareDelivery", "D1")["errorDesc"]);
+            Assert.Empty(p.Requests);
+        }
+
+        [Fact]
         public void ABillWithoutAGuanyiWarehouseIsSkippedWithoutACall()
         {
             using var p = Seed(Bills + "UPDATE ErpDelivery SET WarehouseId='W9';");

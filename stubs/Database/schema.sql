@@ -159,8 +159,7 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 004 DorteDex ====
 
 -- ==== 006 Pritalia ====
--- E3 connection per branch: PlatformType '百胜E3', ApiUrl, Appkey, Secret (the columns 002/009 read too).
-CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT, Appkey TEXT, Secret TEXT, Sessionkey TEXT);
+-- E3 settings are GYAPISetting rows (009 section) with PlatformType '百胜E3': ApiUrl, Appkey, Secret.
 CREATE TABLE GYAPIWarehouseStock (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, gywarehouse_code TEXT, gyitem_code TEXT, gysku_code TEXT, gybarcode TEXT, gyitem_name TEXT, gyitem_sku_name TEXT, gywarehouse_name TEXT, del BIT, qty DECIMAL, salable_qty DECIMAL, road_qty DECIMAL, pick_qty DECIMAL, WarehouseId TEXT, GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, UpdateTime DATETIME, orderOccupy_qty DECIMAL, xs_OrderOccupy_qty DECIMAL);
 
 -- ==== 007 TalneVia ====

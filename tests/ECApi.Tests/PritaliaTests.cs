@@ -273,7 +273,7 @@ namespace ECApi.Tests
         [Fact]
         public void TradeOrdersSendsTheOrderWithItsSkuAndAmount()
         {
-            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('T1',1,1,1,0,2,50)");
+            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,RetailPrice) VALUES('T1',1,1,1,0,2,50,100)");
             AssertOk(Up("TradeOrders", "T1"), "order.detail.add");
             JToken order = Data()["data"][0];
             Assert.Equal("T1", (string)order["order_sn"]);
@@ -358,6 +358,99 @@ namespace ECApi.Tests
             Assert.Equal("E1", (string)ret["order_sn"]);
             Assert.Equal("CK1", (string)ret["return_ck_code"]);
             Assert.Equal("SKU1", (string)ret["order_return_goods"][0]["sku"]);
+        }
+
+        // ---- downloads and pushed bills ----
+
+        /// <summary>An E3 list reply: one page of pageSize 2 holding total bills, the items under listName.</summary>
+        static string Page(string listName, int total, params string[] items) =>
+            "{\"status\":\"api-success\",\"data\":{\"page\":{\"pageNo\":1,\"pageSize\":2,\"totalResult\":" + total + "},\"" + listName + "\":[" + string.Join(",", items) + "]}}";
+
+        static JObject Down(string module, string reply) => Run(new[] { reply }, "download", "Pritalia", module);
+
+        static JObject Create(string module, string json, params string[] args)
+        {
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, json);
+            return TestKit.Run(new[] { "create", "Pritalia", module, file }.Concat(args).ToArray());
+        }
+
+        const string Numbering = @"INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,CYMD,CYM,CY,Length,Value) VALUES('{0}',1,'{1}',0,0,0,4,0);
+            INSERT INTO EntWorkflow(WorkflowId,BranchId,WorkflowName) VALUES(7,1,'默认流程');";
+
+        [Fact]
+        public void WarehouseStockAllDownloadListsThePageAndWhetherMoreFollow()
+        {
+            JObject r = Down("WarehouseStockAll", Page("stockListGet", 3, "{\"ckCode\":\"CK1\",\"sku\":\"SKU1\",\"sl\":4,\"kysl\":3}"));
+            Assert.Equal("stock.list.get", Sent[0]["serviceType"]);
+            JObject datas = JObject.Parse((string)r["Datas"]);
+            Assert.True((bool)datas["hasNext"]);
+            Assert.Equal("SKU1", (string)datas["WarehouseStockAll"][0]["Sku"]);
+            Assert.Equal(3m, (decimal)datas["WarehouseStockAll"][0]["SalableQty"]);
+        }
+
+        [Fact]
+        public void WarehouseStockAllCreateUpdatesOrAddsTheStockOfTheStockUnit()
+        {
+            TestKit.Exec(@"INSERT INTO GYAPIOption(BranchId,Name,Data) VALUES(1,'E3库存单位','CK1');
+                INSERT INTO GYAPIWarehouseStock(gywarehouse_code,gysku_code,WarehouseId,qty) VALUES('CK1','SKU0','W1',1);
+                INSERT INTO GYAPIBarCode(GYSku_code,GYItem_code,BarCode) VALUES('SKU1','G1','B1'); INSERT INTO ErpBarCode(BarCode,GoodsId,ColorId,SizeId,SpecId) VALUES('B1',1,1,1,0)");
+            Assert.True((bool)Create("WarehouseStockAll", "{\"sku\":\"SKU1\",\"actual_number\":6}")["IsSuccess"]);
+            Assert.True((bool)Create("WarehouseStockAll", "{\"sku\":\"SKU0\",\"actual_number\":2}")["IsSuccess"]);
+            DataTable stock = TestKit.Query("SELECT gysku_code,qty,salable_qty,WarehouseId,GoodsId FROM GYAPIWarehouseStock ORDER BY gysku_code");
+            Assert.Equal(2L, stock.Rows[0]["qty"]);
+            Assert.Equal(6L, stock.Rows[1]["salable_qty"]);
+            Assert.Equal("W1", stock.Rows[1]["WarehouseId"]);
+            Assert.Equal("-101", (string)Create("WarehouseStockAll", "{\"actual_number\":2}")["errorCode"]);
+        }
+
+        const string ShopReturn = "{{\"djbh\":\"{0}\",\"zdrq\":1767312000,\"ck_code\":\"CK1\",\"kh_code\":\"KH1\",\"mx_list\":[{{\"sku\":\"SKU1\",\"sl\":2,\"dj\":80}}]}}";
+
+        [Fact]
+        public void ReceiptShopReturnDownloadMakesOneReceiptPerNoteAndNoneTheSecondTime()
+        {
+            TestKit.Exec(string.Format(Numbering, "ErpReceipt", "RC") + @"INSERT INTO ErpFnSettlementAccount(AccountId,AccountType) VALUES('A1','自营');
+                INSERT INTO ErpCustomer(CustomerId,AccountId) VALUES('C1','A1')");
+            string reply = Page("pfthdListGet", 2, string.Format(ShopReturn, "T1"), string.Format(ShopReturn, "T2"));
+            JObject r = Down("ReceiptShopReturn", reply);
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("CGE082", (string)JObject.Parse(Sent[0]["data"])["kh_code"]);
+            DataTable receipts = TestKit.Query("SELECT ReceiptId,ManualNo,Type,WorkflowId,CustomerId,WarehouseId FROM ErpReceipt ORDER BY ManualNo");
+            Assert.Equal(2, receipts.Rows.Count);
+            Assert.Equal(4L, receipts.Rows[0]["Type"]);
+            Assert.Equal("W1", receipts.Rows[0]["WarehouseId"]);
+            Assert.Equal(2m, System.Convert.ToDecimal(TestKit.Query("SELECT Quantity FROM ErpReceiptGoodsDetail").Rows[0][0]));
+            Assert.Equal("ErpReceipt_4", TestKit.Query("SELECT BillType FROM GYAPIBillDownloadLog WHERE ModuleCode='T1'").Rows[0][0]);
+            Down("ReceiptShopReturn", reply);
+            Assert.Equal(2L, TestKit.Query("SELECT COUNT(1) FROM ErpReceipt").Rows[0][0]);
+            DataTable log = TestKit.Query("SELECT IsSuccee,BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='T1'");
+            Assert.Equal(1L, log.Rows[0]["IsSuccee"]);
+            Assert.Equal(receipts.Rows[0]["ReceiptId"], log.Rows[0]["BillId"]);
+        }
+
+        const string Order = "{{\"order_sn\":\"{0}\",\"deal_code\":\"{1}\",\"order_status\":5,\"fhck\":\"CK1\",\"shipping_code\":\"SF\",\"shipping_sn\":\"E{0}\",\"shipping_time_fh\":\"2026-01-03T10:00:00\",\"orderDetailGets\":[{{\"sku\":\"SKU1\",\"goods_sn\":\"G1\",\"goods_number\":\"2\",\"goods_price\":\"50\"}}]}}";
+
+        [Fact]
+        public void TradeDeliverysDownloadMakesASaleBillForAKnownTradeAndADeliveryOtherwise()
+        {
+            TestKit.Exec(string.Format(Numbering, "ErpNetSaleSendBill", "NS") + Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,RetailPrice) VALUES('T1',1,1,1,0,2,50,100)");
+            string reply = Page("orderListGets", 2, string.Format(Order, "M1", "T1"), string.Format(Order, "O2", "X2"));
+            JObject r = Down("TradeDeliverys", reply);
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("1", JObject.Parse(Sent[0]["data"])["not_decrypt"].ToString());
+            DataTable bill = TestKit.Query("SELECT SaleSendBillId,TradeId,SendWarehouseId,ExpressNo,TradeFrom FROM ErpNetSaleSendBill");
+            Assert.Single(bill.Rows);
+            Assert.Equal("W1", bill.Rows[0]["SendWarehouseId"]);
+            Assert.Equal(2m, System.Convert.ToDecimal(TestKit.Query("SELECT Quantity FROM ErpNetSaleSendBillDetail").Rows[0][0]));
+            Assert.Equal("X2", TestKit.Query("SELECT platform_code FROM GYAPIDelivery WHERE dcode='O2'").Rows[0][0]);
+            Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM GYAPITradeDeliveryDetail WHERE dCode='O2'").Rows[0][0]);
+            Assert.Equal(bill.Rows[0]["SaleSendBillId"], TestKit.Query("SELECT BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='M1'").Rows[0][0]);
+            // once the sale bill is approved (shipped), a second run creates nothing and closes both log rows
+            TestKit.Exec("UPDATE ErpNetSaleSendBill SET Status='WAIT_BUYER_CONFIRM_GOODS'");
+            Down("TradeDeliverys", reply);
+            Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM GYAPIDelivery").Rows[0][0]);
+            Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM ErpNetSaleSendBill").Rows[0][0]);
+            Assert.Equal(2L, TestKit.Query("SELECT SUM(IsSuccee) FROM GYAPIBillDownloadLog").Rows[0][0]);
         }
     }
 }

@@ -452,5 +452,46 @@ namespace ECApi.Tests
             Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM ErpNetSaleSendBill").Rows[0][0]);
             Assert.Equal(2L, TestKit.Query("SELECT SUM(IsSuccee) FROM GYAPIBillDownloadLog").Rows[0][0]);
         }
+
+        const string ReturnNote = "{{\"return_order_sn\":\"{0}\",\"refund_deal_code\":\"{1}\",\"return_order_status\":10,\"fhck\":\"CK1\",\"orderDetailGets\":[{{\"sku\":\"SKU1\",\"goods_sn\":\"G1\",\"goods_number\":\"1\",\"share_price\":\"45\"}}]}}";
+
+        [Fact]
+        public void TradeReturnDownloadRemarksAKnownReturnAndRecordsOthersOnce()
+        {
+            TestKit.Exec(string.Format(Return, 2));
+            string reply = Page("orderListGets", 2, string.Format(ReturnNote, "RN1", "T1"), string.Format(ReturnNote, "RN2", "X2"));
+            JObject r = Down("TradeReturn", reply);
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("return_list_get", Sent[0]["serviceType"]);
+            Assert.Contains("退货单号:RN1", (string)TestKit.Query("SELECT Remark FROM ECReturn WHERE ReturnId='R1'").Rows[0][0]);
+            DataTable ret = TestKit.Query("SELECT code,platform_code,warehousein_code FROM GYAPIElectricityReturn");
+            Assert.Single(ret.Rows);
+            Assert.Equal("X2", ret.Rows[0]["platform_code"]);
+            Assert.Equal(45m, System.Convert.ToDecimal(TestKit.Query("SELECT amount FROM GYAPIElectricityReturnItem WHERE code='RN2'").Rows[0][0]));
+            Assert.Equal("ECReturn", TestKit.Query("SELECT BillType FROM GYAPIBillDownloadLog WHERE ModuleCode='RN1'").Rows[0][0]);
+            Down("TradeReturn", reply);
+            Assert.Single(TestKit.Query("SELECT 1 FROM GYAPIElectricityReturn").Rows);
+            Assert.Equal(2L, TestKit.Query("SELECT COUNT(1) FROM GYAPIBillDownloadLog").Rows[0][0]);
+        }
+
+        const string Pfxhd = "{{\"djbh\":\"{0}\",\"rq\":1767312000,\"ck_code\":\"CK1\",\"kh_code\":\"{1}\",\"mx_list\":[{{\"sku\":\"SKU1\",\"sl\":3,\"dj\":70}}]}}";
+
+        [Fact]
+        public void WareDeliveryDownloadMakesDeliveriesForTheBranchsCustomersOnly()
+        {
+            TestKit.Exec(string.Format(Numbering, "ErpDelivery", "DE") + "INSERT INTO GYAPICustomer(GYCode,CustomerId,BranchId) VALUES('KH9','C9',9)");
+            string reply = Page("pfxhdListGet", 3, string.Format(Pfxhd, "P1", "KH1"), string.Format(Pfxhd, "P2", "KH1"), string.Format(Pfxhd, "P3", "KH9"));
+            JObject r = Down("WareDelivery", reply);
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("pfxhd.list.get", Sent[0]["serviceType"]);
+            DataTable d = TestKit.Query("SELECT DeliveryID,ManualNo,CustomerId,WarehouseId,DeliveryDate,WorkflowId FROM ErpDelivery ORDER BY ManualNo");
+            Assert.Equal(new object[] { "P1", "P2" }, d.Rows.Cast<DataRow>().Select(x => x["ManualNo"]).ToArray());
+            Assert.Equal(7L, d.Rows[0]["WorkflowId"]);
+            Assert.Equal(3m, System.Convert.ToDecimal(TestKit.Query("SELECT Quantity FROM ErpDeliveryGoodsDetail").Rows[0][0]));
+            Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(1767312000).LocalDateTime.Date, System.Convert.ToDateTime(d.Rows[0]["DeliveryDate"]));
+            Down("WareDelivery", reply);
+            Assert.Equal(2L, TestKit.Query("SELECT COUNT(1) FROM ErpDelivery").Rows[0][0]);
+            Assert.Equal(d.Rows[0]["DeliveryID"], TestKit.Query("SELECT BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='P1' AND IsSuccee=1").Rows[0][0]);
+        }
     }
 }

@@ -376,7 +376,7 @@ namespace ECApi.Tests
         }
 
         const string Numbering = @"INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,CYMD,CYM,CY,Length,Value) VALUES('{0}',1,'{1}',0,0,0,4,0);
-            INSERT INTO EntWorkflow(WorkflowId,BranchId,WorkflowName) VALUES(7,1,'默认流程');";
+            INSERT OR IGNORE INTO EntWorkflow(WorkflowId,BranchId,WorkflowName) VALUES(7,1,'默认流程');";
 
         [Fact]
         public void WarehouseStockAllDownloadListsThePageAndWhetherMoreFollow()
@@ -492,6 +492,67 @@ namespace ECApi.Tests
             Down("WareDelivery", reply);
             Assert.Equal(2L, TestKit.Query("SELECT COUNT(1) FROM ErpDelivery").Rows[0][0]);
             Assert.Equal(d.Rows[0]["DeliveryID"], TestKit.Query("SELECT BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='P1' AND IsSuccee=1").Rows[0][0]);
+        }
+
+        const string WebOrder = "{\"orderBillCode\":\"WB1\",\"orderWebCod\":\"WB1\",\"shopCode\":\"CK1\",\"lyzd_dm\":\"KH1\",\"creationDate\":\"2026-01-02 10:00:00\",\"billTime\":\"2026-01-02 10:05:00\","
+            + "\"name\":\"Ann\",\"phone\":\"13800000000\",\"realMoney\":\"100\",\"item\":[{\"skuCode\":\"SKU1\",\"quantity\":\"2\",\"price\":\"50\",\"referencePrice\":\"100\"}]}";
+
+        [Fact]
+        public void TradeOrdersPushedWebOrderMakesTradeVipAndSaleBillOnce()
+        {
+            TestKit.Exec(string.Format(Numbering, "ECTrade", "P") + string.Format(Numbering, "ErpNetSaleSendBill", "NS") + "INSERT INTO ErpVIPGradeStrategy(VipGrade,IsDefault) VALUES('Gold',1)");
+            JObject r = Create("TradeOrders", WebOrder, "BranchId=1");
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            DataTable trade = TestKit.Query("SELECT TradeId,CustomerId,VIPNo,TotalAmount FROM ECTrade WHERE PlatformCode='WB1'");
+            Assert.Equal("D0001", trade.Rows[0]["TradeId"]);
+            Assert.Equal("C1", trade.Rows[0]["CustomerId"]);
+            Assert.Equal(trade.Rows[0]["VIPNo"], TestKit.Query("SELECT VIPNo FROM ErpVIP WHERE Tel1='13800000000'").Rows[0][0]);
+            DataTable bill = TestKit.Query("SELECT SaleSendBillId,SendWarehouseId,TradeId FROM ErpNetSaleSendBill WHERE ManualNo='WB1'");
+            Assert.Equal("W1", bill.Rows[0]["SendWarehouseId"]);
+            Assert.Equal(2m, System.Convert.ToDecimal(TestKit.Query("SELECT Quantity FROM ErpNetSaleSendBillDetail").Rows[0][0]));
+            DataTable log = TestKit.Query("SELECT IsSuccee,BillType,BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='WB1'");
+            Assert.Equal(1L, log.Rows[0]["IsSuccee"]);
+            Assert.Equal(bill.Rows[0]["SaleSendBillId"], log.Rows[0]["BillId"]);
+            Assert.Equal("单据已生成，请检查数据", (string)Create("TradeOrders", WebOrder, "BranchId=1")["errorDesc"]);
+            Assert.Single(TestKit.Query("SELECT 1 FROM ErpNetSaleSendBill").Rows);
+            Assert.True((bool)Create("TradeOrders", WebOrder.Replace("WB1", "WB2"), "BranchId=1")["IsSuccess"]);
+            Assert.Single(TestKit.Query("SELECT 1 FROM ErpVIP").Rows);
+        }
+
+        [Fact]
+        public void TradeOrdersPushedWithAnUnknownSenderFailsAndKeepsTheMessage()
+        {
+            JObject r = Create("TradeOrders", WebOrder.Replace("\"CK1\"", "\"NOPE\""), "BranchId=1");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal("找不到对应的发货单位：NOPE", (string)r["errorDesc"]);
+            DataTable log = TestKit.Query("SELECT IsSuccee,ExceptionMsg FROM GYAPIBillDownloadLog WHERE ModuleCode='WB1'");
+            Assert.Equal("找不到对应的发货单位：NOPE", log.Rows[0]["ExceptionMsg"]);
+            Assert.Empty(TestKit.Query("SELECT 1 FROM ECTrade").Rows);
+        }
+
+        [Fact]
+        public void ECNetSaleSendBillCancelPushClosesTheOpenTradeAndSaleBill()
+        {
+            TestKit.Exec(Trade + SendBill);
+            Assert.False((bool)Create("ECNetSaleSendBillCancel", "{\"orderBillCode\":\"M1\",\"status\":\"1\"}")["IsSuccess"]);
+            JObject r = Create("ECNetSaleSendBillCancel", "{\"orderBillCode\":\"M1\",\"status\":\"3\"}");
+            Assert.True((bool)r["IsSuccess"], (string)r["errorDesc"]);
+            Assert.Equal("NS1", (string)r["code"]);
+            Assert.Equal("TRADE_CLOSED", TestKit.Query("SELECT Status FROM ECTrade").Rows[0][0]);
+            Assert.Equal("TRADE_CLOSED", TestKit.Query("SELECT Status FROM ErpNetSaleSendBill").Rows[0][0]);
+            DataTable log = TestKit.Query("SELECT IsSuccee,BillType,BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='M1'");
+            Assert.Equal("ErpNetSaleSendBill", log.Rows[0]["BillType"]);
+            Assert.Equal("NS1", log.Rows[0]["BillId"]);
+        }
+
+        [Fact]
+        public void ECNetSaleSendBillCancelRefusesAShippedBill()
+        {
+            TestKit.Exec(Trade + SendBill + "UPDATE ErpNetSaleSendBill SET Status='WAIT_BUYER_CONFIRM_GOODS'");
+            JObject r = Create("ECNetSaleSendBillCancel", "{\"orderBillCode\":\"M1\",\"status\":\"3\"}");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal("单据已发货", TestKit.Query("SELECT ExceptionMsg FROM GYAPIBillDownloadLog").Rows[0][0]);
+            Assert.Equal("WAIT_SELLER_SEND_GOODS", TestKit.Query("SELECT Status FROM ECTrade").Rows[0][0]);
         }
     }
 }

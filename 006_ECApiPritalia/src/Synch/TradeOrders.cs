@@ -287,6 +287,7 @@ namespace ECApi.Pritalia.Synch
                 vip = new ErpVIP();
                 vip.VIPNo = GetVipNo();
                 vip.Name = taobao.name;
+                vip.Tel1 = taobao.phone;
                 vip.Status = "正常";
                 vip.VipGrade = defaultVipGradeStrategy.VipGrade;
                 vip.CustomerID = gyCustomer.CustomerId;

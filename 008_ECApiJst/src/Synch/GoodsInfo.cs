@@ -56,7 +56,7 @@ namespace ECApi.Jst.Synch
                         gYAPIBillLog.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         gYAPIBillLog.ModuleBody = billData.objJson;
                         gYAPIBillLog.DownloadTime = DateTime.Now;
-                        gYAPIBillLog.PlatformType = EcPlatformType.Jushuitan.ToString();
+                        gYAPIBillLog.PlatformType = EcPlatformType.聚水潭.ToString();
                         EntityHelper.InsertByEntity(gYAPIBillLog);
                     }
                     syncResult.IsSuccess = false;
@@ -72,7 +72,7 @@ namespace ECApi.Jst.Synch
                     gYAPIBillLog2.ModuleCode = cinfoItem.i_id;
                     gYAPIBillLog2.ModuleBody = billData.objJson;
                     gYAPIBillLog2.DownloadTime = DateTime.Now;
-                    gYAPIBillLog2.PlatformType = EcPlatformType.Jushuitan.ToString();
+                    gYAPIBillLog2.PlatformType = EcPlatformType.聚水潭.ToString();
                     EntityHelper.InsertByEntity(gYAPIBillLog2);
                 }
                 // The product was imported before, so it is updated in place. The stored payload
@@ -94,7 +94,7 @@ namespace ECApi.Jst.Synch
                 if (spdEntity != null)
                 {//单据已生成
                     UpdateGoods(cinfoItem, billData.BranchId);//不存在依旧进行更新，以此方法进行手工重试
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true ,BillType = "ErpGoods",BillTypeCaption = "货品资料",BillId = spdEntity.GoodsNo },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true ,BillType = "ErpGoods",BillSummary = "货品资料",BillId = spdEntity.GoodsNo },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id });
                     syncResult.IsSuccess = true;
                     syncResult.errorDesc = "单据已生成,请检查数据";
@@ -103,7 +103,7 @@ namespace ECApi.Jst.Synch
                 // The log is only marked successful after CreateGoods returns. Any exception
                 // leaves it unmarked, and the catch block below records the error.
                 CreateGoods(cinfoItem, billData.BranchId);
-                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpGoods", BillTypeCaption = "货品资料", BillId = cinfoItem.i_id, ErrorDesc = "" },
+                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpGoods", BillSummary = "货品资料", BillId = cinfoItem.i_id, ExceptionMsg = "" },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id });
                 syncResult.IsSuccess = true;
                 syncResult.errorDesc = "操作成功";
@@ -118,7 +118,7 @@ namespace ECApi.Jst.Synch
                 // the log row.
                 if (cinfoItem != null)
                 {//记录处理异常
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ErrorDesc = ex.Message },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id.ToString() });
                 }
                 return syncResult;

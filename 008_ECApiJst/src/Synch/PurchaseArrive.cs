@@ -58,7 +58,7 @@ namespace ECApi.Jst.Synch
                             ModuleCode = System.DateTime.Now.ToString("yyyyMMddHHmmsss"),
                             ModuleBody = billData.objJson,
                             DownloadTime = System.DateTime.Now,
-                            PlatformType = EcPlatformType.Jst.ToString(),
+                            PlatformType = EcPlatformType.聚水潭.ToString(),
                         };
                         EntityHelper.InsertByEntity(billDownloadLog);
                     }
@@ -82,7 +82,7 @@ namespace ECApi.Jst.Synch
                         ModuleCode = inPurchaseData.io_id,
                         ModuleBody = billData.objJson,
                         DownloadTime = System.DateTime.Now,
-                        PlatformType = EcPlatformType.Jst.ToString(),
+                        PlatformType = EcPlatformType.聚水潭.ToString(),
                     };
                     EntityHelper.InsertByEntity(downloadLog);
                 }
@@ -123,7 +123,7 @@ namespace ECApi.Jst.Synch
                     {
                         IsSuccee = false,
                         BillType = "ErpReceipt",
-                        BillTypeText = "采购收货单",
+                        BillSummary = "采购收货单",
                         BillId = receiptBill.ReceiptId,
                         ExceptionMsg = "单据已生成，未审核"
                     },
@@ -148,7 +148,7 @@ namespace ECApi.Jst.Synch
                 {
                     IsSuccee = false,
                     BillType = "ErpReceipt",
-                    BillTypeText = "采购收货单",
+                    BillSummary = "采购收货单",
                     BillId = ebt,
                     ExceptionMsg = "单据已生成，未审核"
                 },

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ECApi.Base.SqlEntity.Subsidiary;
 using ComradeSoft.Common;
 
 namespace ECApi.Jst.Synch
@@ -53,7 +52,7 @@ namespace ECApi.Jst.Synch
                         logEntity.ModuleCode = System.DateTime.Now.ToString("yyyyMMddHHmmsss");
                         logEntity.ModuleBody = billData.objJson;
                         logEntity.DownloadTime = DateTime.Now;
-                        logEntity.PlatformType = EcPlatformType.Jst.ToString();
+                        logEntity.PlatformType = EcPlatformType.聚水潭.ToString();
                         EntityHelper.InsertByEntity(logEntity);
                     }
                     synchResult.IsSuccess = false;
@@ -74,7 +73,7 @@ namespace ECApi.Jst.Synch
                     downLog.ModuleCode = allocateQueryItem.io_id.ToString();
                     downLog.ModuleBody = billData.objJson;
                     downLog.DownloadTime = DateTime.Now;
-                    downLog.PlatformType = EcPlatformType.Jst.ToString();
+                    downLog.PlatformType = EcPlatformType.聚水潭.ToString();
                     EntityHelper.InsertByEntity(downLog);
                 }
 
@@ -131,7 +130,7 @@ namespace ECApi.Jst.Synch
                     {
                         IsSuccee = true,
                         BillType = "ErpOutbound",
-                        BillTypeName = "仓库调拨出库单",
+                        BillSummary = "仓库调拨出库单",
                         BillId = OutboundBill.OutboundId
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeAllocate", ModuleCode = allocateQueryItem.io_id });
                     synchResult.IsSuccess = true;
@@ -148,7 +147,7 @@ namespace ECApi.Jst.Synch
                 {
                     IsSuccee = true,
                     BillType = "ErpOutbound",
-                    BillTypeName = "仓库调拨出库单",
+                    BillSummary = "仓库调拨出库单",
                     BillId = idStr,
                     ExceptionMsg = "单据已生成，未审核"
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeAllocate", ModuleCode = allocateQueryItem.io_id });

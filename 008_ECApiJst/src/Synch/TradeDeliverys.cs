@@ -57,7 +57,7 @@ namespace ECApi.Jst.Synch
                         downloadLogItem.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         downloadLogItem.ModuleBody = billData.objJson;
                         downloadLogItem.DownloadTime = DateTime.Now;
-                        downloadLogItem.PlatformType = EcPlatformType.Jushuitan.ToString();
+                        downloadLogItem.PlatformType = EcPlatformType.聚水潭.ToString();
                         EntityHelper.InsertByEntity(downloadLogItem);
                     }
                     synchResult.IsSuccess = false;
@@ -73,7 +73,7 @@ namespace ECApi.Jst.Synch
                         downloadLogItem.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         downloadLogItem.ModuleBody = billData.objJson;
                         downloadLogItem.DownloadTime = DateTime.Now;
-                        downloadLogItem.PlatformType = EcPlatformType.Jushuitan.ToString();
+                        downloadLogItem.PlatformType = EcPlatformType.聚水潭.ToString();
                         EntityHelper.InsertByEntity(downloadLogItem);
                     }
                     synchResult.IsSuccess = false;
@@ -107,7 +107,7 @@ namespace ECApi.Jst.Synch
                     billDownloadLogItem.ModuleCode = orderOutSimpleQueryItem.o_id.ToString();
                     billDownloadLogItem.ModuleBody = billData.objJson;
                     billDownloadLogItem.DownloadTime = DateTime.Now;
-                    billDownloadLogItem.PlatformType = EcPlatformType.Jushuitan.ToString();
+                    billDownloadLogItem.PlatformType = EcPlatformType.聚水潭.ToString();
                     EntityHelper.InsertByEntity(billDownloadLogItem);
                 }
                 // Once a log row is marked successful the order is skipped and reported as
@@ -128,7 +128,7 @@ namespace ECApi.Jst.Synch
                     // log is marked successful and no detail rows are added.
                     if (saleSendBillItem.Status == "WAIT_BUYER_CONFIRM_GOODS" || saleSendBillItem.Status == "TRADE_FINISHED")
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", billId = saleSendBillItem.SaleSendBillId },
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = saleSendBillItem.SaleSendBillId },
                                "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                         synchResult.IsSuccess = true;
                         synchResult.errorDesc = "单据已生成,请检查数据";
@@ -142,7 +142,7 @@ namespace ECApi.Jst.Synch
                         new { SaleSendBillId = orderOutSimpleQueryItem.so_id, SendGoodsBillId = orderOutSimpleQueryItem.o_id });
                     if (sendBillYfItem != null)
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", billId = saleSendBillItem.SaleSendBillId },
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = saleSendBillItem.SaleSendBillId },
                               "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                         synchResult.IsSuccess = true;
                         synchResult.errorDesc = "单据已生成,请检查数据";
@@ -152,7 +152,7 @@ namespace ECApi.Jst.Synch
                         new { SaleSendBillId = orderOutSimpleQueryItem.so_id, SendGoodsBillId = orderOutSimpleQueryItem.o_id });
                     if (sendBillDfItem != null)
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", billId = saleSendBillItem.SaleSendBillId },
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = saleSendBillItem.SaleSendBillId },
                               "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                         billDataTable.Rows.Add(orderOutSimpleQueryItem.o_id.ToString(), "ErpNetSaleSendBill", sendBillDfItem.SaleSendBillId);
                         synchResult.AddDatas(new { BillData = billDataTable });
@@ -164,7 +164,7 @@ namespace ECApi.Jst.Synch
                     // the same order reach this branch again until the bill reaches one of the
                     // finished statuses checked above.
                     var saleSendBillId = CreateNetSaleSendBill_Df(orderOutSimpleQueryItem, saleSendBillItem);
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", BillContent = saleSendBillId, FailRemark = "单据未发货" },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = saleSendBillId, ExceptionMsg = "单据未发货" },
                           "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                     billDataTable.Rows.Add(orderOutSimpleQueryItem.o_id.ToString(), "ErpNetSaleSendBill", saleSendBillId);
                     synchResult.AddDatas(new { BillData = billDataTable });
@@ -181,7 +181,7 @@ namespace ECApi.Jst.Synch
                     {
                         if (sendBillYfItem.Status == "WAIT_BUYER_CONFIRM_GOODS" || sendBillYfItem.Status == "TRADE_FINISHED")
                         {
-                            EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", billId = sendBillYfItem.SaleSendBillId },
+                            EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = sendBillYfItem.SaleSendBillId },
                                  "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                             synchResult.IsSuccess = true;
                             synchResult.errorDesc = "单据已生成,请检查数据";
@@ -190,7 +190,7 @@ namespace ECApi.Jst.Synch
                         // The bill exists but has not reached a finished status, so the log stays
                         // unsuccessful and the existing bill id is still returned as this order's
                         // result.
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", BillContent = sendBillYfItem.SaleSendBillId, FailRemark = "单据未发货" },
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = sendBillYfItem.SaleSendBillId, ExceptionMsg = "单据未发货" },
                             "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                         billDataTable.Rows.Add(orderOutSimpleQueryItem.o_id.ToString(), "ErpNetSaleSendBill", sendBillYfItem.SaleSendBillId);
                         synchResult.AddDatas(new { BillData = billDataTable });
@@ -199,7 +199,7 @@ namespace ECApi.Jst.Synch
                         return synchResult;
                     }
                     var saleSendBillId = CreateNetSaleSendBill(orderOutSimpleQueryItem, tradeItem);
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillTypeText = "网售发货单", BillContent = saleSendBillId, FailRemark = "单据未发货" },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpNetSaleSendBill", BillSummary = "网售发货单", BillId = saleSendBillId, ExceptionMsg = "单据未发货" },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                     billDataTable.Rows.Add(orderOutSimpleQueryItem.o_id.ToString(), "ErpNetSaleSendBill", saleSendBillId);
                     synchResult.AddDatas(new { BillData = billDataTable });
@@ -212,7 +212,7 @@ namespace ECApi.Jst.Synch
                 var deliveryItem = EntityHelper.GetEntityByWhere_NoLock<ErpDelivery>("WHERE ManualNo = @ManualNo", new { ManualNo = orderOutSimpleQueryItem.o_id.ToString() });
                 if (deliveryItem != null)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpDelivery", BillTypeText = "仓库出货单", BillContent = deliveryItem.DeliveryID, FailRemark = "" },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpDelivery", BillSummary = "仓库出货单", BillId = deliveryItem.DeliveryID, ExceptionMsg = "" },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                     billDataTable.Rows.Add(orderOutSimpleQueryItem.o_id.ToString(), "ErpDelivery", deliveryItem.DeliveryID);
                     synchResult.IsSuccess = true;
@@ -229,7 +229,7 @@ namespace ECApi.Jst.Synch
                 // billDataTable holds exactly one row at this point, so the joined string is the
                 // single new delivery id.
                 string billIds = ExtensionHelper.Comrade_Join(billDataTable, "billId", ",");
-                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpDelivery", BillTypeText = "仓库出货单", billId = billIds },
+                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpDelivery", BillSummary = "仓库出货单", BillId = billIds },
                     "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                 synchResult.IsSuccess = true;
                 synchResult.errorDesc = "操作成功";
@@ -245,7 +245,7 @@ namespace ECApi.Jst.Synch
                 // touches nothing.
                 if (orderOutSimpleQueryItem != null)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, FailRemark = ex.Message },
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeDeliverys", ModuleCode = orderOutSimpleQueryItem.o_id.ToString() });
                 }
                 return synchResult;

@@ -61,8 +61,8 @@ namespace ECApi.Jst.Synch
 						bizLog2.ModuleCode = System.DateTime.Now.ToString("yyyyMMddHHmmsss");
 						bizLog2.ModuleBody = billData.objJson;
 						bizLog2.DownloadTime = System.DateTime.Now;
-						bizLog2.PlatformType = EcPlatformType.JST.ToString();
-						bizLog2.InsertByEntity();
+						bizLog2.PlatformType = EcPlatformType.聚水潭.ToString();
+						EntityHelper.InsertByEntity(bizLog2);
 					}
 
 					synchResult.IsSuccess = false;
@@ -82,8 +82,8 @@ namespace ECApi.Jst.Synch
 					bizLog.ModuleCode = otherInoutQueryItem.io_id.ToString();
 					bizLog.ModuleBody = billData.objJson;
 					bizLog.DownloadTime = System.DateTime.Now;
-					bizLog.PlatformType = EcPlatformType.JST.ToString();
-					bizLog.InsertByEntity();
+					bizLog.PlatformType = EcPlatformType.聚水潭.ToString();
+					EntityHelper.InsertByEntity(bizLog);
 				}
 
 				// A log that is already marked successful ends processing here, with success and
@@ -106,7 +106,7 @@ namespace ECApi.Jst.Synch
 				{
 					if (entBill.Type == 4)
 					{
-						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillTypeName = "收店铺退货单", BillId = entBill.ReceiptId, ErrorDesc = "单据已生成，未审结" }
+						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = entBill.ReceiptId, ExceptionMsg = "单据已生成，未审结" }
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 									, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -114,7 +114,7 @@ namespace ECApi.Jst.Synch
 					}
 					else if (entBill.Type == 3)
 					{
-						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillTypeName = "收渠道退货单", BillId = entBill.ReceiptId, ErrorDesc = "单据已生成，未审结" }
+						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = entBill.ReceiptId, ExceptionMsg = "单据已生成，未审结" }
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 									, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -133,7 +133,7 @@ namespace ECApi.Jst.Synch
 				// this record at the IsSuccee check.
 				if (entBillAdjust != null)
 				{
-					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillTypeName = "库存调整单", BillId = entBillAdjust.StockAdjustID }
+					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillSummary = "库存调整单", BillId = entBillAdjust.StockAdjustID }
 								, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 								, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -158,7 +158,7 @@ namespace ECApi.Jst.Synch
 						string BillId = CreadeReceipt(otherInoutQueryItem, returnBill, out billType);
 						if (billType == 4)
 						{
-							EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillTypeName = "收店铺退货单", BillId = BillId, ErrorDesc = "单据已生成，未审结" }
+							EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = BillId, ExceptionMsg = "单据已生成，未审结" }
 										, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 										, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -166,7 +166,7 @@ namespace ECApi.Jst.Synch
 						}
 						else if (billType == 3)
 						{
-							EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillTypeName = "收渠道退货单", BillId = BillId, ErrorDesc = "单据已生成，未审结" }
+							EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = BillId, ExceptionMsg = "单据已生成，未审结" }
 										, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 										, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -186,7 +186,7 @@ namespace ECApi.Jst.Synch
 					BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpStockAdjust", stockAdjustId });
 					string ids = BillTable.Comrade_Join("billId", ",");
 					//成功修改日志
-					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillTypeName = "库存调拨单", BillId = ids }
+					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillSummary = "库存调拨单", BillId = ids }
 								, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 								, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
@@ -204,7 +204,7 @@ namespace ECApi.Jst.Synch
 				synchResult.errorDesc = ex.Message;
 				if (otherInoutQueryItem != null)
 				{
-					var mm = new { IsSuccee = false, ErrorDesc = ex.Message };
+					var mm = new { IsSuccee = false, ExceptionMsg = ex.Message };
 					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(mm, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 				}
 				return synchResult;
@@ -245,7 +245,7 @@ namespace ECApi.Jst.Synch
 			erp.BillSource = "电商";
 			erp.CodingCode = "StartNode1";
 			erp.CodingCodeText = "未提交";
-			erp.WorkflowId = SingletonUtils.GetInstance().GetEntWorkflow("库存调整单审核", branchId).ToLong(0);
+			erp.WorkflowId = SingletonUtils.GetInstance().GetEntWorkflow("库存调整单审核", branchId).WorkflowId;
 			erp.CreateTime = System.DateTime.Now;
 			erp.CreateUserId = 0;
 			erp.CreateUserName = "聚水潭下载";
@@ -301,7 +301,7 @@ namespace ECApi.Jst.Synch
 			}
 			erp.Goodss = goodsList;
 
-			erp.InsertByEntity(true);
+			EntityHelper.InsertByEntity(erp, true);
 
 			string returnId = StockAdjustID;
 
@@ -409,7 +409,7 @@ namespace ECApi.Jst.Synch
 				goodsTemp.GoodsDetails.Add(goodDetailTemp);
 			}
 			erp.Goodss = goodsList;
-			erp.InsertByEntity(true);
+			EntityHelper.InsertByEntity(erp, true);
 
 			// BillType is read from the saved entity, so the caller's log branch always agrees
 			// with the receipt that was created.

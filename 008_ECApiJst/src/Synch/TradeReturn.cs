@@ -111,7 +111,7 @@ namespace ECApi.Jst.Synch
                 if (isHPOS)
                 {
                     //找到ERP退货单据直接返回接收，不重复产生电商退货单
-                    ECReturn erpReturnBill = EntityHelper.GetEntityByWhere_NoLock<ECReturn>("WHERE ReturnId = @ReturnId",
+                    ECApi.Base.SqlEntity.ECReturn erpReturnBill = EntityHelper.GetEntityByWhere_NoLock<ECApi.Base.SqlEntity.ECReturn>("WHERE ReturnId = @ReturnId",
                            new
                            {
                                ReturnId = refundSingleQueryData.outer_as_id.ToString()
@@ -124,10 +124,10 @@ namespace ECApi.Jst.Synch
                         new
                         {
                             IsSuccee = true,
-                            ModuleName = "ECReturn",
-                            ModuleGroupName = "网售退货单",
-                            ModuleOrderId = erpReturnBill.ReturnId,
-                            Remark = "单据已生成，未审结"
+                            BillType = "ECReturn",
+                            BillSummary = "网售退货单",
+                            BillId = erpReturnBill.ReturnId,
+                            ExceptionMsg = "单据已生成，未审结"
                         },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                         new
@@ -156,10 +156,10 @@ namespace ECApi.Jst.Synch
                 new
                 {
                     IsSuccee = true,
-                    ModuleName = "GYAPIElectricityReturn",
-                    ModuleGroupName = "电商退货单",
-                    ModuleOrderId = refundSingleQueryData.as_id.ToString(),
-                    Remark = ""
+                    BillType = "GYAPIElectricityReturn",
+                    BillSummary = "电商退货单",
+                    BillId = refundSingleQueryData.as_id.ToString(),
+                    ExceptionMsg = ""
                 },
                 "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                 new
@@ -191,7 +191,7 @@ namespace ECApi.Jst.Synch
                             new
                             {
                                 IsSuccee = false,
-                                Remark = ex.Message
+                                ExceptionMsg = ex.Message
                             },
                             "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                             new
@@ -596,6 +596,11 @@ namespace ECApi.Jst.Synch
             }
 
             return reutrnItem;
+        }
+
+        public SynchResult Upload(SynchUpload synchRequest)
+        {
+            throw new System.NotSupportedException();
         }
     }
 }

@@ -62,5 +62,10 @@ namespace ECApi.Jst.Synch
             }
             return synchResult;
         }
+
+        public SynchResult Upload(SynchUpload synchRequest)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

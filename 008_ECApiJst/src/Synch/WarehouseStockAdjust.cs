@@ -94,10 +94,10 @@ namespace ECApi.Jst.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        yModuleName = "ErpStockAdjust",
-                        yModuleText = "库存调整单",
-                        yModuleCode = sBillData.StockAdjustID,
-                        ErrorMag = "单据已生成，未提交"
+                        BillType = "ErpStockAdjust",
+                        BillSummary = "库存调整单",
+                        BillId = sBillData.StockAdjustID,
+                        ExceptionMsg = "单据已生成，未提交"
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
                    , new { ModuleId = "WarehouseStockAdjust", ModuleCode = inventoryCountQueryData.io_id });
                     sResult.IsSuccess = true;
@@ -118,9 +118,9 @@ namespace ECApi.Jst.Synch
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = true,
-                    yModuleName = "ErpStockAdjust",
-                    yModuleText = "库存调整单",
-                    yModuleCode = step3SBillId
+                    BillType = "ErpStockAdjust",
+                    BillSummary = "库存调整单",
+                    BillId = step3SBillId
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
                  , new { ModuleId = "WarehouseStockAdjust", ModuleCode = inventoryCountQueryData.io_id });
                 sResult.IsSuccess = true;
@@ -138,7 +138,7 @@ namespace ECApi.Jst.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        ErrorMag = ex.Message
+                        ExceptionMsg = ex.Message
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
                , new { ModuleId = "WarehouseStockAdjust", ModuleCode = inventoryCountQueryData.io_id });
                 }

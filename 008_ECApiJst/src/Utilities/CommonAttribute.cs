@@ -12,7 +12,7 @@ namespace ECApi.Jst.Utilities
 
         /// <summary>
         /// 获得API参数: the branch's GYAPISetting row of platform 聚水潭
-        /// (ApiUrl, AppKey = partnerid, AppSecret = patrnerkey, Token = token)
+        /// (ApiUrl, Appkey = partnerid, Secret = patrnerkey, Sessionkey = token)
         /// </summary>
         /// <param name="BranchId">分支机构Id</param>
         public static EntitiesApiInfo GetApiInfo(long BranchId)
@@ -28,9 +28,9 @@ namespace ECApi.Jst.Utilities
             EntitiesApiInfo ApiInfo = new EntitiesApiInfo();
             ApiInfo.BranchId = BranchId;
             ApiInfo.JstURL = DataConverter.ToString(dr["ApiUrl"]);
-            ApiInfo.partnerid = DataConverter.ToString(dr["AppKey"]);
-            ApiInfo.patrnerkey = DataConverter.ToString(dr["AppSecret"]);
-            ApiInfo.token = DataConverter.ToString(dr["Token"]);
+            ApiInfo.partnerid = DataConverter.ToString(dr["Appkey"]);
+            ApiInfo.patrnerkey = DataConverter.ToString(dr["Secret"]);
+            ApiInfo.token = DataConverter.ToString(dr["Sessionkey"]);
             return ApiInfo;
         }
     }

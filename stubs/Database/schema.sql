@@ -131,7 +131,7 @@ CREATE TABLE ErpSupplyStockAdjustGoods (StockAdjustGoodsID TEXT PRIMARY KEY, Sto
 CREATE TABLE ErpSupplyStockAdjustGoodsDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockAdjustGoodsID TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
 CREATE TABLE ErpCustomerStock (StockId TEXT PRIMARY KEY, CustomerId TEXT, GoodsId INTEGER);
 CREATE TABLE ErpCustomerStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
-CREATE TABLE ErpWarehouseStock (StockId TEXT PRIMARY KEY, WarehouseId TEXT, GoodsId INTEGER);
+CREATE TABLE ErpWarehouseStock (StockId TEXT PRIMARY KEY, WarehouseId TEXT, GoodsId INTEGER, BillType TEXT, BillId TEXT);
 CREATE TABLE ErpWarehouseStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
 CREATE TABLE ErpSupplyStock (StockId TEXT PRIMARY KEY, SupplyId TEXT, GoodsId INTEGER);
 CREATE TABLE ErpSupplyStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
@@ -163,8 +163,6 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 007 TalneVia ====
 
 -- ==== 008 Jst ====
-CREATE TABLE IF NOT EXISTS GYAPIBillLog (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, ModuleId TEXT, ItemNo TEXT, IsSuccee INTEGER, ExceptionMsg TEXT, PlatformType TEXT, BranchId INTEGER);
-CREATE TABLE IF NOT EXISTS ErpWarehouseStock (StockId INTEGER PRIMARY KEY AUTOINCREMENT, WarehouseId TEXT, GoodsId INTEGER, BillType TEXT, BillId TEXT, Quantity NUMERIC);
 CREATE TABLE ErpFnPayable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BillType TEXT, BillId TEXT, Amount NUMERIC);
 CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate TEXT, LogisticsId TEXT, ExpressNo TEXT, Weight NUMERIC, Insured NUMERIC, Postage NUMERIC, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime TEXT, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);
 CREATE TABLE ErpTradeModifyRecord (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, TradeId TEXT, ColumnName TEXT, CurrentValue TEXT, ChangeValue TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);

@@ -16,11 +16,11 @@ namespace ECApi.Jst.Utilities
     {
         static readonly HttpClient client = new HttpClient() { Timeout = TimeSpan.FromMilliseconds(CommonAttribute.TIMEOUT) };
 
-        static readonly JsonSerializer serializer = JsonSerializer.Create(new JsonSerializerSettings
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings
         {
             NullValueHandling = NullValueHandling.Ignore,
             DateFormatString = "yyyy-MM-dd HH:mm:ss"
-        });
+        };
 
         /// <summary>
         /// Posts the request's body to JstURL with method, partnerid, token, ts and sign in the query
@@ -50,11 +50,11 @@ namespace ECApi.Jst.Utilities
         /// </summary>
         static string GetBody(ApiRequest apiRequest)
         {
-            JObject jo = JObject.FromObject(apiRequest, serializer);
+            JObject jo = JObject.FromObject(apiRequest, JsonSerializer.Create(settings));
             foreach (var p in typeof(ApiRequest).GetProperties())
                 jo.Remove(p.Name);
             JToken body = jo.ContainsKey("NoNameData") ? jo["NoNameData"] : jo;
-            return body.ToString(Formatting.None);
+            return JsonConvert.SerializeObject(body, settings);
         }
 
         static string Md5(string text)

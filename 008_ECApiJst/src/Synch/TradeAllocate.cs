@@ -377,7 +377,7 @@ namespace ECApi.Jst.Synch
                 {
                     // Failed records are reported in the result table with billType "ErrorBill"
                     // and the error text in place of a bill id.
-                    billTable.Rows.Add(new object[] { purOrdersItem.co_id, "ErrorBill", clientResult.errorDesc });
+                    billTable.Rows.Add(new object[] { purOrdersItem.io_id, "ErrorBill", clientResult.errorDesc });
                 }
             }
             // has_next is passed back so the caller can request the next page.

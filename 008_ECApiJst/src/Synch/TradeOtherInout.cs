@@ -139,8 +139,8 @@ namespace ECApi.Jst.Synch
 
 					synchResult.IsSuccess = true;
 					synchResult.errorDesc = "单据已生成,请检查数据";
-					synchResult.AddDatas(new { BillData = BillTable });
 					BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpStockAdjust", entBillAdjust.StockAdjustID });
+					synchResult.AddDatas(new { BillData = BillTable });
 					return synchResult;
 				}
 

@@ -190,6 +190,19 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
             Assert.Equal("O9", Scalar("SELECT xxCode FROM ECTradeDetail"));
         }
 
+        [Theory]
+        [InlineData("已发起", "3|1|waiting")]
+        [InlineData("同意退货", "3|1|success")]
+        [InlineData("拒绝申请", "3|0|")]
+        public void TradeOrders_ReportsPendingOrDoneRefunds_ElseSendsWhatRemains(string status, string line)
+        {
+            using var fp = Jst("INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('T1',1,1,1,1,3,10);"
+                + "INSERT INTO ECReturn(ReturnId,TradeId,Status) VALUES('R1','T1','" + status + "');INSERT INTO ECReturnDetail(ReturnId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('R1',1,1,1,1,1);", Ok);
+            Run("upload", "TradeOrders", "T1");
+            var i = Body(fp)[0]["items"][0];
+            Assert.Equal(line, i["qty"] + "|" + i["refund_qty"] + "|" + i["refund_status"]);
+        }
+
         const string Sorting = @"INSERT INTO ErpSorting(SortingID,SortingDate,BranchId,WarehouseId,CustomerId,Remark) VALUES('SO1','2026-01-04',1,'W1','C1','r');
 INSERT INTO ErpSortingGoods(SortingGoodsID,SortingID,GoodsId,Price) VALUES('SG1','SO1',1,9);
 INSERT INTO ErpSortingGoodsDetail(SortingGoodsID,ColorId,SizeId,SpecId,Quantity) VALUES('SG1',1,1,1,4);

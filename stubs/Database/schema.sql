@@ -171,4 +171,7 @@ CREATE TABLE ErpTradeModifyRecord (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, Tra
 
 
 -- ==== 009 CalneLia ====
-
+-- Per-branch platform settings (002 reads ApiUrl; 009 also Appkey, Secret, Sessionkey), one row per BranchId and PlatformType.
+CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT, Appkey TEXT, Secret TEXT, Sessionkey TEXT);
+-- Sale scenes: a paper-coupon scene may name its own Guanyi warehouse (DataUtility.IsPaperCoupon).
+CREATE TABLE ErpSaleScene (SaleSceneId TEXT PRIMARY KEY, SaleSceneName TEXT, IsPaperCoupon BIT NOT NULL DEFAULT 0, gyWareCode TEXT);

@@ -163,12 +163,9 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 007 TalneVia ====
 
 -- ==== 008 Jst ====
--- GYAPISetting: per branch and platform; 008 reads ApiUrl, Appkey (partnerid), Secret (patrnerkey), Sessionkey (token). 002 and 009 read it too.
-CREATE TABLE IF NOT EXISTS GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT, Appkey TEXT, Secret TEXT, Sessionkey TEXT);
 CREATE TABLE ErpFnPayable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BillType TEXT, BillId TEXT, Amount NUMERIC);
 CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate TEXT, LogisticsId TEXT, ExpressNo TEXT, Weight NUMERIC, Insured NUMERIC, Postage NUMERIC, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime TEXT, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);
 CREATE TABLE ErpTradeModifyRecord (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, TradeId TEXT, ColumnName TEXT, CurrentValue TEXT, ChangeValue TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);
-
 
 -- ==== 009 CalneLia ====
 -- Per-branch platform settings (002 reads ApiUrl; 009 also Appkey, Secret, Sessionkey), one row per BranchId and PlatformType.

@@ -87,7 +87,7 @@ namespace ECApi.BillSynchData
 
             // All three tables are always present; any of them can be empty when no matching rows
             // exist.
-            return new SynchData(BillId, new { dtMainData = dt, dtDetailData = dtDetail, dtExpressData = dtExpress});
+            return new SynchData(BillId, new { MainData = dt, GoodsDetailData = dtDetail, dtExpressData = dtExpress});
         }
     }
 }

@@ -2,10 +2,9 @@ using ComradeSoft.Common;
 using ComradeSoft.SqlClient;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
-using ECApi.Base.Utilities;
 using ECApi.KingDee.Entities.Request;
 using ECApi.KingDee.Utilities;
-using Kingdee.BOS.WebApi.DataEntify;
+using Kingdee.BOS.WebApi.DataEntities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -141,7 +140,7 @@ namespace ECApi.KingDee.Synch
                  billDownloadLog.ModuleCode = FBillNo;
                  billDownloadLog.ModuleBody = returnResult.Datas;
                  billDownloadLog.DownloadTime = DateTime.Now;
-                 billDownloadLog.PlatformType = EcPlatformType.KINGDEE.ToString();
+                 billDownloadLog.PlatformType = EcPlatformType.金蝶星空云.ToString();
                  billDownloadLog.IsSuccee = false;
                  EntityHelper.InsertByEntity(billDownloadLog);
              }
@@ -150,13 +149,13 @@ namespace ECApi.KingDee.Synch
              // text is stored.
              if (rsp == null || !rsp.Result.ResponseStatus.IsSuccess)
              {
-                 //查询不通过的错误信息传给ModuleState这个字段
+                 //查询不通过的错误信息传给ExceptionMsg这个字段
                  string errorMessage = "返回数据为空.";
                  if (rsp != null && rsp.Result.ResponseStatus.Errors != null && rsp.Result.ResponseStatus.Errors.Count > 0)
                  {
                      errorMessage = rsp.Result.ResponseStatus.Errors[0].Message;
                  }
-                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = errorMessage },
+                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = errorMessage },
                             "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                             new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                  return;
@@ -168,7 +167,7 @@ namespace ECApi.KingDee.Synch
              ErpPurchase erpPurchase = EntityHelper.GetEntityByWhere_NoLock<ErpPurchase>("WHERE ManualNo = @ManualNo",new {ManualNo=FBillNo});
              if (erpPurchase != null)
              {
-                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, ModuleName = "ErpPurchase", ModuleMenuName = "采购单", ModuleBillId = erpPurchase.PurchaseID, ModuleState = "单据已生成" },
+                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpPurchase", BillSummary = "采购单", BillId = erpPurchase.PurchaseID, ExceptionMsg = "单据已生成" },
                             "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                             new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                  return;
@@ -182,7 +181,7 @@ namespace ECApi.KingDee.Synch
              if (erpSupply == null)
              {
                  //基本资料的信息需要判断是否存在，如果不存在就报错，然后日志保存不存在的原因
-                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = "["+rspResultDetail.SupplierId.Number+"],供应商不存在."},
+                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = "["+rspResultDetail.SupplierId.Number+"],供应商不存在."},
                            "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                            new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                  return;
@@ -232,7 +231,7 @@ namespace ECApi.KingDee.Synch
                  if (entity.AuxPropId == null)
                  {
                      //说明没有用辅助属性
-                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = "[" + entity.MaterialId.Number + "],货品不存在色码辅助属性." },
+                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = "[" + entity.MaterialId.Number + "],货品不存在色码辅助属性." },
                            "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                            new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                         return;
@@ -254,7 +253,7 @@ namespace ECApi.KingDee.Synch
                  ErpGoods editGoods = EntityHelper.GetEntityByWhere_NoLock<ErpGoods>("WHERE GoodsNo = @GoodsNo",new { GoodsNo =goodsNo});
                  if (editGoods == null)
                  {
-                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = "[" + goodsNo + "],货号不存在."},
+                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = "[" + goodsNo + "],货号不存在."},
                            "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                            new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                         return;
@@ -317,14 +316,14 @@ namespace ECApi.KingDee.Synch
                      // because the insert only happens after every article is built.
                      if (goodsColor == null)
                      {
-                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = "[" + colorCode + "],货品颜色编号不存在." },
+                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = "[" + colorCode + "],货品颜色编号不存在." },
                            "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                            new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                          return;
                      }
                      if (goodsSize == null)
                      {
-                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleState = "[" + sizeCode + "],货品尺码不存在." },
+                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = "[" + sizeCode + "],货品尺码不存在." },
                            "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                            new { ModuleId = "PurchaseOrder", ModuleCode = FBillNo });
                          return;

@@ -11,7 +11,6 @@ using ECApi.Base.SqlEntity;
 using ECApi.KingDee.Entities.Request;
 using ECApi.KingDee.Utilities;
 using Kingdee.BOS.WebApi.DataEntities;
-using Kingdee.BOS.WebApi.DataEntify;
 using Newtonsoft.Json;
 
 namespace ECApi.KingDee.Synch {

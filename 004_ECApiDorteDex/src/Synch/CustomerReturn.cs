@@ -11,7 +11,7 @@ namespace ECApi.DorteDex.Synch
     /// Pushes a customer return bill when it is not in a virtual warehouse and belongs to a
     /// self-operated account.
     /// </summary>
-    class CustomerReturn : ISynch
+    public class CustomerReturn : ISynch
     {
         public SynchResult Download(SynchDownload synchDownload)
         {
@@ -23,7 +23,7 @@ namespace ECApi.DorteDex.Synch
             DataTable MainData = synchRequest.GetData<DataTable>("MainData");
             // The returned message is not used, so the warehouse and shop restrictions never stop
             // this push. The call still throws when the table is missing or empty.
-            string checkResult = BillVerifyHelper.CheckMainInfo(MainData, synchRequest.BranchId, "WarehouseId", "CustomerId");
+            string checkResult = Utilities.BillVerifyHelper.CheckMainInfo(MainData, synchRequest.BranchId, "WarehouseId", "CustomerId");
 
             DataRow drMainData = MainData.Rows[0];
 

@@ -1,7 +1,6 @@
 using Comradesoft.Cloud.KingDee.Models.Request;
 using Newtonsoft.Json;
 using System;
-using Kingdee.BOS.WebApi.DataEntify;
 using Kingdee.BOS.WebApi.DataEntities;
 
 namespace ECApi.KingDee.Entities.Request {

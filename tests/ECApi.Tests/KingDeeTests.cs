@@ -71,7 +71,7 @@ INSERT INTO ErpPurchaseReturnGoodsDetail(PurchaseReturnGoodsId,ColorId,SizeId,Sp
                 Assert.Equal("PR1", (string)model["F_ZXJ_TEXT"]);
                 JToken entry = model["FPurAlnotecEntry"][0];
                 Assert.Equal("G001", (string)entry["FMaterialId"]["FNumber"]);
-                Assert.Equal("箱", (string)entry["FPriceUnitID"]["FNumber"]);
+                Assert.Equal("件", (string)entry["FUnitID"]["FNumber"]);
                 Assert.Equal(2m, (decimal)entry["FRMREALQTY"]);
                 Assert.Equal("WH1", (string)entry["FStockId"]["FNumber"]);
                 Assert.Equal("kingdee/bill/doaction?FormId=PUR_ALNOTEC&Action=Submit", Method(reqs[2]));
@@ -191,7 +191,8 @@ INSERT INTO ErpStockAdjustGoodsDetail(StockAdjustGoodsID,ColorId,SizeId,SpecId,Q
         public void PurchaseOrder_Download_MakesThePurchaseOnce()
         {
             TestKit.NewDb();
-            TestKit.Exec(Seed + Token + ";INSERT INTO EntWorkflow(BranchId,WorkflowName) VALUES (1,'采购单审核');");
+            TestKit.Exec(Seed + Token + @";INSERT INTO EntWorkflow(BranchId,WorkflowName) VALUES (1,'采购单审核');
+INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,Length,Value) VALUES ('ErpPurchase',1,'CG',4,0);");
             using (var fake = new FakePlatform(Query("PO1"), View("SUP1"), Query("PO1"), View("SUP1")))
             {
                 Assert.True((bool)Run(fake, "download", "KingDee", "PurchaseOrder", "BranchId=1")["IsSuccess"]);
@@ -204,7 +205,7 @@ INSERT INTO ErpStockAdjustGoodsDetail(StockAdjustGoodsID,ColorId,SizeId,SpecId,Q
             var purchase = TestKit.Query("SELECT PurchaseID,SupplyId,ManualNo,ReceiptWareId,CodingCode FROM ErpPurchase");
             Assert.Equal(1, purchase.Rows.Count);
             Assert.Equal(new object[] { "S1", "PO1", "W1", "EndNode2" }, purchase.Rows[0].ItemArray.Skip(1));
-            var goods = TestKit.Query("SELECT G.Quantity,G.Price,G.Discount,D.ColorId,D.SizeId,D.Quantity FROM ErpPurchaseGoods G JOIN ErpPurchaseGoodsDetail D ON D.PurchaseGoodsID=G.PurchaseGoodsID");
+            var goods = TestKit.Query("SELECT G.Quantity,G.Price,G.Discount,D.ColorId,D.SizeId,D.Quantity DQ FROM ErpPurchaseGoods G JOIN ErpPurchaseGoodsDetail D ON D.PurchaseGoodsID=G.PurchaseGoodsID");
             Assert.Equal(new[] { 5m, 80m, 0.8m, 1m, 1m, 5m }, goods.Rows[0].ItemArray.Select(Convert.ToDecimal));
             var log = TestKit.Query("SELECT IsSuccee,BillId,BillType,PlatformType FROM GYAPIBillDownloadLog WHERE ModuleCode='PO1'").Rows[0];
             Assert.Equal(1, Convert.ToInt32(log[0]));

@@ -50,8 +50,8 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,AccountId) VALUES ('C1','CUS1','
         public void Upload_PushesTheBillToTheWms(string module, string billId, string rowsOrIds, string method, string body)
         {
             // The master-data pushes take their ids from the host's key=value pairs, the bills from their rows.
-            bool ids = !rowsOrIds.StartsWith("INSERT");
-            var reqs = Upload(new[] { "upload", "DorteDex", module, billId, "BranchId=1", ids ? rowsOrIds : "Ids=" }, ids ? "" : rowsOrIds, out JObject result, Reply());
+            bool ids = rowsOrIds.Length > 0 && !rowsOrIds.StartsWith("INSERT");
+            var reqs = Upload(new[] { "upload", "DorteDex", module, billId, "BranchId=1", ids ? rowsOrIds : "BillId=" + billId }, ids ? "" : rowsOrIds, out JObject result, Reply());
 
             Assert.True((bool)result["IsSuccess"], (string)result["errorDesc"]);
             Assert.Single(reqs);

@@ -155,14 +155,11 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 001 KingDee ====
 -- Gateway credentials and tokens: 001 adds a row per new token (ApiType KingDeeApiCertificate); 004 reads and updates its row (ApiType MelleFenWmsApiCertificate, with the gateway Url).
 CREATE TABLE ErpApiToken (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, LicenseId TEXT, AppKey TEXT, SecretKey TEXT, exp INTEGER, Token TEXT, ApiType TEXT, Url TEXT);
-CREATE TABLE IF NOT EXISTS ErpBaseGoodsPublicAttribute (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, AttributeName TEXT, ViewOrder INTEGER, IsEnable BIT);
 CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate DATETIME, LogisticsId TEXT, ExpressNo TEXT, Weight DECIMAL, Insured DECIMAL, Postage DECIMAL, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT);
 
 -- ==== 002 YonYou ====
 
 -- ==== 004 DorteDex ====
--- Upload log per bill (ItemNo) and module, read by the cancel and completion jobs.
-CREATE TABLE IF NOT EXISTS GYAPIBillLog (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, ModuleId TEXT, ItemNo TEXT, IsSuccee BIT, ExceptionMsg TEXT, PlatformType TEXT, BranchId INTEGER);
 
 -- ==== 006 Pritalia ====
 

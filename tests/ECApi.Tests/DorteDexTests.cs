@@ -51,7 +51,9 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,AccountId) VALUES ('C1','CUS1','
         {
             // The master-data pushes take their ids from the host's key=value pairs, the bills from their rows.
             bool ids = rowsOrIds.Length > 0 && !rowsOrIds.StartsWith("INSERT");
-            var reqs = Upload(new[] { "upload", "DorteDex", module, billId, "BranchId=1", ids ? rowsOrIds : "BillId=" + billId }, ids ? "" : rowsOrIds, out JObject result, Reply());
+            var args = new List<string> { "upload", "DorteDex", module, billId, "BranchId=1" };
+            if (ids) args.Add(rowsOrIds);
+            var reqs = Upload(args.ToArray(), ids ? "" : rowsOrIds, out JObject result, Reply());
 
             Assert.True((bool)result["IsSuccess"], (string)result["errorDesc"]);
             Assert.Single(reqs);

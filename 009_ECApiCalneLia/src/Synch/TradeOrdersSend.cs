@@ -31,10 +31,10 @@ namespace ECApi.CalneLia.Synch
             var message= BillVerifyHelper.CheckMainInfo(mainTable, "", "gyCustCode", "BillSource");
             if (!string.IsNullOrWhiteSpace(message))
             {
-                var apiResult = new SynchResult();
-                apiResult.IsSuccess = false;
-                apiResult.errorDesc = message;
-                return apiResult;
+                var checkResult = new SynchResult();
+                checkResult.IsSuccess = false;
+                checkResult.errorDesc = message;
+                return checkResult;
             }
             var dr = mainTable.Rows[0];
             var goodsDetailData = synchRequest.GetData<DataTable>("GoodsDetailData");
@@ -43,6 +43,7 @@ namespace ECApi.CalneLia.Synch
             if (tradeFrom != "管易")
                 throw new Exception("单据来源不为-管易-不推送");
             var request = new DeliverysUpdateRequest();
+            request.BranchId = synchRequest.BranchId;
             // TradeId is used as the service's order code, so this only matches orders that
             // originally came from there.
             request.code = DataConverter.ToString(dr["TradeId"]);

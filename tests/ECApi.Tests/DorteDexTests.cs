@@ -45,7 +45,7 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,AccountId) VALUES ('C1','CUS1','
         [InlineData("ReceiptNotice", "RN1", "INSERT INTO ErpReceiptNotice(ReceiptNoticeId,WarehouseId,SupplyId) VALUES ('RN1','W1','S1')", "dortedex/receiptnotice/push", "RN1")]
         [InlineData("PuReturnNotice", "PN1", "INSERT INTO ErpPuReturnNotice(PuReturnNoticeId,WarehouseId,SupplyId) VALUES ('PN1','W1','S1')", "dortedex/pureturnnotice/push", "PN1")]
         [InlineData("CustomerSorting", "SO1", "INSERT INTO ErpSorting(SortingID,WarehouseId,CustomerId) VALUES ('SO1','W1','C1')", "dortedex/sorting/push", "SO1")]
-        [InlineData("CustomerReturn", "RT1", "INSERT INTO ErpReturn(ReturnID,WarehouseId,CustomerId) VALUES ('RT1','W1','C1')", "dortedex/return/push", "RT1", Skip = "003 CustomerReturn still writes dtMainData, not MainData")]
+        [InlineData("CustomerReturn", "RT1", "INSERT INTO ErpReturn(ReturnID,WarehouseId,CustomerId) VALUES ('RT1','W1','C1')", "dortedex/return/push", "RT1")]
         [InlineData("Instruction3", "I3", "INSERT INTO ErpInstruction(InstructionId,Type,OutItemId,InItemId) VALUES ('I3',3,'C1','W1')", "dortedex/instruction/push", "{\"BillId\":\"I3\",\"Type\":\"3\"}")]
         public void Upload_PushesTheBillToTheWms(string module, string billId, string rowsOrIds, string method, string body)
         {

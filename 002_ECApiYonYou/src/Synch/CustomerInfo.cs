@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using ECApi.Base;
 using ECApi.Base.SqlEntity;
+using ECApi.Base.ValueTypes;
 
 namespace ECApi.YonYou.Synch
 {

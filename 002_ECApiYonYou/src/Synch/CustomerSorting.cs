@@ -24,7 +24,7 @@ namespace ECApi.YonYou.Synch
 
             var dtMainData = synchRequest.GetData<DataTable>("MainData");
             if (dtMainData == null || dtMainData.Rows.Count == 0) throw new Exception("找不到单据信息");
-            string tempStr = BillVerifyHelper.CheckMainInfo(dtMainData, "", "gyCustCode", "BillSource");
+            string tempStr = Utilities.BillVerifyHelper.CheckMainInfo(dtMainData, "", "gyCustCode", "BillSource");
 
             if (!string.IsNullOrWhiteSpace(tempStr))
             {

@@ -8,13 +8,12 @@ using System.Data;
 using ECApi.YonYou.Entities.Request;
 using ECApi.Base.ValueTypes;
 using ComradeSoft.Common;
-using System.Data.SqlClient;
 namespace ECApi.YonYou.Synch
 {
     /// <summary>
     /// 客户应收款表
     /// </summary>
-    public class FnReceivable : ISynch
+    public class FnReceivable : ISynch, ICreadeDownloadBill
     {
         public SynchResult Download(SynchDownload synchDownload)
         {
@@ -67,7 +66,7 @@ namespace ECApi.YonYou.Synch
                             SynchResult tempResult = CreadeDownloadBill(dBillData);
                             if (tempResult.IsSuccess)
                             {
-                                DataTable dt1 = tempResult.GetData<DataTable>("billData");
+                                DataTable dt1 = tempResult.GetData<DataTable>("BillData");
                                 if (dt1 != null && dt1.Rows.Count > 0)
                                 {
                                     foreach (DataRow dr in dt1.Rows)

@@ -98,7 +98,7 @@ namespace ECApi.YonYou.Synch
                         logEntity.ModuleCode = System.DateTime.Now.ToString("yyyyMMddHHmmsss");
                         logEntity.ModuleBody = Newtonsoft.Json.JsonConvert.SerializeObject(billData.objData);
                         logEntity.DownloadTime = DateTime.Now;
-                        logEntity.PlatformType = EcPlatformType.YonYou.ToString();
+                        logEntity.PlatformType = EcPlatformType.用友.ToString();
                         EntityHelper.InsertByEntity(logEntity);
                     }
                     result.IsSuccess = false;
@@ -116,7 +116,7 @@ namespace ECApi.YonYou.Synch
                         billLogEntity.ModuleCode = dispatchlistItem.cdlcode;
                         billLogEntity.ModuleBody = Newtonsoft.Json.JsonConvert.SerializeObject(billData.objData);
                         billLogEntity.DownloadTime = DateTime.Now;
-                        billLogEntity.PlatformType = EcPlatformType.YonYou.ToString();
+                        billLogEntity.PlatformType = EcPlatformType.用友.ToString();
                         EntityHelper.InsertByEntity(billLogEntity);
                     }
                     // A log marked IsSuccee ends here without looking for the receipt again.
@@ -132,7 +132,7 @@ namespace ECApi.YonYou.Synch
                     ErpReceipt receiptEntity = EntityHelper.GetEntityByWhere_NoLock<ErpReceipt>(@"WHERE ManualNo = @ManualNo", new { ManualNo = dispatchlistItem.id });
                     if (receiptEntity != null)
                     {
-                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, ModuleTableName = "ErpReceipt3", ModuleClassText = "收渠道退货单", ModuleBillId = receiptEntity.ReceiptId, ErrorInfo = "" }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
+                        EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpReceipt3", BillSummary = "收渠道退货单", BillId = receiptEntity.ReceiptId, ExceptionMsg = "" }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
                         result.IsSuccess = true;
                         result.errorDesc = ("单据已生成，请检查数据");
                         dtBillData.Rows.Add(dispatchlistItem.id, "ErpReceipt3", receiptEntity.ReceiptId);
@@ -144,7 +144,7 @@ namespace ECApi.YonYou.Synch
                     string billId = dtBillData.Comrade_Join("billId", ",");
                     // A newly created receipt is logged with IsSuccee false, so a later run
                     // reaches the ManualNo check above and then marks it done.
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ModuleTableName = "ErpReceipt3", ModuleClassText = "收渠道退货单", ModuleBillId = billId, ErrorInfo = "单据已生成，未审结" }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt3", BillSummary = "收渠道退货单", BillId = billId, ExceptionMsg = "单据已生成，未审结" }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
                     result.IsSuccess = true;
                     result.errorDesc = ("操作成功");
                     result.AddDatas(new { BillData = dtBillData });
@@ -159,7 +159,7 @@ namespace ECApi.YonYou.Synch
                 {
                     // Any failure is written to this dispatch's log row, but only when the item
                     // parsed, because the log key needs its dispatch code.
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ErrorInfo = ex.Message }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message }, @"WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptCustomerReturn", ModuleCode = dispatchlistItem.cdlcode });
                 }
                 return result;
             }

@@ -146,7 +146,7 @@ namespace ECApi.YonYou.Synch
                             ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss"),
                             ModuleBody = billData.objJson,
                             DownloadTime = DateTime.Now,
-                            PlatformType = EcPlatformType.YonYou.ToString()
+                            PlatformType = EcPlatformType.用友.ToString()
                         };
                         EntityHelper.InsertByEntity(downloadLog);
                     }
@@ -169,7 +169,7 @@ namespace ECApi.YonYou.Synch
                         ModuleCode = dispatchlistItem.id,
                         ModuleBody = JsonConvert.SerializeObject(billData.objData),
                         DownloadTime = DateTime.Now,
-                        PlatformType = EcPlatformType.YonYou.ToString()
+                        PlatformType = EcPlatformType.用友.ToString()
                     };
                     EntityHelper.InsertByEntity(downloadBill);
 
@@ -192,10 +192,10 @@ namespace ECApi.YonYou.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
-                        BillTypeId = "ErpDelivery",
-                        BillTypeName = "仓库出货单",
-                        MessageTitle = productOutInfo.DeliveryID,
-                        MessageBody = ""
+                        BillType = "ErpDelivery",
+                        BillSummary = "仓库出货单",
+                        BillId = productOutInfo.DeliveryID,
+                        ExceptionMsg = ""
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                         new { ModuleId = "WareDelivery", ModuleCode = dispatchlistItem.id });
 
@@ -216,10 +216,10 @@ namespace ECApi.YonYou.Synch
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = false,
-                    BillTypeId = "ErpDelivery",
-                    BillTypeName = "仓库出货单",
-                    MessageTitle = billIds,
-                    MessageBody = "单据已生成，未审结"
+                    BillType = "ErpDelivery",
+                    BillSummary = "仓库出货单",
+                    BillId = billIds,
+                    ExceptionMsg = "单据已生成，未审结"
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                      new { ModuleId = "WareDelivery", ModuleCode = dispatchlistItem.id });
 
@@ -243,7 +243,7 @@ namespace ECApi.YonYou.Synch
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = false,
-                        MessageBody = ex.Message
+                        ExceptionMsg = ex.Message
                     },
                    "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                    new { ModuleId = "WareDelivery", ModuleCode = dispatchlistItem.id });

@@ -5,7 +5,7 @@ namespace ECApi.YonYou.Entities.Request
     /// </summary>
     public class GetDispatchlistRequest: YonYouRequestBase
     {
-        public string BillId { get; set; }
+        public override string BillId { get; set; }
         public string cdlcode { get; set; }
     }
 }

@@ -1,0 +1,9 @@
+using System;
+
+namespace ECApi.YonYou.Entities.Request
+{
+    [Serializable]
+    public class GetInventoryRequest : YonYouRequestBase
+    {
+    }
+}

@@ -98,7 +98,7 @@ CREATE VIEW vGyErpBarCode AS SELECT A.GoodsId, A.ColorId, A.SizeId, A.SpecId, A.
 
 -- ==== 002 YonYou ====
 CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT);
-CREATE TABLE ErpFnReceivable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, AccountID TEXT, SalesItemId INTEGER, Amount NUMERIC, BranchId INTEGER);
+CREATE TABLE ErpFnReceivable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, AccountID TEXT, SalesItemId INTEGER, Amount DECIMAL, BranchId INTEGER);
 CREATE TABLE ErpBaseFnSettlementAccountRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
 CREATE TABLE ErpBaseCustomerRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
 CREATE TABLE ErpBaseWarehouseRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);

@@ -399,7 +399,7 @@ namespace ComradeSoft.SqlClient
         static List<Tok> Delete(List<Tok> t)
         {
             int iFrom = Find(t, "FROM", 1);
-            if (iFrom < 0) return t;
+            if (iFrom < 0) { t.Insert(1, new Tok(TK.Word, "FROM")); return t; } // DELETE t WHERE ..
             int iWhere = Find(t, "WHERE", iFrom + 1);
             var from = t.GetRange(iFrom + 1, (iWhere >= 0 ? iWhere : t.Count) - iFrom - 1);
             if (!FindTarget(from, LastName(t.GetRange(1, iFrom - 1)).Name, out var table, out var reference)) return t;

@@ -234,7 +234,15 @@ namespace ComradeSoft.SqlClient
             if (t[0].Is("SELECT")) return SelectInto(t);
             if (t[0].Is("UPDATE")) return Update(t);
             if (t[0].Is("DELETE") && t.Count > 2 && !t[1].Is("FROM")) return Delete(t);
+            if (t[0].Is("INSERT")) InsertSelect(t);
             return t;
+        }
+
+        /// <summary>INSERT INTO t(cols) (SELECT ..) as INSERT INTO t(cols) SELECT ..</summary>
+        static void InsertSelect(List<Tok> t)
+        {
+            for (int i = 1; i + 1 < t.Count; i++)
+                if (t[i].Is("(") && t[i + 1].Is("SELECT") && Close(t, i) == t.Count - 1) { t.RemoveAt(t.Count - 1); t.RemoveAt(i); return; }
         }
 
         /// <summary>SELECT [DISTINCT] TOP n / TOP (n) .. as .. LIMIT n at the end of that SELECT.</summary>

@@ -64,7 +64,7 @@ namespace ECApi.YonYou.Synch
                         masterSql.Length = 0;
                         masterSql.AppendLine("INSERT INTO ErpGoods(GoodsNo,GoodsCode,GoodsName,Status,GoodsType,Unit,BrandId,BrandName,UnitPrice,CategoryId,CategoryName,RoleCategoryId,RoleCategory");
                         masterSql.AppendLine(", DiscountTypeId, DiscountTypeName, IsHasSku, CreateTime, CreateUserId, CreateUserName, UpdateTime, UpdateUserId, UpdateUserName)");
-                        masterSql.AppendLine("(SELECT cinvcode,cInvAddCode,cInvName,'正常','实物',cComUnitName,ISNULL(B.BrandId,0),ISNULL(cinvdefine1,''),ISNULL(iInvSCost,0),'" + roleCategory.RoleCategoryId.ToString() + "','" + (roleCategory.RoleCategory ?? "").Replace("'", "''") + "',0,'',0,'',0,GETDATE(),0,'YouYou下载',GETDATE(),0,'YouYou下载'");
+                        masterSql.AppendLine("(SELECT cinvcode,cInvAddCode,cInvName,'正常','实物',cComUnitName,ISNULL(B.BrandId,0),ISNULL(cinvdefine1,''),ISNULL(iInvSCost,0),0,'','" + roleCategory.RoleCategoryId.ToString() + "','" + (roleCategory.RoleCategory ?? "").Replace("'", "''") + "',0,'',0,GETDATE(),0,'YouYou下载',GETDATE(),0,'YouYou下载'");
                         masterSql.AppendLine("FROM " + resultTemp + " A");
                         masterSql.AppendLine("LEFT JOIN ErpBaseGoodsBrand B ON A.cinvdefine1 = B.BrandName AND B.BranchId = '" + synchDownload.BranchId.ToString() + "')");
                         _sql.ExecuteNonQuery(masterSql.ToString());

@@ -247,15 +247,19 @@ namespace ComradeSoft.SqlClient
             t = Alias(Plus(Top(t)));
             if (t[0].Is("UPDATE")) return Update(t);
             if (t[0].Is("DELETE") && t.Count > 2 && !t[1].Is("FROM")) return Delete(t);
-            if (t[0].Is("INSERT")) InsertSelect(t);
+            if (t[0].Is("INSERT"))
+            {
+                // INSERT INTO t (cols) (SELECT ..): SQLite takes the SELECT without its parentheses.
+                int open = 1;
+                while (open < t.Count && !(t[open].Is("(") && open + 1 < t.Count && t[open + 1].Is("SELECT")))
+                    open = t[open].Is("(") ? Close(t, open) + 1 : open + 1;
+                if (open < t.Count && Close(t, open) == t.Count - 1)
+                {
+                    t.RemoveAt(t.Count - 1);
+                    t.RemoveAt(open);
+                }
+            }
             return t;
-        }
-
-        /// <summary>INSERT INTO t(cols) (SELECT ..) as INSERT INTO t(cols) SELECT ..</summary>
-        static void InsertSelect(List<Tok> t)
-        {
-            for (int i = 1; i + 1 < t.Count; i++)
-                if (t[i].Is("(") && t[i + 1].Is("SELECT") && Close(t, i) == t.Count - 1) { t.RemoveAt(t.Count - 1); t.RemoveAt(i); return; }
         }
 
         /// <summary>SELECT [DISTINCT] TOP n / TOP (n) .. as .. LIMIT n at the end of that SELECT.</summary>
@@ -524,7 +528,12 @@ namespace ComradeSoft.SqlClient
         static List<Tok> Delete(List<Tok> t)
         {
             int iFrom = Find(t, "FROM", 1);
-            if (iFrom < 0) { t.Insert(1, new Tok(TK.Word, "FROM")); return t; } // DELETE t WHERE ..
+            if (iFrom < 0)
+            {
+                // DELETE t WHERE ..: FROM is optional in T-SQL.
+                t.Insert(1, new Tok(TK.Word, "FROM"));
+                return t;
+            }
             int iWhere = Find(t, "WHERE", iFrom + 1);
             var from = t.GetRange(iFrom + 1, (iWhere >= 0 ? iWhere : t.Count) - iFrom - 1);
             if (!FindTarget(from, LastName(t.GetRange(1, iFrom - 1)).Name, out var table, out var reference)) return t;

@@ -172,6 +172,7 @@ namespace ECApi.YonYou.Synch
             try
             {
                 if (billData.objData != null) balanceIoModel = billData.objData as GetBalanceResponse;
+                else balanceIoModel = Newtonsoft.Json.JsonConvert.DeserializeObject<GetBalanceResponse>(billData.objJson);
 
                 string AdjustID = CreadeFnReceivableAdjust(balanceIoModel, billData.BranchId);
 

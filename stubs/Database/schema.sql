@@ -155,7 +155,6 @@ CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, Sp
 -- ==== 001 KingDee ====
 
 -- ==== 002 YonYou ====
-CREATE TABLE GYAPISetting (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, PlatformType TEXT, ApiUrl TEXT);
 CREATE TABLE ErpFnReceivable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, AccountID TEXT, SalesItemId INTEGER, Amount DECIMAL, BranchId INTEGER);
 CREATE TABLE ErpBaseFnSettlementAccountRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
 CREATE TABLE ErpBaseCustomerRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);

@@ -67,7 +67,7 @@ CREATE TABLE ErpVIP (VIPNo TEXT PRIMARY KEY, Name TEXT, EnglishName TEXT, Branch
 CREATE TABLE ErpVIPGradeStrategy (ID INTEGER PRIMARY KEY AUTOINCREMENT, BranchId INTEGER, VipGrade TEXT, MinGrowthValue DECIMAL, MaxGrowthValue DECIMAL, Discount DECIMAL, HasPromotionDiscount BIT, IsDefault BIT, HasIntegral BIT, IsEnable BIT, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT, Version BLOB, ImgGrade TEXT, TaoBaoId INTEGER, GoodsId INTEGER, VipRightUrl TEXT, EffectiveDay INTEGER, BackPicUrl TEXT, PriceId INTEGER, CardImg TEXT, IsAllowChangeSuperior BIT);
 CREATE TABLE ErpVIPIntegralAdjust (AdjustID TEXT PRIMARY KEY, AdjustDate DATETIME, ManualNo TEXT, VIPNo TEXT, AdjustReason TEXT, Integral INTEGER, Remark TEXT, BranchId INTEGER, CodingCode TEXT, CodingCodeText TEXT, WorkflowId INTEGER, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT, BillTyoe TEXT, BillId TEXT, BillDate DATETIME);
 CREATE TABLE ErpVipGradeChange (ID INTEGER PRIMARY KEY AUTOINCREMENT, VipNo TEXT, ChangeTime DATETIME, FrontVipGrade TEXT, NowVipGrade TEXT, VipGrowthId INTEGER, Remark TEXT, Type TEXT, IsNotice BIT, NoticeTime DATETIME, NoticeType TEXT, IsSendCoupon BIT, SendCouponTime DATETIME, CreateTime DATETIME, IsGiveIntegral BIT, GiveIntegral INTEGER, IsGiveBalance BIT, GiveBalance DECIMAL, IsGiveGrowth BIT, GiveGrowth INTEGER, IsGivePickupCoupon BIT, IsGiveCoupon BIT);
-CREATE TABLE ErpWarehouse (WarehouseId TEXT PRIMARY KEY, WarehouseCode TEXT, WarehouseName TEXT, Tel TEXT, Contact TEXT, Fax TEXT, ShutOut BIT, ZipCode TEXT, RegionId INTEGER, Address TEXT, RoleCategoryId INTEGER, BranchId INTEGER, AllowNegativeInventory BIT, Isvirtual BIT, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT, Version BLOB, IsRepair BIT, IsWholesaler BIT, IsCreateInWare BIT, IsHqSendGoods BIT, InPriceId INTEGER, IsGoodsPublish BIT, IsBoxBarCodeInput BIT, IsGenerateReceipt BIT, CompanyId TEXT, IsPdaTaskSuggestAutoCompleted BIT, IsSync BIT);
+CREATE TABLE ErpWarehouse (WarehouseId TEXT PRIMARY KEY, WarehouseCode TEXT, WarehouseName TEXT, Tel TEXT, Contact TEXT, Fax TEXT, ShutOut BIT, ZipCode TEXT, RegionId INTEGER, Address TEXT, RoleCategoryId INTEGER, BranchId INTEGER, AllowNegativeInventory BIT, Isvirtual BIT, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT, Version BLOB, IsRepair BIT, IsWholesaler BIT, IsCreateInWare BIT, IsHqSendGoods BIT, InPriceId INTEGER, IsGoodsPublish BIT, IsBoxBarCodeInput BIT, IsGenerateReceipt BIT, CompanyId TEXT, IsPdaTaskSuggestAutoCompleted BIT, IsSync BIT, IsDefault BIT);
 CREATE TABLE GYAPIBillDownloadLog (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, ModuleId TEXT, ModuleCode TEXT, ModuleBody TEXT, BillType TEXT, BillSummary TEXT, BillId TEXT, ExceptionMsg TEXT, IsSuccee BIT, DownloadTime DATETIME, Quantity DECIMAL, PlatformType TEXT);
 CREATE TABLE GYAPIBillSynch (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, ModularId TEXT, ModularName TEXT, BranchId INTEGER, IsSynch BIT, SynchFrequency INTEGER, LastSynchTime DATETIME, ErrorMsg TEXT, CkBillName TEXT, gyBillName TEXT, FlowTo TEXT, Explain TEXT, CkTableName TEXT, BillType INTEGER, BeginTime DATETIME, EndTime DATETIME, SynchPlatform TEXT, IsUpload BIT, IsDownload BIT, ModularGroup TEXT);
 CREATE TABLE GYAPICustomer (GYCode TEXT PRIMARY KEY, GYName TEXT, GYNick TEXT, GYType_name TEXT, CustomerId TEXT, CustomerCode TEXT, CustomerName TEXT, UpdateTime DATETIME, BranchId INTEGER, PlatformType TEXT);
@@ -131,7 +131,7 @@ CREATE TABLE ErpSupplyStockAdjustGoods (StockAdjustGoodsID TEXT PRIMARY KEY, Sto
 CREATE TABLE ErpSupplyStockAdjustGoodsDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockAdjustGoodsID TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
 CREATE TABLE ErpCustomerStock (StockId TEXT PRIMARY KEY, CustomerId TEXT, GoodsId INTEGER);
 CREATE TABLE ErpCustomerStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
-CREATE TABLE ErpWarehouseStock (StockId TEXT PRIMARY KEY, WarehouseId TEXT, GoodsId INTEGER);
+CREATE TABLE ErpWarehouseStock (StockId TEXT PRIMARY KEY, WarehouseId TEXT, GoodsId INTEGER, BillType TEXT, BillId TEXT);
 CREATE TABLE ErpWarehouseStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
 CREATE TABLE ErpSupplyStock (StockId TEXT PRIMARY KEY, SupplyId TEXT, GoodsId INTEGER);
 CREATE TABLE ErpSupplyStockDetail (AutoID INTEGER PRIMARY KEY AUTOINCREMENT, StockId TEXT, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, Quantity DECIMAL);
@@ -153,6 +153,9 @@ CREATE TABLE GYAPIBillLog (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, ModuleId TE
 CREATE TABLE vErpBarCodeGb (GoodsId INTEGER, ColorId INTEGER, SizeId INTEGER, SpecId INTEGER, BarCode TEXT, GbBarCode TEXT, WbBarCode TEXT);
 
 -- ==== 001 KingDee ====
+-- Gateway credentials and tokens: 001 adds a row per new token (ApiType KingDeeApiCertificate); 004 reads and updates its row (ApiType MelleFenWmsApiCertificate, with the gateway Url).
+CREATE TABLE ErpApiToken (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, LicenseId TEXT, AppKey TEXT, SecretKey TEXT, exp INTEGER, Token TEXT, ApiType TEXT, Url TEXT);
+CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate DATETIME, LogisticsId TEXT, ExpressNo TEXT, Weight DECIMAL, Insured DECIMAL, Postage DECIMAL, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT);
 
 -- ==== 002 YonYou ====
 CREATE TABLE ErpFnReceivable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, AccountID TEXT, SalesItemId INTEGER, Amount DECIMAL, BranchId INTEGER);
@@ -168,6 +171,9 @@ CREATE TABLE ErpBaseCustomerMathod (MathodId INTEGER PRIMARY KEY AUTOINCREMENT, 
 -- ==== 007 TalneVia ====
 
 -- ==== 008 Jst ====
+CREATE TABLE ErpFnPayable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, BillType TEXT, BillId TEXT, Amount NUMERIC);
+CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate TEXT, LogisticsId TEXT, ExpressNo TEXT, Weight NUMERIC, Insured NUMERIC, Postage NUMERIC, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime TEXT, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);
+CREATE TABLE ErpTradeModifyRecord (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, TradeId TEXT, ColumnName TEXT, CurrentValue TEXT, ChangeValue TEXT, UpdateTime TEXT, UpdateUserId INTEGER, UpdateUserName TEXT);
 
 -- ==== 009 CalneLia ====
 -- Per-branch platform settings (002 reads ApiUrl; 009 also Appkey, Secret, Sessionkey), one row per BranchId and PlatformType.

@@ -158,6 +158,11 @@ CREATE TABLE ErpApiToken (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, LicenseId TE
 CREATE TABLE IF NOT EXISTS ErpFreight (FreightId TEXT PRIMARY KEY, DeliveryId TEXT, CustomerId TEXT, SendType TEXT, SendDate DATETIME, LogisticsId TEXT, ExpressNo TEXT, Weight DECIMAL, Insured DECIMAL, Postage DECIMAL, Contacts TEXT, RecipientPhone TEXT, RecipientAddress TEXT, FreightState TEXT, Remark TEXT, BranchId INTEGER, CreateTime DATETIME, CreateUserId INTEGER, CreateUserName TEXT, UpdateTime DATETIME, UpdateUserId INTEGER, UpdateUserName TEXT);
 
 -- ==== 002 YonYou ====
+CREATE TABLE ErpFnReceivable (AutoId INTEGER PRIMARY KEY AUTOINCREMENT, AccountID TEXT, SalesItemId INTEGER, Amount DECIMAL, BranchId INTEGER);
+CREATE TABLE ErpBaseFnSettlementAccountRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
+CREATE TABLE ErpBaseCustomerRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
+CREATE TABLE ErpBaseWarehouseRoleCategory (RoleCategoryId INTEGER PRIMARY KEY AUTOINCREMENT, RoleCategory TEXT, BranchId INTEGER);
+CREATE TABLE ErpBaseCustomerMathod (MathodId INTEGER PRIMARY KEY AUTOINCREMENT, MathodName TEXT);
 
 -- ==== 004 DorteDex ====
 

@@ -193,9 +193,9 @@ namespace ECApi.Tests
         [Fact]
         public void StockAllUploadsSendTheWholeStockOfCustomerWarehouseAndSupplier()
         {
-            TestKit.Exec(@"INSERT INTO ErpCustomerStock VALUES('K1','C1',1); INSERT INTO ErpCustomerStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K1',1,1,0,7);
-                INSERT INTO ErpWarehouseStock VALUES('K2','W1',1); INSERT INTO ErpWarehouseStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K2',1,1,0,8);
-                INSERT INTO ErpSupplyStock VALUES('K3','S1',1); INSERT INTO ErpSupplyStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K3',1,1,0,9)");
+            TestKit.Exec(@"INSERT INTO ErpCustomerStock(StockId,CustomerId,GoodsId) VALUES('K1','C1',1); INSERT INTO ErpCustomerStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K1',1,1,0,7);
+                INSERT INTO ErpWarehouseStock(StockId,WarehouseId,GoodsId) VALUES('K2','W1',1); INSERT INTO ErpWarehouseStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K2',1,1,0,8);
+                INSERT INTO ErpSupplyStock(StockId,SupplyId,GoodsId) VALUES('K3','S1',1); INSERT INTO ErpSupplyStockDetail(StockId,ColorId,SizeId,SpecId,Quantity) VALUES('K3',1,1,0,9)");
             AssertOk(Up("CustomerStockAll", "C1"), "syncKc");
             Assert.Equal("KH1", (string)Data()["ckdm"]);
             Assert.Equal(7, (int)Data()["kc_data"][0]["sl"]);

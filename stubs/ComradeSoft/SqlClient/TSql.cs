@@ -251,7 +251,7 @@ namespace ComradeSoft.SqlClient
             {
                 // INSERT INTO t (cols) (SELECT ..): SQLite takes the SELECT without its parentheses.
                 int open = 1;
-                while (open < t.Count && !(t[open].Is("(") && open + 1 < t.Count && t[open + 1].Is("SELECT") && (open <= 3 || t[open - 1].Is(")"))))
+                while (open < t.Count && !(t[open].Is("(") && open + 1 < t.Count && t[open + 1].Is("SELECT") && (t[open - 1].Is(")") || Ident(t[open - 1]) && !t[open - 1].Is("EXISTS") && !t[open - 1].Is("IN") && !Lower.Contains(t[open - 1].T))))
                     open = t[open].Is("(") ? Close(t, open) + 1 : open + 1;
                 if (open < t.Count && Close(t, open) == t.Count - 1)
                 {

@@ -428,6 +428,19 @@ namespace ECApi.Tests
             Assert.Equal(receipts.Rows[0]["ReceiptId"], log.Rows[0]["BillId"]);
         }
 
+        [Fact]
+        public void ADownloadedNoteThatFailsIsReportedAsAnErrorBillAndTheOthersGoOn()
+        {
+            TestKit.Exec(string.Format(Numbering, "ErpReceipt", "RC"));
+            JObject r = Down("ReceiptShopReturn", Page("pfthdListGet", 2, string.Format(ShopReturn, "T1").Replace("SKU1", "NOPE"), string.Format(ShopReturn, "T2")));
+            JArray bills = (JArray)JObject.Parse((string)r["Datas"])["BillData"];
+            Assert.Equal("ErrorBill", (string)bills[0]["billType"]);
+            Assert.Equal("找不到SKUNOPE对应商品信息", (string)bills[0]["billId"]);
+            Assert.Equal("ErpReceipt3", (string)bills[1]["billType"]);
+            Assert.Equal("T2", TestKit.Query("SELECT ManualNo FROM ErpReceipt").Rows[0][0]);
+            Assert.Equal("找不到SKUNOPE对应商品信息", TestKit.Query("SELECT ExceptionMsg FROM GYAPIBillDownloadLog WHERE ModuleCode='T1' AND IsSuccee=0").Rows[0][0]);
+        }
+
         const string Order = "{{\"order_sn\":\"{0}\",\"deal_code\":\"{1}\",\"order_status\":5,\"fhck\":\"CK1\",\"shipping_code\":\"SF\",\"shipping_sn\":\"E{0}\",\"shipping_time_fh\":\"2026-01-03T10:00:00\",\"orderDetailGets\":[{{\"sku\":\"SKU1\",\"goods_sn\":\"G1\",\"goods_number\":\"2\",\"goods_price\":\"50\"}}]}}";
 
         [Fact]

@@ -64,6 +64,7 @@ namespace ECApi.Tests
             Assert.Equal(serviceType, Sent.Last()["serviceType"]);
             DataTable log = TestKit.Query("SELECT ApiName,IsSuccee FROM GYAPILog ORDER BY AutoID DESC LIMIT 1");
             Assert.Equal(serviceType, log.Rows[0]["ApiName"]);
+            Assert.Equal(1L, log.Rows[0]["IsSuccee"]);
         }
 
         [Fact]

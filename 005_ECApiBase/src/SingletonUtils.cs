@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using ECApi.Base.SqlEntity;
 using ComradeSoft.SqlClient;
-using System.Data.SqlClient;
 using ComradeSoft.Common;
 
 namespace ECApi.Base

@@ -13,7 +13,6 @@ using QimenCloud.Api.scenea1q40taq0j.Response;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Linq;
 
 namespace ECApi.Jst.Synch

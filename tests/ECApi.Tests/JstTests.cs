@@ -96,14 +96,14 @@ INSERT INTO GYAPIBillLog(ModuleId,ItemNo) VALUES('TradeOrders','T1');";
         [Fact]
         public void ECReturnRefund_CancelsAWhollyReturnedTrade()
         {
-            using var fp = Jst(Return + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('T1',1,1,1,1,2),('T1',1,1,1,1,-3);", Ok);
+            using var fp = Jst(Return + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('T1',1,1,1,1,2),('T1',1,1,1,1,-2);", Ok);
             Assert.Equal("操作成功", (string)Run("upload", "ECReturnRefund", "R1")["errorDesc"]);
             Assert.Equal("[{\"shop_id\":10,\"so_id\":\"T1\"}]", Body(fp).ToString(Newtonsoft.Json.Formatting.None));
         }
 
         [Theory]
         [InlineData("UPDATE ECReturn SET Status = '拒绝申请';", "单据未同意，跳过")]
-        [InlineData("INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('T1',1,1,1,1,2),('T1',1,1,1,1,-2);", "单据未全部退货，跳过")]
+        [InlineData("INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('T1',1,1,1,1,2),('T1',1,1,1,1,-1);", "单据未全部退货，跳过")]
         public void ECReturnRefund_SkipsUnagreedOrPartReturns(string change, string message)
         {
             using var fp = Jst(Return + change, Ok);
@@ -144,7 +144,7 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
         [Fact]
         public void PurchaseOrder_UploadsThePurchase()
         {
-            using var fp = Jst(Purchase + "INSERT INTO GYAPIWarehouse(GYCode,GYName,WarehouseId,BranchId,PlatformType) VALUES('12','wh','W9',1,'聚水潭');", Ok);
+            using var fp = Jst(Purchase + "INSERT INTO GYAPIWarehouse(GYCode,GYName,WarehouseId,BranchId,PlatformType) VALUES('12_3','wh','W9',1,'聚水潭');", Ok);
             Assert.Equal("操作成功", (string)Run("upload", "PurchaseOrder", "P1")["errorDesc"]);
             Assert.Equal("{\"po_date\":\"2026-01-03 00:00:00\",\"wms_co_id\":12,\"tax_rate\":0,\"remark\":\"华信采购推送;P1,pr\",\"supplier_id\":7,\"external_id\":\"P1\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":3,\"price\":8.0,\"remark\":\"\"}]}",
                 (string)fp.Requests[0]["body"]);
@@ -163,7 +163,7 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
         [Fact]
         public void PlatformRefusal_IsTheResultAndTheLog()
         {
-            using var fp = Jst(Purchase + "INSERT INTO GYAPIWarehouse(GYCode,GYName,WarehouseId,BranchId,PlatformType) VALUES('12','wh','W9',1,'聚水潭');", "{\"code\":100,\"msg\":\"供应商不存在\"}");
+            using var fp = Jst(Purchase + "INSERT INTO GYAPIWarehouse(GYCode,GYName,WarehouseId,BranchId,PlatformType) VALUES('12_3','wh','W9',1,'聚水潭');", "{\"code\":100,\"msg\":\"供应商不存在\"}");
             var r = Run("upload", "PurchaseOrder", "P1");
             Assert.False((bool)r["IsSuccess"]);
             Assert.Equal("供应商不存在", (string)r["errorDesc"]);
@@ -205,8 +205,7 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
 
         const string Sorting = @"INSERT INTO ErpSorting(SortingID,SortingDate,BranchId,WarehouseId,CustomerId,Remark) VALUES('SO1','2026-01-04',1,'W1','C1','r');
 INSERT INTO ErpSortingGoods(SortingGoodsID,SortingID,GoodsId,Price) VALUES('SG1','SO1',1,9);
-INSERT INTO ErpSortingGoodsDetail(SortingGoodsID,ColorId,SizeId,SpecId,Quantity) VALUES('SG1',1,1,1,4);
-UPDATE GYAPIWarehouse SET GYCode = '12' WHERE WarehouseId = 'W1';";
+INSERT INTO ErpSortingGoodsDetail(SortingGoodsID,ColorId,SizeId,SpecId,Quantity) VALUES('SG1',1,1,1,4);";
 
         [Fact]
         public void CustomerSorting_WithoutMember_UploadsAStockTransfer()
@@ -351,7 +350,7 @@ INSERT INTO ErpBarCode(BarCode,GoodsId,ColorId,SizeId,SpecId) SELECT 'B' || Size
             var r = Twice("TradeAllocate", page);
             Assert.Equal("301,ErpOutbound,OB0001|303,ErrorBill,找不到对应的调入仓库单位:", Rows(r[0]));
             Assert.Equal("303,ErrorBill,找不到对应的调入仓库单位:", Rows(r[1]));
-            Assert.Equal("OB0001,W1,W2,301,2", string.Join(",", TestKit.Query("SELECT A.OutboundId,WarehouseId,InWarehouseId,ManualNo,G.Quantity FROM ErpOutbound A JOIN ErpOutboundGoods G ON G.OutboundId = A.OutboundId").Rows[0].ItemArray));
+            Assert.Equal("OB0001,W1,W2,301,2,1", string.Join(",", TestKit.Query("SELECT A.OutboundId,WarehouseId,InWarehouseId,ManualNo,G.Quantity,G.Discount FROM ErpOutbound A JOIN ErpOutboundGoods G ON G.OutboundId = A.OutboundId").Rows[0].ItemArray));
             Assert.Equal("找不到对应的调入仓库单位:", Scalar("SELECT ExceptionMsg FROM GYAPIBillDownloadLog WHERE ModuleCode = '303' AND IsSuccee = 0"));
         }
 
@@ -371,7 +370,8 @@ INSERT INTO ErpBarCode(BarCode,GoodsId,ColorId,SizeId,SpecId) SELECT 'B' || Size
                 @"INSERT INTO ErpFnSettlementAccount(AccountId,AccountType) VALUES('A1','自营');INSERT INTO ErpCustomer(CustomerId,AccountId) VALUES('C1','A1');
 INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','2026-01-05',1,'C1');");
             Assert.Equal("401,ErpStockAdjust,SA0001|402,ErpReceipt4,RC0001", Rows(r[0]));
-            Assert.Equal("402,ErpReceipt_4,RC0001", Rows(r[1]));
+            Assert.Equal("402,ErpReceipt4,RC0001", Rows(r[1]));
+            Assert.Equal("库存调整单", Scalar("SELECT BillSummary FROM GYAPIBillDownloadLog WHERE ModuleCode = '401'"));
             Assert.Equal(-2m, Convert.ToDecimal(Scalar("SELECT Quantity FROM ErpStockAdjustGoods")));
             Assert.Equal("4,C1,RT1,9", string.Join(",", TestKit.Query("SELECT Type,CustomerId,A.ReturnId,G.Price FROM ErpReceipt A JOIN ErpReceiptGoods G ON G.ReceiptId = A.ReceiptId").Rows[0].ItemArray));
         }
@@ -379,12 +379,12 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
         [Fact]
         public void TradeReturn_MakesConfirmedReturnsOnce_OrLinksTheErpReturn()
         {
-            var r = Twice("TradeReturn", Page("{\"as_id\":\"501\",\"as_date\":\"2026-02-05\",\"type\":\"普通退货\",\"status\":\"Confirmed\",\"shop_id\":10,\"wms_co_id\":\"12\",\"wh_id\":\"2\",\"items\":[{\"sku_id\":\"SKU1\",\"r_qty\":2,\"price\":9.5}]},"
+            var r = Twice("TradeReturn", Page("{\"as_id\":\"501\",\"as_date\":\"2026-02-05\",\"type\":\"普通退货\",\"status\":\"Confirmed\",\"shop_id\":10,\"wms_co_id\":\"12\",\"wh_id\":\"2\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":2,\"r_qty\":0,\"price\":9.5}]},"
                 + "{\"as_id\":\"502\",\"outer_as_id\":\"R9\",\"type\":\"普通退货\",\"status\":\"Confirmed\",\"items\":[]},{\"as_id\":\"503\",\"type\":\"普通退货\",\"status\":\"WaitConfirm\",\"items\":[]}"),
                 "INSERT INTO ECReturn(ReturnId,TradeId) VALUES('R9','T1');");
             Assert.Equal("501,GYAPIElectricityReturn,501|502,ECReturn,R9", Rows(r[0]));
             Assert.Empty(r[1]);
-            Assert.Equal("501,10,12_2,聚水潭,SKU1,2,19", string.Join(",", TestKit.Query("SELECT A.code,shop_code,warehousein_code,PlatformType,sku_code,qty,amount FROM GYAPIElectricityReturn A JOIN GYAPIElectricityReturnItem I ON I.code = A.code").Rows[0].ItemArray));
+            Assert.Equal("501,10,12_2,聚水潭,SKU1,2,0,19", string.Join(",", TestKit.Query("SELECT A.code,shop_code,warehousein_code,PlatformType,sku_code,qty,real_in,amount FROM GYAPIElectricityReturn A JOIN GYAPIElectricityReturnItem I ON I.code = A.code").Rows[0].ItemArray));
             Assert.Equal("ECReturn,网售退货单,R9", string.Join(",", TestKit.Query("SELECT BillType,BillSummary,BillId FROM GYAPIBillDownloadLog WHERE ModuleCode = '502'").Rows[0].ItemArray));
         }
 
@@ -396,6 +396,7 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
             Assert.Equal("Tee,12,默认", string.Join(",", TestKit.Query("SELECT GoodsName,UnitPrice,CategoryName FROM ErpGoods WHERE GoodsNo = 'G7'").Rows[0].ItemArray));
             Assert.Equal("G7-B-M,002,3|G7-R-M,001,3", string.Join("|", TestKit.Query("SELECT BarCode,C.ColorCode,B.SizeId FROM ErpBarCode B JOIN ErpGoodsColor C ON C.GoodsId = B.GoodsId AND C.ColorId = B.ColorId WHERE B.GoodsId = 2 ORDER BY BarCode").Rows.Cast<System.Data.DataRow>().Select(x => string.Join(",", x.ItemArray))));
             Assert.Equal(2L, Scalar("SELECT COUNT(*) FROM View_GYAPIBarCode WHERE GYItem_code = 'G7'"));
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM ErpGoodsSpec WHERE GoodsId = 2"));
             Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM ErpGoods WHERE GoodsNo = 'G7'"));
         }
 
@@ -406,10 +407,13 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
         [Fact]
         public void TradeDeliverys_MakesSaleBillsForTradesAndDeliveriesElse()
         {
-            var r = Twice("TradeDeliverys", Page(Outs), DeliverySeed, "downDataTable");
-            Assert.Equal("601,ErpNetSaleSendBill,NS0001|602,ErpDelivery,DL0001", Rows(r[0]));
-            Assert.Equal("601,ErpNetSaleSendBill,NS0001", Rows(r[1]));
-            Assert.Equal("T1,601,1", string.Join(",", TestKit.Query("SELECT TradeId,ManualNo,D.Quantity FROM ErpNetSaleSendBill A JOIN ErpNetSaleSendBillDetail D ON D.SaleSendBillId = A.SaleSendBillId").Rows[0].ItemArray));
+            // 604 ships the existing sale bill S1: its lines are recorded once, under the order's o_id
+            var r = Twice("TradeDeliverys", Page(Outs + ",{\"o_id\":604,\"so_id\":\"S1\",\"shop_id\":\"10\",\"wms_co_id\":12,\"l_id\":\"L9\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":1}]}"),
+                DeliverySeed + "INSERT INTO ErpNetSaleSendBill(SaleSendBillId,TradeId,CustomerId,BranchId) VALUES('S1','T1','C1',1);INSERT INTO ErpNetSaleSendBillDetail(SaleSendBillId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('S1',1,1,1,1,1);", "downDataTable");
+            Assert.Equal("601,ErpNetSaleSendBill,NS0001|602,ErpDelivery,DL0001|604,ErpNetSaleSendBill,S1", Rows(r[0]));
+            Assert.Equal("601,ErpNetSaleSendBill,NS0001|604,ErpNetSaleSendBill,S1", Rows(r[1]));
+            Assert.Equal("604,1,L9", string.Join(",", TestKit.Query("SELECT SendGoodsBillId,Quantity,ExpressNo FROM ErpNetSaleSendBillDfDetail").Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+            Assert.Equal("T1,601,1", string.Join(",", TestKit.Query("SELECT TradeId,ManualNo,D.Quantity FROM ErpNetSaleSendBill A JOIN ErpNetSaleSendBillDetail D ON D.SaleSendBillId = A.SaleSendBillId WHERE A.SaleSendBillId = 'NS0001'").Rows[0].ItemArray));
             Assert.Equal("W1,C1,602,2,9", string.Join(",", TestKit.Query("SELECT WarehouseId,CustomerId,ManualNo,G.Quantity,G.Price FROM ErpDelivery A JOIN ErpDeliveryGoods G ON G.DeliveryID = A.DeliveryID").Rows[0].ItemArray));
         }
 
@@ -439,7 +443,7 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
         [Fact]
         public void TradeReturn_Qimen_MakesReturnsWithoutStatusFilter()
         {
-            using var fp = Jst("", "{\"response\":{\"code\":\"1\",\"has_next\":false,\"data_count\":1,\"datas\":[{\"o_id\":9,\"as_id\":501,\"wh_id\":2,\"wms_co_id\":12,\"status\":\"WaitConfirm\",\"shop_id\":\"10\",\"items\":[{\"sku_id\":\"SKU1\",\"r_qty\":\"1\",\"price\":\"9.5\",\"asi_id\":77}]}]}}");
+            using var fp = Jst("", "{\"response\":{\"code\":\"1\",\"has_next\":false,\"data_count\":1,\"datas\":[{\"o_id\":9,\"as_id\":501,\"wh_id\":2,\"wms_co_id\":12,\"status\":\"WaitConfirm\",\"shop_id\":\"10\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":\"1\",\"price\":\"9.5\",\"asi_id\":77}]}]}}");
             var r = Run("qimen", "TradeReturn");
             Assert.Equal("501,GYAPIElectricityReturn,501", Rows(Data(r, "BillData")));
             Assert.StartsWith("method=jushuitan.refund.list.query&", (string)fp.Requests[0]["query"]);

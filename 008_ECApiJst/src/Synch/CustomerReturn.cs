@@ -71,7 +71,7 @@ namespace ECApi.Jst.Synch
             request.BranchId = synchRequest.BranchId;
             request.BillId = synchRequest.BillId;
             request.NoNameData = item;
-            OtherInUploadResponse response = RequestUtility.PostGetJson<OtherInUploadResponse>(request);
+            Entities.Response.Order.OtherInUploadResponse response = RequestUtility.PostGetJson<Entities.Response.Order.OtherInUploadResponse>(request);
             // Any code other than 0 is a failure, and the service's msg is passed back unchanged.
             if (response.code == 0)
             {

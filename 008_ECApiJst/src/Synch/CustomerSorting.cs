@@ -37,13 +37,12 @@ namespace ECApi.Jst.Synch
 
             DataRow dr = masterTable.Rows[0];
             int BillType = DataConverter.ToInt(dr["BillType"]);
-            // BillType 0 becomes a transfer between two company codes. Here gyWareCode is read
-            // whole as an int, unlike CustomerReturn, which splits it on '_'.
+            // BillType 0 becomes a transfer between two company codes.
             if (BillType == 0)
             {
                 AllocateKcUploadItem ugsItem = new AllocateKcUploadItem();
                 ugsItem.so_id = synchRequest.BillId;
-                ugsItem.go_co_id = DataConverter.ToInt(dr["gyWareCode"]);
+                ugsItem.go_co_id = DataConverter.ToInt(DataConverter.ToString(dr["gyWareCode"]).Split('_')[0]);
                 ugsItem.link_co_id = DataConverter.ToInt(dr["gyCustCode"]);
                 ugsItem.remark = "出货指令单推送;" + synchRequest.BillId + DataConverter.ToString(dr["Remark"]);
                 // Only the date part of SortingDate is sent for a transfer, while the order branch

@@ -103,9 +103,9 @@ namespace ECApi.Jst.Synch
             //验证是否已全部退货
             sql = @"SELECT SUM(Quantity) FROM dbo.EcTradeDetail WHERE TradeId = '" + (tradeId ?? "").Replace("'", "''") + "'";
             int qty = sqlHelper.ExecuteScalar_Int(sql);
-            // Cancel happens only when the summed detail quantity is negative, e.g. 2 sold and -2
-            // returned sum to 0 and are skipped.
-            if (qty >= 0)
+            // Cancel happens only when the summed detail quantity is not positive, e.g. 2 sold and
+            // -2 returned sum to 0 and are cancelled.
+            if (qty > 0)
             {
                 srt.errorDesc = "单据未全部退货，跳过";
                 return srt;

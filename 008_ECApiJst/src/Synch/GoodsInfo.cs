@@ -210,15 +210,15 @@ namespace ECApi.Jst.Synch
                 // The generated id must be copied back before UpdateSkuInfo runs. Colour, size and
                 // barcode rows all use goodsItem.GoodsId.
                 goodsItem.GoodsId = GoodsId;
-                // The price row and the spec row are both inserted only inside this branch, so
-                // both depend on a positive cost price type.
+                // The price row depends on a positive cost price type; the spec row is always
+                // inserted.
                 if (PriceTypeItem != null)
                 {
                     PriceTypeItem.GoodsId = GoodsId;
                     EntityHelper.InsertByEntity(PriceTypeItem, false, sqlHelper);
-                    gssItem.GoodsId = GoodsId;
-                    EntityHelper.InsertByEntity(gssItem, false, sqlHelper);
                 }
+                gssItem.GoodsId = GoodsId;
+                EntityHelper.InsertByEntity(gssItem, false, sqlHelper);
             });
             // Runs outside the transaction above. If it throws, the product header is already
             // committed, and the next run takes the "already exists" update path.

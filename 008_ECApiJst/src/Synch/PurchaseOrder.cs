@@ -47,7 +47,7 @@ namespace ECApi.Jst.Synch
             var purchaseRequest = new PurchaseUploadItem();
             purchaseRequest.external_id = synchRequest.BillId;
             purchaseRequest.supplier_id = Common.DataConverter.ToInt(drMain["gySupplyCode"]);
-            purchaseRequest.wms_co_id = Common.DataConverter.ToInt(drMain["gyWareCode"]);
+            purchaseRequest.wms_co_id = Common.DataConverter.ToInt(Common.DataConverter.ToString(drMain["gyWareCode"]).Split('_')[0]);
 
             // A warehouse code that converts to 0 is sent as null rather than as warehouse 0.
             if (purchaseRequest.wms_co_id == 0)

@@ -251,7 +251,7 @@ namespace ECApi.Jst.Synch
 
                 goodsTemp.Quantity = DataConverter.ToDecimal(goodsItem.qty);
                 goodsTemp.Price = goodsTemp.UnitPrice;
-                goodsTemp.Discount = goodsTemp.Discount;
+                goodsTemp.Discount = 1;
                 // Lines are grouped by GoodsId, and each SKU still gets its own detail row. For
                 // example, two SKUs of the same goods with qty 3 and 2 give one line of 5 with two
                 // details.

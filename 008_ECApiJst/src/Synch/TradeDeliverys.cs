@@ -417,6 +417,8 @@ namespace ECApi.Jst.Synch
                     saleSendBillDfDetials.Add(saleSendBillDetailItem);
                 }
             }
+            saleSendBillDfDetials.ForEach(p => p.SendGoodsBillId = orderItem.o_id.ToString());
+            EntityHelper.InsertByEntity(saleSendBillDfDetials);
             var tradeItem = EntityHelper.GetEntityByField<ECTrade>("TradeId", saleSendBillItem.TradeId);
             // UpdateAddress compares the order's address with the trade's, so it takes the trade
             // linked to the dispatch bill rather than the one found by so_id.

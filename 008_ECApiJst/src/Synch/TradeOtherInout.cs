@@ -110,7 +110,7 @@ namespace ECApi.Jst.Synch
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 									, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
-						BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpReceipt_4", entBill.ReceiptId });
+						BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpReceipt4", entBill.ReceiptId });
 					}
 					else if (entBill.Type == 3)
 					{
@@ -118,7 +118,7 @@ namespace ECApi.Jst.Synch
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 									, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 
-						BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpReceipt_3", entBill.ReceiptId });
+						BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpReceipt3", entBill.ReceiptId });
 					}
 					synchResult.IsSuccess = true;
 					synchResult.errorDesc = "单据已生成,请检查数据";
@@ -186,7 +186,7 @@ namespace ECApi.Jst.Synch
 					BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpStockAdjust", stockAdjustId });
 					string ids = BillTable.Comrade_Join("billId", ",");
 					//成功修改日志
-					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillSummary = "库存调拨单", BillId = ids }
+					EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpStockAdjust", BillSummary = "库存调整单", BillId = ids }
 								, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
 								, new { ModuleId = "TradeOtherInout", ModuleCode = otherInoutQueryItem.io_id.ToString() }, null);
 

@@ -442,9 +442,9 @@ namespace ECApi.Jst.Synch
                 returnItem.code = ecReturn.code;
                 returnItem.sku_code = item.sku_id;
                 returnItem.item_code = "";
-                // Quantities use r_qty, the returned amount, rather than the ordered qty. amount
+                // qty is the return's qty and real_in its r_qty, the amount received so far. amount
                 // is the integer quantity times price, for example 2 × 49.5 = 99.0.
-                returnItem.qty = DataConverter.ToInt(item.r_qty);
+                returnItem.qty = DataConverter.ToInt(item.qty);
                 returnItem.real_in = DataConverter.ToInt(item.r_qty);
                 returnItem.price = DataConverter.ToDecimal(item.price);
                 returnItem.item_sku_id = item.sku_id;

@@ -143,6 +143,9 @@ namespace ECApi.Tests
             Bill("ErpSupplyStockAdjust", "StockAdjustID", "SS1", "SupplyId,BranchId", "'S1',1");
             AssertOk(Up("SupplyStockAdjust", "SS1"), "kctzd.add");
             Assert.Equal("GHS1", (string)Data()[0]["ckCode"]);
+            Bill("ErpSupplyStockAdjust", "StockAdjustID", "SS2", "SupplyId,BranchId", "'S9',1");
+            Assert.False((bool)Up("SupplyStockAdjust", "SS2")["IsSuccess"]);
+            Assert.Empty(Sent);
         }
 
         // ---- uploads: notices (cgthtzd.add), purchase, wholesale returns ----
@@ -155,8 +158,10 @@ namespace ECApi.Tests
             Assert.Equal("SO1", (string)Data()[0]["djbh"]);
             Assert.Equal("SKU1", (string)Data()[0]["sku"][0]["sku"]);
             Bill("ErpInstruction", "InstructionId", "IN1", "OutItemId,Type,BranchId,CreateTime", "'W1',1,1,'2026-01-02'");
+            TestKit.Exec("UPDATE ErpInstructionGoods SET OutPrice = 30, InPrice = 20");
             AssertOk(Up("Instruction1", "IN1"), "cgthtzd.add");
             Assert.Equal("CK1", (string)Data()[0]["ckCode"]);
+            Assert.Equal(30m, (decimal)Data()[0]["sku"][0]["dj"]);
             Bill("ErpPuReturnNotice", "PuReturnNoticeId", "PN1", "WarehouseId,SupplyId,BranchId,CreateTime", "'W1','S1',1,'2026-01-02'");
             AssertOk(Up("PuReturnNotice", "PN1"), "cgthtzd.add");
             Assert.Equal(5, (int)Data()[0]["sku"][0]["sl"]);
@@ -274,9 +279,13 @@ namespace ECApi.Tests
         [Fact]
         public void TradeOrdersSendsTheOrderWithItsSkuAndAmount()
         {
-            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,RetailPrice) VALUES('T1',1,1,1,0,2,50,100)");
+            // size 2 (SKU2) is wholly returned and left out
+            TestKit.Exec(Trade + "INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice,RetailPrice) VALUES('T1',1,1,1,0,2,50,100),('T1',1,1,2,0,1,50,100);"
+                + "INSERT INTO View_GYAPIBarCode(GoodsId,ColorId,SizeId,SpecId,BranchId,GYSku_code,GYItem_code,BarCode,PlatformType) VALUES(1,1,2,0,1,'SKU2','G1','B2','百胜E3');"
+                + "INSERT INTO ECReturn(ReturnId,TradeId,Status) VALUES('R1','T1','同意退货');INSERT INTO ECReturnDetail(ReturnId,GoodsId,ColorId,SizeId,SpecId,Quantity) VALUES('R1',1,1,2,0,1)");
             AssertOk(Up("TradeOrders", "T1"), "order.detail.add");
             JToken order = Data()["data"][0];
+            Assert.Single(order["items"]);
             Assert.Equal("T1", (string)order["order_sn"]);
             Assert.Equal("SKU1", (string)order["items"][0]["sku_sn"]);
             Assert.Equal(2, (int)order["items"][0]["goods_number"]);
@@ -442,7 +451,7 @@ namespace ECApi.Tests
             Assert.Equal("找不到SKUNOPE对应商品信息", TestKit.Query("SELECT ExceptionMsg FROM GYAPIBillDownloadLog WHERE ModuleCode='T1' AND IsSuccee=0").Rows[0][0]);
         }
 
-        const string Order = "{{\"order_sn\":\"{0}\",\"deal_code\":\"{1}\",\"order_status\":5,\"fhck\":\"CK1\",\"shipping_code\":\"SF\",\"shipping_sn\":\"E{0}\",\"shipping_time_fh\":\"2026-01-03T10:00:00\",\"orderDetailGets\":[{{\"sku\":\"SKU1\",\"goods_sn\":\"G1\",\"goods_number\":\"2\",\"goods_price\":\"50\"}}]}}";
+        const string Order = "{{\"order_sn\":\"{0}\",\"deal_code\":\"{1}\",\"receiver_mobile\":\"13900000000\",\"receiver_tel\":\"0571-1\",\"order_status\":5,\"fhck\":\"CK1\",\"shipping_code\":\"SF\",\"shipping_sn\":\"E{0}\",\"shipping_time_fh\":\"2026-01-03T10:00:00\",\"orderDetailGets\":[{{\"sku\":\"SKU1\",\"goods_sn\":\"G1\",\"goods_number\":\"2\",\"goods_price\":\"50\"}}]}}";
 
         [Fact]
         public void TradeDeliverysDownloadMakesASaleBillForAKnownTradeAndADeliveryOtherwise()
@@ -456,11 +465,10 @@ namespace ECApi.Tests
             Assert.Single(bill.Rows);
             Assert.Equal("W1", bill.Rows[0]["SendWarehouseId"]);
             Assert.Equal(2m, System.Convert.ToDecimal(TestKit.Query("SELECT Quantity FROM ErpNetSaleSendBillDetail").Rows[0][0]));
-            Assert.Equal("X2", TestKit.Query("SELECT platform_code FROM GYAPIDelivery WHERE dcode='O2'").Rows[0][0]);
+            Assert.Equal("X2,13900000000", string.Join(",", TestKit.Query("SELECT platform_code,receiver_mobile FROM GYAPIDelivery WHERE dcode='O2'").Rows[0].ItemArray));
             Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM GYAPITradeDeliveryDetail WHERE dCode='O2'").Rows[0][0]);
             Assert.Equal(bill.Rows[0]["SaleSendBillId"], TestKit.Query("SELECT BillId FROM GYAPIBillDownloadLog WHERE ModuleCode='M1'").Rows[0][0]);
-            // once the sale bill is approved (shipped), a second run creates nothing and closes both log rows
-            TestKit.Exec("UPDATE ErpNetSaleSendBill SET Status='WAIT_BUYER_CONFIRM_GOODS'");
+            // the sale bill still waits to be shipped: a second run creates nothing and closes both log rows
             Down("TradeDeliverys", reply);
             Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM GYAPIDelivery").Rows[0][0]);
             Assert.Equal(1L, TestKit.Query("SELECT COUNT(1) FROM ErpNetSaleSendBill").Rows[0][0]);

@@ -49,10 +49,10 @@ namespace ECApi.Pritalia.Synch
             req.zdrq = DataConverter.ToDateNoNull(DataConverter.ToString(dr["CreateTime"]));
             req.bz = "仓库调拨指令推送:";
             req.sub_type = "";
-            // SkuCode maps to sku, Price to dj and Quantity to sl.
+            // SkuCode maps to sku, OutPrice to dj and Quantity to sl.
             var dic = new Dictionary<string, string>();
             dic.Add("SkuCode", "sku");
-            dic.Add("Price", "dj");
+            dic.Add("OutPrice", "dj");
             dic.Add("Quantity", "sl");
             req.sku = dtGoods.Comrade_ToListObject<CgthtzdSkuItem>(dic);
             var requestMain = new CgthtzdAddRequest();

@@ -24,7 +24,7 @@ namespace ECApi.Pritalia.Synch
         {
             DataTable dtMain = synchRequest.GetData<DataTable>("MainData");
 
-            var checkMain = BillVerifyHelper.CheckMainInfo(dtMain, "gyWareCode", "gyCustCode", "BillSource");
+            var checkMain = BillVerifyHelper.CheckMainInfo(dtMain, "gySupplyCode", "gyCustCode", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkMain))
             {
                 SynchResult re = new SynchResult();
@@ -41,8 +41,7 @@ namespace ECApi.Pritalia.Synch
 
             var kctzd = new KctzdItem();
             kctzd.djbh = DataConverter.ToString(dr_main["StockAdjustID"]);
-            // The adjusted location is the supplier code, although the warehouse code is what the
-            // check requires.
+            // The adjusted location is the supplier code.
             kctzd.ckCode = DataConverter.ToString(dr_main["gySupplyCode"]);
             // Document date, creation time and make date are all the push time, not the bill's own
             // date.

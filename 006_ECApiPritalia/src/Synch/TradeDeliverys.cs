@@ -132,9 +132,9 @@ namespace ECApi.Pritalia.Synch
                     return RtObj;
                 }
                 //检查网售单
-                var netSaleSendBill = EntityHelper.GetListByWhere_NoLock<ErpNetSaleSendBill>("WHERE ManualNo = @dcode AND [Status] IN ('WAIT_BUYER_CONFIRM_GOODS','TRADE_FINISHED','Part_WAIT_BUYER_PAY','Part_Return_GOODS','Part_WAIT_BUYER_CONFIRM_GOODS')",new { dcode = orderItem.order_sn});
-                // Only sale bills in these shipped, finished or partial states count as already
-                // generated; other states fall through and a new bill may be created.
+                var netSaleSendBill = EntityHelper.GetListByWhere_NoLock<ErpNetSaleSendBill>("WHERE ManualNo = @dcode AND [Status] IN ('WAIT_SELLER_SEND_GOODS','WAIT_BUYER_CONFIRM_GOODS','TRADE_FINISHED','Part_WAIT_BUYER_PAY','Part_Return_GOODS','Part_WAIT_BUYER_CONFIRM_GOODS')",new { dcode = orderItem.order_sn});
+                // Sale bills in these awaiting, shipped, finished or partial states count as
+                // already generated.
                 if(netSaleSendBill != null && netSaleSendBill.Count>0)
                 {
                     string saleSendBillIds = netSaleSendBill.Comrade_Join("SaleSendBillId", ",", true);
@@ -341,7 +341,7 @@ namespace ECApi.Pritalia.Synch
             delivery.warehouse_code = orderItem.fhck;
             delivery.receiver_address = orderItem.receiver_address;
             delivery.receiver_name = orderItem.receiver_name;
-            delivery.receiver_mobile = orderItem.receiver_tel;
+            delivery.receiver_mobile = orderItem.receiver_mobile;
             delivery.receiver_phone = orderItem.receiver_tel;           
             delivery.tag_name = orderItem.lylx.ToString();
             delivery.PlatformType = "百胜E3";

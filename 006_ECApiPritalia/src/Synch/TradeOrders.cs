@@ -242,7 +242,7 @@ namespace ECApi.Pritalia.Synch
                 int rQuantity = DataConverter.ToInt(dr["rQuantity"]);
                 // Items returned in full or more are left out, and the sent quantity is what
                 // remains after returns.
-                if (quantity < rQuantity) continue;
+                if (quantity <= rQuantity) continue;
                 OrderDetailItem detail = new OrderDetailItem();
                 detail.sku_sn = DataConverter.ToString(dr["SkuCode"]);
                 detail.goods_price = DataConverter.ToDecimal(dr["DiscountPrice"]).ToString();

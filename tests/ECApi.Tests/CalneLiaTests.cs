@@ -4,7 +4,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
-using ECApi.Base;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -187,7 +186,7 @@ namespace ECApi.Tests
         [Fact]
         public void ECReturnRefundAddsTheRefundTypedByWhetherTheGoodsWereShipped()
         {
-            using var p = Seed(Return.Replace("'2026-01-05 10:00:00',2,", "'2026-01-05 10:00:00',1,") + Uploaded, "{\"success\":true,\"code\":\"RF1\"}", Ok, Ok, Ok);
+            using var p = Seed(Return.Replace("'2026-01-05 10:00:00',2,", "'2026-01-05 10:00:00',1,") + Uploaded, "{\"success\":true,\"code\":\"RF1\"}", Ok, Ok, Ok, Ok);
             var r = Upload("ECReturnRefund", "R1");
             Assert.Equal("RF1", (string)r["code"]);
             var body = Body(p, 0);
@@ -197,6 +196,11 @@ namespace ECApi.Tests
             TestKit.Exec("INSERT INTO ErpNetSaleSendBill(SaleSendBillId,TradeId,Remark) VALUES('S1','T1','');INSERT INTO ErpNetSaleSendBillYfDetail(SaleSendBillId,GoodsId) VALUES('S1',1);");
             Upload("ECReturnRefund", "R1");
             Assert.Equal("003", (string)Body(p, 2)["type_code"]);
+            // Type 2 without the option 网售退货单-上传生成退款单 adds no refund
+            TestKit.Exec("UPDATE ECReturn SET Type = 2");
+            int sent = p.Requests.Count;
+            Assert.Equal("退货单不生成退款单跳过", (string)Upload("ECReturnRefund", "R1")["code"]);
+            Assert.DoesNotContain(p.Requests.Skip(sent), q => ((string)q["body"]).Contains("gy.erp.trade.refund.add"));
         }
 
         [Fact]
@@ -270,16 +274,11 @@ namespace ECApi.Tests
         [Fact]
         public void GYAPIWarehouseStockAdjustSendsTheRowsAsStored()
         {
-            using var p = Seed("", Ok);
-            var up = new SynchUpload { ModuleCode = "GYAPIWarehouseStockAdjust", BillId = "A1", BranchId = 1 };
-            up.AddDatas(new
-            {
-                MainData = new[] { new { BranchId = 1, gyWareCode = "GW1", Remark = "" } },
-                GoodsDetailData = new[] { new { GoodsNo = "G1", BarCode = "BC1", GYItem_code = "I1", SkuCode = "无色码", Quantity = 4, Remark = "" } }
-            });
-            Assert.True(new ECApi.CalneLia.Synch.GYAPIWarehouseStockAdjust().Upload(up).IsSuccess);
+            using var p = Seed(Bills + "UPDATE View_GYAPIBarCode SET GYSku_code = '无色码' WHERE GoodsId = 1;", Ok);
+            Assert.Equal("操作成功", (string)Upload("GYAPIWarehouseStockAdjust", "SA1")["errorDesc"]);
+            Assert.Equal("GW1", (string)Body(p, 0)["warehouse_code"]);
             var line = Body(p, 0)["detail_list"].Single();
-            Assert.Equal("4", (string)line["qty"]);
+            Assert.Equal("-2", (string)line["qty"]);
             Assert.Null(line["sku_code"]);
         }
 

@@ -214,7 +214,7 @@ INSERT INTO ErpInstructionGoodsDetail(InstructionGoodsId,ColorId,SizeId,SpecId,Q
             var body = JObject.Parse((string)p.Requests.Single()["body"]);
             Assert.Equal("IN1,True,2026-12-03", string.Join(",", body["cdlcode"], body["breturnflag"], body["ddate"].ToObject<DateTime>().ToString("yyyy-MM-dd")));
             var d = body["detail"].Single();
-            Assert.Equal(new[] { -2m, 90m, 180m, 0m }, new[] { "iquantity", "iquotedprice", "isum", "itaxrate" }.Select(k => (decimal)d[k]));
+            Assert.Equal(new[] { -2m, 90m, -180m, 0m }, new[] { "iquantity", "iquotedprice", "isum", "itaxrate" }.Select(k => (decimal)d[k]));
         }
 
         [Fact]

@@ -55,14 +55,14 @@ namespace ECApi.YonYou.Synch
                 SaveIntermediateDetail saveIntermediateDetail = new SaveIntermediateDetail();
                 saveIntermediateDetail.cwhcode = DataConverter.ToString(billRow["gyWareCode"]);
                 saveIntermediateDetail.cinvcode = DataConverter.ToString(goodsRow["GoodsNo"]);
-                // The quantity is sent negated because the order is flagged as a return; for
-                // example 3 becomes -3 while isum stays positive as 3 × price.
+                // The quantity and isum are sent negated because the order is flagged as a return;
+                // for example 3 becomes -3 and isum -3 × price.
                 saveIntermediateDetail.iquantity = DataConverter.ToDecimal(goodsRow["Quantity"]) * -1;
                 saveIntermediateDetail.iquotedprice = DataConverter.ToDecimal(goodsRow["OutPrice"]);
                 saveIntermediateDetail.iTaxUnitPrice = 0;
                 saveIntermediateDetail.KL = 0;
                 saveIntermediateDetail.iDisCount = 0;
-                saveIntermediateDetail.isum = DataConverter.ToDecimal(goodsRow["Quantity"]) * DataConverter.ToDecimal(goodsRow["OutPrice"]);
+                saveIntermediateDetail.isum = DataConverter.ToDecimal(goodsRow["Quantity"]) * DataConverter.ToDecimal(goodsRow["OutPrice"]) * -1;
                 saveIntermediateDetail.itaxrate = 0;
                 saveIntermediateDetail.citemcode = DataConverter.ToString(billRow["SalesItemCode"]);
                 // pid is the row index followed by "1", so rows 0, 1 and 10 give "01", "11" and

@@ -160,7 +160,7 @@ namespace ECApi.CalneLia.Synch
             }
             else
             {
-                result.code = "退货单不生成退款单跳过";
+                code = "退货单不生成退款单跳过";
             }
 
             // Same refund-state update as the return flow; errors are swallowed and never change

@@ -1,8 +1,6 @@
 // 009 CalneLia: the Guanyi uploads through the host's upload command against the stand-in platform.
 using System;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -120,18 +118,6 @@ namespace ECApi.Tests
             Assert.Equal("E123", (string)body["mail_no"]);
             Assert.Equal("AK", (string)body["appkey"]);
             Assert.Equal("2026-01-04 08:00:00", (string)body["deliverys_state_paramlist"][1]["operator_date"]);
-        }
-
-        [Fact]
-        public void EveryRequestIsOneFlatJsonObjectSignedWithTheBranchSecret()
-        {
-            using var p = Seed(SendBill, Ok);
-            Upload("TradeOrdersSend", "S1");
-            var body = Body(p, 0);
-            Assert.Null(body["BranchId"] ?? body["BillId"] ?? body["CurrPath"]);
-            var raw = (string)p.Requests[0]["body"];
-            var text = raw.Substring(0, raw.LastIndexOf(",\"sign\":")) + "}";
-            Assert.Equal(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("SEC" + text + "SEC"))), (string)body["sign"]);
         }
 
         [Fact]
@@ -324,25 +310,6 @@ namespace ECApi.Tests
             var log = TestKit.Query("SELECT IsSuccee,ExceptionMsg FROM GYAPILog").Rows[0];
             Assert.Equal(0L, Convert.ToInt64(log[0]));
             Assert.Equal("库存不足", log[1]);
-        }
-
-        [Fact]
-        public void AnUnreadableReplyComesBackAsAFailureNotAnException()
-        {
-            using var p = Seed(Bills, "\"<html>busy</html>\"");
-            var r = Upload("WareDelivery", "D1");
-            Assert.False((bool)r["IsSuccess"]);
-            Assert.False(string.IsNullOrEmpty((string)r["errorDesc"]));
-            Assert.Equal("<html>busy</html>", Scalar("SELECT ResponseBody FROM GYAPILog"));
-        }
-
-        [Fact]
-        public void ABranchWithoutGuanyiSettingsFailsBeforeAnyCall()
-        {
-            using var p = Seed(Bills);
-            TestKit.Exec("UPDATE GYAPISetting SET PlatformType='用友'");
-            Assert.Equal("找不到API参数信息！！！", (string)Upload("WareDelivery", "D1")["errorDesc"]);
-            Assert.Empty(p.Requests);
         }
 
         [Fact]

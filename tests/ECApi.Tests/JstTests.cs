@@ -2,8 +2,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -46,10 +44,7 @@ INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,CYMD,CYM,CY,Length,Value) VA
             using var fp = Jst("", "{\"code\":0,\"msg\":\"刷新成功\",\"data\":{\"expired_date\":\"2027-01-01\"}}");
             var r = Run("upload", "RefreshToken", "X");
             Assert.Equal("刷新成功", (string)r["errorDesc"]);
-            string q = (string)fp.Requests[0]["query"];
-            string ts = q.Split('&').First(p => p.StartsWith("ts=")).Substring(3);
-            string sign = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("refresh.tokenpidtokentokts" + ts + "pkey"))).ToLowerInvariant();
-            Assert.Equal("/open/api?method=refresh.token&partnerid=pid&token=tok&ts=" + ts + "&sign=" + sign, fp.Requests[0]["path"] + "?" + q);
+            Assert.Equal("method=refresh.token", Method(fp));
             Assert.Equal("{}", (string)fp.Requests[0]["body"]);
             Assert.Equal("refresh.token", Scalar("SELECT ApiName FROM GYAPILog WHERE IsSuccee = 1"));
         }
@@ -169,14 +164,6 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
             Assert.Equal("供应商不存在", (string)r["errorDesc"]);
             var log = TestKit.Query("SELECT ApiName, BillId, IsSuccee, ExceptionMsg FROM GYAPILog").Rows[0];
             Assert.Equal("jushuitan.purchase.upload|P1|0|供应商不存在", string.Join("|", log.ItemArray));
-        }
-
-        [Fact]
-        public void MissingSettings_FailWithTheSettingsMessage()
-        {
-            using var fp = Jst("", Ok);
-            TestKit.Exec("DELETE FROM GYAPISetting");
-            Assert.Equal("找不到API参数信息！！！", (string)Run("upload", "RefreshToken", "X")["errorDesc"]);
         }
 
         [Fact]

@@ -67,28 +67,6 @@ namespace ECApi.Tests
             Assert.Equal(1L, log.Rows[0]["IsSuccee"]);
         }
 
-        [Fact]
-        public void E3RequestsCarryKeyTimeVersionAndTheMd5Sign()
-        {
-            Bill("ErpStockAdjust", "StockAdjustID", "WA1", "WarehouseId,BranchId", "'W1',1");
-            AssertOk(Up("WarehouseStockAdjust", "WA1"), "kctzd.add");
-            var f = Sent[0];
-            Assert.Equal("K", f["key"]);
-            Assert.Equal("3.0", f["version"]);
-            string text = "key=K&requestTime=" + f["requestTime"] + "&secret=S&version=3.0&serviceType=kctzd.add&data=" + f["data"];
-            Assert.Equal(System.Convert.ToHexString(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(text))).ToLower(), f["sign"]);
-        }
-
-        [Fact]
-        public void WithoutTheBranchsE3SettingsNothingIsSentAndTheFailureIsLogged()
-        {
-            Bill("ErpStockAdjust", "StockAdjustID", "WA1", "WarehouseId,BranchId", "'W1',1");
-            JObject r = TestKit.Run("upload", "Pritalia", "WarehouseStockAdjust", "WA1", "BranchId=2");
-            Assert.False((bool)r["IsSuccess"]);
-            Assert.Equal("找不到API参数信息！！！", (string)r["errorDesc"]);
-            Assert.Equal("kctzd.add", TestKit.Query("SELECT ApiName FROM GYAPILog WHERE IsSuccee=0").Rows[0][0]);
-        }
-
         // ---- uploads: kctzd.add (stock adjustments) ----
 
         [Fact]

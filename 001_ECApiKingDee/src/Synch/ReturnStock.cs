@@ -191,16 +191,39 @@ namespace ECApi.KingDee.Synch
             synchResult.code = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
             var submitRequest = new SubmitRequest(posttype, new { Numbers = new List<string>() { synchResult.code } });
             submitRequest.BranchId = synchRequest.BranchId;
-            // Submit and audit responses are ignored, so a failure at either step is recorded only
-            // in the log, or thrown if the gateway itself reports an error.
-            RequestUtility.PostGetJson(submitRequest);
+            // Submit and audit responses are checked; a business failure at either step returns
+            // IsSuccess false with the saved number kept in code, and gateway errors throw.
+            if (IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
+            {
+                return synchResult;
+            }
 
             //审核
             var auditRequest = new AuditRequest(posttype, new { Numbers = new List<string>() { synchResult.code } });
             auditRequest.BranchId = synchRequest.BranchId;
-            RequestUtility.PostGetJson(auditRequest);
+            if (IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult))
+            {
+                return synchResult;
+            }
 
             return synchResult;
+        }
+
+        private static bool IsFailed(string datas, SynchResult synchResult)
+        {
+            var result = JsonConvert.DeserializeObject<SaveResult>(datas);
+            if (result.Result.ResponseStatus.IsSuccess)
+            {
+                return false;
+            }
+            synchResult.IsSuccess = false;
+            StringBuilder sbErrorMsg = new StringBuilder();
+            foreach (RepoError err in result.Result.ResponseStatus.Errors)
+            {
+                sbErrorMsg.AppendLine(err.Message);
+            }
+            synchResult.errorDesc = sbErrorMsg.ToString();
+            return true;
         }
 
     }

@@ -354,8 +354,9 @@ namespace ECApi.YonYou.Synch
                 inItemObj.UnitPrice = currentSku["UnitPrice"].ToDecimal();//原单价
                 inItemObj.Price = item.iquotedprice.ToDecimal();//折扣价
                 // The discount is quoted price divided by list price, e.g. 80 / 100 = 0.8. A zero
-                // UnitPrice makes this throw.
-                inItemObj.Discount = (inItemObj.Price / inItemObj.UnitPrice).ToDecimal();
+                // UnitPrice leaves it as read from the SKU.
+                if (inItemObj.UnitPrice != 0M)
+                    inItemObj.Discount = (inItemObj.Price / inItemObj.UnitPrice).ToDecimal();
 
                 inItemObj.DeliveryID = nosett;
                 // Goods ids come from the delivery number plus a counter that advances only for

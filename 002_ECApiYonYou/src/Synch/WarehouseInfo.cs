@@ -53,8 +53,10 @@ namespace ECApi.YonYou.Synch
 
                     Result = CreateWarehouse(ResultTemp, synchDownload.BranchId, sql);
 
-                    Result.AddDatas(new { IsCache = false, BillData = dt_GyExcuteResult_Contrast });
-                    Result.IsSuccess = true;
+                    if (Result.IsSuccess)
+                    {
+                        Result.AddDatas(new { IsCache = false, BillData = dt_GyExcuteResult_Contrast });
+                    }
                 }
                 else {
                     // An empty response is reported as a failure, unlike the dispatch download.
@@ -112,6 +114,7 @@ namespace ECApi.YonYou.Synch
                 hour.UpdateUserId = 0;
             }
             EntityHelper.InsertByEntity(erpWarehouse);
+            Result.IsSuccess = true;
             return Result;
         }
         public SynchResult Upload(SynchUpload synchRequest)

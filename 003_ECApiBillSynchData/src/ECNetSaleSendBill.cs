@@ -119,7 +119,7 @@ namespace ECApi.BillSynchData
             sbSql.AppendLine(@"UPDATE #ErpNetSaleSendBillDetail SET rQuantity = 0");
             sbSql.AppendLine(@"UPDATE #ErpNetSaleSendBillDetail SET rQuantity = B.Quantity, Quantity = A.Quantity + B.Quantity, ReturnId = B.ReturnId");
             sbSql.AppendLine(@"FROM #ErpNetSaleSendBillDetail A");
-            sbSql.AppendLine(@"JOIN #ECReturn B ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId");
+            sbSql.AppendLine(@"JOIN #ECReturn B ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId AND A.DiscountPrice = B.DiscountPrice");
 
             sbSql.AppendLine(@"UPDATE #ErpNetSaleSendBillDetail SET rState = 2");//处理中
             sbSql.AppendLine(@"FROM #ErpNetSaleSendBillDetail A");

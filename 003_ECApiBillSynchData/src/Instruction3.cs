@@ -101,12 +101,12 @@ namespace ECApi.BillSynchData
             str.AppendLine("LEFT JOIN ErpCustomer C ON B.CustomerId = C.CustomerId");
             str.AppendLine("LEFT JOIN ErpFnSettlementAccount FS ON C.AccountId = FS.AccountId AND FS.AccountType = '自营'");
             str.AppendLine("WHERE A.ReverseID = @ReverseID AND A.BillType = 'ErpReturn'");
-            // The second insert adds every bill of the reversal again with an empty AccountType,
-            // so an ErpReturn bill shows up twice: once flagged and once blank.
+            // The second insert adds the bills of the reversal not already present with an empty AccountType.
             str.AppendLine("INSERT INTO #BillInfo (BillType,BillId,AccountType)");
             str.AppendLine("SELECT BillType,BillId,'' AccountType");
             str.AppendLine("FROM ErpBillReverse A");
             str.AppendLine("WHERE A.ReverseID = @ReverseID");
+            str.AppendLine("AND NOT EXISTS (SELECT 1 FROM #BillInfo T WHERE T.BillType = A.BillType AND T.BillId = A.BillId)");
             str.AppendLine("SELECT * FROM #BillInfo");
 
             DataTable dt1 = sql.ExecuteDataTableUnCommitted(str.ToString(), new

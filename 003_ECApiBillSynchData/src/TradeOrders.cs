@@ -69,15 +69,17 @@ namespace ECApi.BillSynchData
             // alone.
             sbSql.AppendLine(@"UPDATE #EcTradeDetail SET rQuantity = B.Quantity, ReturnId = B.ReturnId");
             sbSql.AppendLine(@"FROM #EcTradeDetail A");
-            sbSql.AppendLine(@"JOIN #ECReturn B ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId ");
-            sbSql.AppendLine(@"WHERE B.Status IN ('已发起','同意退货')");
+            sbSql.AppendLine(@"JOIN (SELECT GoodsId,ColorId,SizeId,SpecId,DiscountPrice,SUM(Quantity) AS Quantity,MAX(ReturnId) AS ReturnId FROM #ECReturn");
+            sbSql.AppendLine(@"WHERE Status IN ('已发起','同意退货') GROUP BY GoodsId,ColorId,SizeId,SpecId,DiscountPrice) B");
+            sbSql.AppendLine(@"ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId AND (B.DiscountPrice IS NULL OR A.DiscountPrice = B.DiscountPrice)");
 
             // Any other status adds the return quantity into Quantity. For example 3 ordered and
             // -1 returned gives 2, assuming returns are stored as negative amounts.
             sbSql.AppendLine( @"UPDATE #EcTradeDetail SET rQuantity = B.Quantity, Quantity = A.Quantity + B.Quantity,ReturnId = B.ReturnId" );
             sbSql.AppendLine(@"FROM #EcTradeDetail A");
-            sbSql.AppendLine(@"JOIN #ECReturn B ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId");
-            sbSql.AppendLine( @"WHERE B.Status NOT IN ('已发起','同意退货')" );
+            sbSql.AppendLine(@"JOIN (SELECT GoodsId,ColorId,SizeId,SpecId,DiscountPrice,SUM(Quantity) AS Quantity,MAX(ReturnId) AS ReturnId FROM #ECReturn");
+            sbSql.AppendLine( @"WHERE Status NOT IN ('已发起','同意退货') GROUP BY GoodsId,ColorId,SizeId,SpecId,DiscountPrice) B" );
+            sbSql.AppendLine(@"ON A.GoodsId = B.GoodsId AND A.ColorId = B.ColorId AND A.SizeId = B.SizeId AND A.SpecId = B.SpecId AND (B.DiscountPrice IS NULL OR A.DiscountPrice = B.DiscountPrice)");
 
             // The rState steps run in this order on purpose: 3 must come last so a refused or
             // closed return overrides the 1 set by the broader NOT IN rule.

@@ -42,9 +42,11 @@ namespace ECApi.DorteDex.Synch
             InstructionRequest.BranchId = synchRequest.BranchId;
             InstructionRequest.billId = synchRequest.BillId;
 
-            // This result is discarded. Only the outbound push below decides the returned outcome,
-            // although both calls are logged.
-            RequestUtility.PostGetJson(InstructionRequest);
+            // A failed instruction push is returned at once; otherwise the outbound push below decides
+            // the returned outcome. Both calls are logged.
+            SynchResult instructionResult = RequestUtility.PostGetJson(InstructionRequest);
+            if (!instructionResult.IsSuccess)
+                return instructionResult;
 
             //推送调拨出库单
             ECApi.DorteDex.Entities.Request.OrderData.OutboundItem outboundItem = new OutboundItem();

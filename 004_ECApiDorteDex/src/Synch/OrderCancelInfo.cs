@@ -145,7 +145,9 @@ namespace ECApi.DorteDex.Synch
                 request.BranchId = synchRequest.BranchId;
                 request.billId = synchRequest.BillId;
                 //先修改指令
-                RequestUtility.PostGetJson(request);
+                SynchResult firstResult = RequestUtility.PostGetJson(request);
+                if (!firstResult.IsSuccess)
+                    return firstResult;
 
                 //再修改出库
                 item.orderType = "JYCK";

@@ -33,9 +33,9 @@ namespace ECApi.DorteDex.Utilities
                 // For example, the option "A1,B2" becomes "A1,B2,", and "B2," matches.
                 gyOption += ",";
                 string wareCode = DataConverter.ToString(drServer[gyWareCodeColumnName]);
-                // A warehouse code found in the option list returns a skip message instead of
-                // throwing.
-                if (!string.IsNullOrWhiteSpace(gyOption) && gyOption.Contains(wareCode + ","))
+                // A warehouse code missing from a non-empty option list returns a skip message
+                // instead of throwing.
+                if (!string.IsNullOrWhiteSpace(gyOption.Trim(',')) && !gyOption.Contains(wareCode + ","))
                 {
                     return "404系统跳过:不在限定仓库范围";
                 }
@@ -45,10 +45,11 @@ namespace ECApi.DorteDex.Utilities
             {
                 //判断店铺限定
                 string gyOption = ECApi.Base.ECApiUtils.GetGyOptionByBranchId("WMS店铺限定", BranchId);
-                // No trailing comma is appended here, so the last entry in this option only
-                // matches if the stored option already ends with a comma.
+                // A trailing comma is added for the match, so the last entry in this option
+                // matches whether or not the stored option already ends with a comma. A shop
+                // missing from a non-empty option list returns a skip message.
                 string custCode = DataConverter.ToString(drServer[gyCustCodeColumnName]);
-                if (!string.IsNullOrWhiteSpace(gyOption) && gyOption.Contains(custCode + ","))
+                if (!string.IsNullOrWhiteSpace(gyOption) && !(gyOption + ",").Contains(custCode + ","))
                 {
                     return "404系统跳过:不在限定店铺范围";
                 }

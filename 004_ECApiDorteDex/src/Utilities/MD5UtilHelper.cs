@@ -40,9 +40,9 @@ namespace ECApi.DorteDex.Utilities
             StringBuilder sb = new StringBuilder();
             // Each character is encoded separately. Unchanged characters are kept, and encoded
             // ones are upper-cased, for example "%2f" becomes "%2F".
-            foreach (char c in temp)
+            for (int i = 0; i < temp.Length; i++)
             {
-                string original = c.ToString();
+                string original = char.IsSurrogatePair(temp, i) ? temp.Substring(i++, 2) : temp[i].ToString();
                 string encoded = HttpUtility.UrlEncode(original, encoding);
                 if (original == encoded)
                     sb.Append(original);

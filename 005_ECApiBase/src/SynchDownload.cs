@@ -120,7 +120,7 @@ namespace ECApi.Base
             // Example: key "Code", field "A.Code", operator "=" gives " AND A.Code = @Code"; the
             // caller must also supply the @Code parameter.
             if (WhereDatas.ContainsKey(key))
-                return string.Format(" AND {2} {1} @{0}", key, sOperator,field);
+                return string.Format(" AND {2} {1} @{0}", key, sOperator, string.IsNullOrEmpty(field) ? key : field);
             else return "";
         }
 

@@ -108,10 +108,10 @@ namespace ECApi.Pritalia.Synch
 
                 var strbillid = "";
 
-                foreach (var dr_except in dt_except)
+                foreach (var dr_except in dt_except.OrderByDescending(x => x != null && (x.Status == "WAIT_BUYER_CONFIRM_GOODS" || x.Status == "TRADE_FINISHED" || x.Status == "Part_WAIT_BUYER_CONFIRM_GOODS")))
                 {
-                    // One shipped or finished order aborts the loop; orders closed in earlier
-                    // iterations stay closed, since each update commits on its own.
+                    // One shipped or finished order aborts the loop; such orders are visited
+                    // first, so nothing is closed before the abort.
                     if (dr_except != null && (dr_except.Status == "WAIT_BUYER_CONFIRM_GOODS" || dr_except.Status == "TRADE_FINISHED" || dr_except.Status == "Part_WAIT_BUYER_CONFIRM_GOODS"))
                     {
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new

@@ -68,8 +68,8 @@ namespace ECApi.Pritalia.Synch
                 var resRet = new SynchResult();
                 resRet.IsSuccess = true;
                 int cancelCount = 0;
-                // Orders with shipping_status 9 are left out. resRet holds only the result of the
-                // last cancel call, so an earlier failure is not reported here.
+                // Orders with shipping_status 9 are left out. resRet keeps the first failed cancel
+                // call, or else the result of the last one.
                 foreach (var it in itemDetail.orderDetails)
                 {
                     if (it.shipping_status == 9)
@@ -84,7 +84,8 @@ namespace ECApi.Pritalia.Synch
                         orderReq.billId = synchRequest.BillId;
                         orderReq.ly_type = "openshop";
                         orderReq.deal_code = TradeId;
-                        resRet = RequestUtility.PostGetJson(orderReq);
+                        var oneRet = RequestUtility.PostGetJson(orderReq);
+                        if (resRet.IsSuccess) resRet = oneRet;
                     }
                 }
                 // When every order was already at status 9, nothing is sent and the call counts as

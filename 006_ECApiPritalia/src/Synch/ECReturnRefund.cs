@@ -84,8 +84,8 @@ namespace ECApi.Pritalia.Synch
                 SynchResult result = new SynchResult();
                 result.IsSuccess = true;
                 var hasCancel = 0;
-                // One cancel request goes out per delivery order; result keeps only the last
-                // response, so an earlier failure is hidden if a later call succeeds.
+                // One cancel request goes out per delivery order; result keeps the first failed
+                // response, or the last one when every call succeeds.
                 foreach (var item in orderResponse.orderDetails)
                 {
                     if (item.shipping_status == 9)
@@ -99,7 +99,11 @@ namespace ECApi.Pritalia.Synch
                     orderCancelReq.billId = synchRequest.BillId;
                     orderCancelReq.ly_type = "openshop";
                     orderCancelReq.deal_code = TradeId;
-                    result = RequestUtility.PostGetJson(orderCancelReq);
+                    var cancelResult = RequestUtility.PostGetJson(orderCancelReq);
+                    if (result.IsSuccess)
+                    {
+                        result = cancelResult;
+                    }
                 }
                 // When every order was already skipped, no request is sent and success is
                 // reported.

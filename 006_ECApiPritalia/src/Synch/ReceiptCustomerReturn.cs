@@ -42,9 +42,9 @@ namespace ECApi.Pritalia.Synch
             var req = new PfthdAddRequest();
             req.djbh = DataConverter.ToString(dr["ReceiptId"]);
             req.warehouseCode = DataConverter.ToString(dr["gyWareCode"]);
-            // Customer, supplier and the empty ckCode and jgsd are fixed values, not taken from
+            // Supplier and the empty ckCode and jgsd are fixed values, not taken from
             // the bill.
-            req.khCode = "KLkh";
+            req.khCode = DataConverter.ToString(dr["gyCustCode"]);
             // Both dates stay nullable here, so a bad ReceiptDate or CreateTime is sent as no
             // value instead of throwing.
             req.rq = DataConverter.ToDate(dr["ReceiptDate"]);

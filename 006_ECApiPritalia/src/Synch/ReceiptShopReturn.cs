@@ -357,7 +357,7 @@ namespace ECApi.Pritalia.Synch
             PfthdAddRequest pfthdAdd = new PfthdAddRequest();
             pfthdAdd.djbh = DataConverter.ToString(drMainInfo["ReceiptId"]);
             pfthdAdd.warehouseCode = DataConverter.ToString(drMainInfo["gyWareCode"]);
-            pfthdAdd.khCode = "KLkh";
+            pfthdAdd.khCode = DataConverter.ToString(drMainInfo["gyCustCode"]);
             pfthdAdd.rq = DataConverter.ToDate(drMainInfo["ReceiptDate"]);
             pfthdAdd.ckCode = "";
             pfthdAdd.ghsCode = "PfthdAdd";            

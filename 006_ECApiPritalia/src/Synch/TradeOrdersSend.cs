@@ -24,6 +24,7 @@ namespace ECApi.Pritalia.Synch
         public SynchResult Upload(SynchUpload synchRequest)
         {
             SynchResult result = new SynchResult();
+            bool hasFailed = false;
             DataTable dtMain = synchRequest.GetData<DataTable>("MainData");
             if (dtMain == null || dtMain.Rows.Count == 0)
                 throw new Exception("找不到单据信息");
@@ -37,13 +38,16 @@ namespace ECApi.Pritalia.Synch
 
                     string cSql = "SELECT COUNT(1) FROM GYAPILog WITH(NOLOCK) WHERE ApiName ='taobao.pos.salesorder.update' and BillId = @BillId and IsSuccee = 1";
                     int cnt = new SQLHelper().ExecuteScalar_Int(cSql, new { BillId = egNum });
-                    // An order already logged as successfully sent returns at once, so rows after
-                    // it in the same table are not pushed in this call.
+                    // An order already logged as successfully sent is skipped, and the remaining
+                    // rows in the same table are still pushed in this call.
                     if (cnt > 0)
                     {
-                        result.IsSuccess = true;
-                        result.errorDesc = "单号已推送，跳过";
-                        return result;
+                        if (!hasFailed)
+                        {
+                            result.IsSuccess = true;
+                            result.errorDesc = "单号已推送，跳过";
+                        }
+                        continue;
                     }
 
                     QimenApiInfo qimenApiInfo = ECApiUtils.GetTaobaoApiInfo(synchRequest.BranchId);
@@ -71,15 +75,19 @@ namespace ECApi.Pritalia.Synch
                     req.Customerid = qimenApiInfo.CustomerId;
                     req.SetTargetAppKey(qimenApiInfo.TargetAppKey);
                     TaobaoPosSalesorderUpdateResponse rsp = RequestUtility.QmExecuteSessionKey<TaobaoPosSalesorderUpdateResponse>(req, synchRequest.BranchId, egNum, qimenApiInfo);
-                    // Only code "1" counts as success. Each row overwrites the result, so the
-                    // returned outcome reflects the last row pushed.
+                    // Only code "1" counts as success. A failed row keeps the result failed, so
+                    // later successful rows do not hide it.
                     if (rsp.Code == "1")
                     {
-                        result.IsSuccess = true;
-                        result.errorDesc = "同步成功";
+                        if (!hasFailed)
+                        {
+                            result.IsSuccess = true;
+                            result.errorDesc = "同步成功";
+                        }
                     }
                     else
                     {
+                        hasFailed = true;
                         result.IsSuccess = false;
                         result.errorDesc = rsp.Code + ";" + rsp.Message + ";" + rsp.SubMessage;
                     }

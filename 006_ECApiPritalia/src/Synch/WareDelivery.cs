@@ -405,7 +405,7 @@ namespace ECApi.Pritalia.Synch
             PfxhdAddRequest pfxhdAddRequest = new PfxhdAddRequest();
             pfxhdAddRequest.djbh = DataConverter.ToString(dr["DeliveryID"]);
             pfxhdAddRequest.warehouseCode = DataConverter.ToString(dr["gyWareCode"]);
-            pfxhdAddRequest.khCode = "KLkh";
+            pfxhdAddRequest.khCode = DataConverter.ToString(dr["gyCustCode"]);
             pfxhdAddRequest.ckCode = "";
             pfxhdAddRequest.kh_id = 0;
             pfxhdAddRequest.ck_id = 0;

@@ -64,7 +64,7 @@ namespace ECApi.TalneVia.Entities
         /// <summary>
         /// (required) 为定值 0
         /// </summary>
-        public int Pending { get { return 0; } }
+        public int Pending { get { return 0; } set { } }
 
         /// <summary>
         /// Entries to issue. VoidDateTime and VoidEmployeeID matter only for void requests.

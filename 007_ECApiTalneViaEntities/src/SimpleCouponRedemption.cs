@@ -29,7 +29,7 @@ namespace ECApi.TalneVia.Entities
         /// <summary>
         /// 为定值 0
         /// </summary>
-        public int Pending { get { return 0; } }
+        public int Pending { get { return 0; } set { } }
 
         
         public List<CouponEntryStructure> CouponEntries { get; set; }

@@ -680,8 +680,8 @@ namespace ECApi.Jst.Synch
                     else
                     {
                         // With no exact variant match, the first sorting line of the same goods
-                        // supplies order type and price, and the detail takes that line's
-                        // quantity.
+                        // supplies order type and price, and the detail takes the SKU's own
+                        // variant and full quantity.
                         sortDr = sortGoodsTable.Select(string.Format("GoodsId = {0}", GoodsId));
                         if (sortDr != null && sortDr.Length > 0)
                         {
@@ -697,10 +697,12 @@ namespace ECApi.Jst.Synch
                                 goodsIndex++;
                                 delGoodss.Add(deliveryGoods);
                             }
-                            var deliveryGoodsDetail = sortDr[0].Comrade_ToObject<ErpDeliveryGoodsDetail>();
+                            var deliveryGoodsDetail = dr.Comrade_ToObject<ErpDeliveryGoodsDetail>();
+                            deliveryGoodsDetail.Quantity = skusItem.qty.ToDecimal();
                             deliveryGoodsDetail.DeliveryGoodsID = deliveryGoods.DeliveryGoodsID;
                             deliveryGoods.Quantity += deliveryGoodsDetail.Quantity;
                             deliveryGoods.GoodsDetails.Add(deliveryGoodsDetail);
+                            skusItem.qty = 0;
                         }
                         else
                         {

@@ -498,6 +498,13 @@ namespace ECApi.Jst.Synch
             request.SetTargetAppKey(jstAppInfo.TargetAppKey);
 
             JushuitanRefundListQueryResponse response = QimenUtility.QmExecute(request, synchDownload.BranchId, "",jstAppInfo);
+            if (response.Code != "1")
+            {
+                synchResult.IsSuccess = false;
+                synchResult.errorCode = response.Code;
+                synchResult.errorDesc = string.IsNullOrWhiteSpace(response.SubMessage) ? response.Message : response.SubMessage;
+                return synchResult;
+            }
 
             // The service message is kept as a sub-error even on success.
             synchResult.subErrorDesc = response.Message;

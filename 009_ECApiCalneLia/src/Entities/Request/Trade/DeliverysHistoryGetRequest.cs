@@ -20,6 +20,8 @@ namespace ECApi.CalneLia.Entities.Request.Trade
             page_size = 100;
             // This method name sends the query to the history data set, not the live one.
             method = "gy.erp.trade.deliverys.history.get";
+            // -100 is the "all" value, so an unset print filter does not narrow the results.
+            print = -100;
         }
         /// <summary>
         /// 当前页码

@@ -111,8 +111,7 @@ namespace ECApi.CalneLia.Synch
                     // Waits 3 s before confirming outbound, giving the service time to register
                     // the new return under result.code.
                     Thread.Sleep(3000);
-                    // Errors from the confirmation are swallowed; Upload has already returned
-                    // success, so a failed confirmation is not reported to the caller.
+                    // Errors from the confirmation are reported in the result returned by Upload.
                     try
                     {
                         PurchaseReturnOutRequest req = new PurchaseReturnOutRequest();
@@ -121,15 +120,21 @@ namespace ECApi.CalneLia.Synch
                         // returned.
                         req.code = result.code;
                         var res2 = RequestUtility.PostGetJson<GyJsonResult>(req);
+                        if (!res2.success)
+                        {
+                            result.IsSuccess = false;
+                            result.errorDesc = res2.errorDesc;
+                        }
                     }
-                    catch (System.Exception)
+                    catch (System.Exception ex)
                     {
-
+                        result.IsSuccess = false;
+                        result.errorDesc = ex.Message;
                     }
                 });
-                // The thread is started and not joined, so Upload returns without waiting for the
-                // confirmation.
+                // The thread is started and joined, so Upload waits for the confirmation.
                 t.Start();
+                t.Join();
                 //---------3s后确认出库结束
             }
             else

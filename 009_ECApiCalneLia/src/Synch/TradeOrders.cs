@@ -25,8 +25,8 @@ namespace ECApi.CalneLia.Synch
 
         /// <summary>
         /// Runs the sales-order upload first, then the voucher charge-order upload. A failed sales
-        /// upload stops before the charge order is sent, but a failed charge upload is not checked,
-        /// so the result can still report success.
+        /// upload stops before the charge order is sent, and a failed charge upload is also
+        /// reported as a failure.
         /// </summary>
         public SynchResult Upload(SynchUpload synchRequest)
         {
@@ -50,6 +50,12 @@ namespace ECApi.CalneLia.Synch
                 }
             }
             gyResult = TradeCompletedUpload(synchRequest);
+            if (gyResult != null && !gyResult.success)
+            {
+                result.IsSuccess = false;
+                result.errorDesc = gyResult.errorDesc;
+                return result;
+            }
             if (gyResult != null)
             {
                 // Codes from both orders are joined with a comma, e.g. "A1" and "B2" give "A1,B2".
@@ -229,7 +235,8 @@ namespace ECApi.CalneLia.Synch
             var DbHelper = new SQLHelper();
             // Moves the trade from waiting-to-ship to processed. Other statuses are left alone, so
             // running it again does nothing.
-            DbHelper.ExecuteNonQuery("UPDATE dbo.EcTrade SET [Status] = 'SELLER_HAS_PROCESSED' WHERE [Status] = 'WAIT_SELLER_SEND_GOODS' AND TradeId = @TradeId", new { TradeId = synchRequest.BillId });
+            if (result.success)
+                DbHelper.ExecuteNonQuery("UPDATE dbo.EcTrade SET [Status] = 'SELLER_HAS_PROCESSED' WHERE [Status] = 'WAIT_SELLER_SEND_GOODS' AND TradeId = @TradeId", new { TradeId = synchRequest.BillId });
             return result;
         }
 
@@ -307,6 +314,9 @@ namespace ECApi.CalneLia.Synch
                 var GoodsId = DataConverter.ToString(goodsDr["GoodsId"]);
                 if (GoodsType != "提货券")
                     continue;
+                var Quantity = DataConverter.ToInt(goodsDr["Quantity"]) - DataConverter.ToInt(goodsDr["rQuantity"]);
+                if (DataConverter.ToInt(goodsDr["rState"]) != 0 || Quantity <= 0)
+                    continue;
                 goodsIds.Add(GoodsId);
                 var barCode = DataConverter.ToString(goodsDr["BarCode"]);
                 var goodsNo = DataConverter.ToString(goodsDr["GoodsNo"]);
@@ -316,7 +326,6 @@ namespace ECApi.CalneLia.Synch
                 goodsItem.item_code = DataConverter.ToString(goodsDr["GYItem_code"]);
                 if (SkuCode != "无色码")
                     goodsItem.sku_code = SkuCode;
-                var Quantity = DataConverter.ToInt(goodsDr["Quantity"]);
                 var DiscountPrice = DataConverter.ToDecimal(goodsDr["DiscountPrice"]);
                 var UnitPrice = DataConverter.ToDecimal(goodsDr["UnitPrice"]);
                 payMoney += Quantity * DiscountPrice;

@@ -62,8 +62,8 @@ namespace ECApi.CalneLia.Synch
             var mainData = wareHouseDT.Rows[0];
             var gyWarehouseCode = DataConverter.ToString(mainData["gyWareCode"]);//管易仓库编码
 
-            // Holds only the last response: an earlier failed binding is overwritten by a later
-            // success, and with no detail rows the default result (success false) is reported.
+            // Holds the first failed response, or the last one when every binding succeeds; with no
+            // detail rows the default result (success false) is reported.
             GyJsonResult gyJsonResult = new GyJsonResult();
             for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
             {
@@ -85,7 +85,9 @@ namespace ECApi.CalneLia.Synch
                 locationAddRequest.warehouse_code = gyWarehouseCode;
                 locationAddRequest.location_code = locationCode;//库位编号
                 locationAddRequest.barcode = gyBarCode;
-                gyJsonResult = RequestUtility.PostGetJson<GyJsonResult>(locationAddRequest);
+                GyJsonResult rowResult = RequestUtility.PostGetJson<GyJsonResult>(locationAddRequest);
+                if (i == 0 || gyJsonResult.success)
+                    gyJsonResult = rowResult;
             }
 
             if (gyJsonResult.success)

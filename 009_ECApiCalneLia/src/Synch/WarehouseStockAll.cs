@@ -92,7 +92,7 @@ namespace ECApi.CalneLia.Synch
             }
             gyWHInvCountReq.details = Listbarcode;
 
-            // Keeps only the last batch's response; failures of earlier batches are not reported.
+            // Keeps the first failed batch's response, or the last batch's response when all succeed.
             GyJsonResult gyJsonResultinvcount = null;
 
             // Each pass copies the header onto a fresh request because BranchId's setter also
@@ -123,7 +123,9 @@ namespace ECApi.CalneLia.Synch
 
                // Posts even when the detail list is empty, so a bill with no rows still sends one
                // request with no lines.
-               gyJsonResultinvcount=RequestUtility.PostGetJson<GyJsonResult>(gyWHInvCountReqChild);
+               GyJsonResult batchResult = RequestUtility.PostGetJson<GyJsonResult>(gyWHInvCountReqChild);
+               if (gyJsonResultinvcount == null || gyJsonResultinvcount.success)
+                   gyJsonResultinvcount = batchResult;
 
                 // The check comes after the post so the final partial batch is sent before leaving
                 // the loop.

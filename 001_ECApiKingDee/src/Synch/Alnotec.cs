@@ -204,14 +204,17 @@ namespace ECApi.KingDee.Synch
             synchResult.code = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
             var submitRequest = new SubmitRequest(posttype, new { Numbers = new List<string>() { synchResult.code } });
             submitRequest.BranchId = synchRequest.BranchId;
-            // Submit and audit results are not checked, so this method can report success while
-            // the document stays unsubmitted or unaudited; gateway errors still throw.
-            RequestUtility.PostGetJson(submitRequest);
+            // A refused submit or audit returns IsSuccess false with the saved number kept in
+            // code; gateway errors throw.
+            if (RequestUtility.IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
+            {
+                return synchResult;
+            }
 
             //审核
             var auditRequest = new AuditRequest(posttype, new { Numbers = new List<string>() { synchResult.code } });
             auditRequest.BranchId = synchRequest.BranchId;
-            RequestUtility.PostGetJson(auditRequest);
+            RequestUtility.IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult);
 
             return synchResult;
         }

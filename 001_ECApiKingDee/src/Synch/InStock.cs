@@ -179,13 +179,17 @@ namespace ECApi.KingDee.Synch
             //提交采购入库单
             SubmitRequest submitRequest = new SubmitRequest(formid, new { Numbers = new List<string>() { synchResult.code } });
             submitRequest.BranchId = synchRequest.BranchId;
-            // Submit runs before approve, and neither reply is checked.
-            RequestUtility.PostGetJson(submitRequest);
+            // Submit runs before approve; a refused step returns IsSuccess false with the saved
+            // number kept in code.
+            if (RequestUtility.IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
+            {
+                return synchResult;
+            }
 
             //审核采购入库单
             AuditRequest auditRequest = new AuditRequest(formid, new { Numbers = new List<string>() { synchResult.code } });
             auditRequest.BranchId = synchRequest.BranchId;
-            RequestUtility.PostGetJson(auditRequest);
+            RequestUtility.IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult);
 
             return synchResult;
         }

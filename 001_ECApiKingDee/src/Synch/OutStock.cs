@@ -191,13 +191,17 @@ namespace ECApi.KingDee.Synch
             //提交销售出库单
             SubmitRequest submitRequest = new SubmitRequest(formid, new { Numbers = new List<string>() { synchResult.code } });
             submitRequest.BranchId = synchRequest.BranchId;
-            // Submit must come before approve. Both run on the same bill number.
-            RequestUtility.PostGetJson(submitRequest);
+            // Submit must come before approve. Both run on the same bill number; a refused step
+            // returns IsSuccess false with the saved number kept in code.
+            if (RequestUtility.IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
+            {
+                return synchResult;
+            }
 
             //审核销售出库单
             AuditRequest auditRequest = new AuditRequest(formid, new { Numbers = new List<string>() { synchResult.code } });
             auditRequest.BranchId = synchRequest.BranchId;
-            RequestUtility.PostGetJson(auditRequest);
+            RequestUtility.IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult);
 
             return synchResult;
         }

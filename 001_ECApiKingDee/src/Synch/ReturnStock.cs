@@ -193,7 +193,7 @@ namespace ECApi.KingDee.Synch
             submitRequest.BranchId = synchRequest.BranchId;
             // Submit and audit responses are checked; a business failure at either step returns
             // IsSuccess false with the saved number kept in code, and gateway errors throw.
-            if (IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
+            if (RequestUtility.IsFailed(RequestUtility.PostGetJson(submitRequest).Datas, synchResult))
             {
                 return synchResult;
             }
@@ -201,29 +201,9 @@ namespace ECApi.KingDee.Synch
             //审核
             var auditRequest = new AuditRequest(posttype, new { Numbers = new List<string>() { synchResult.code } });
             auditRequest.BranchId = synchRequest.BranchId;
-            if (IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult))
-            {
-                return synchResult;
-            }
+            RequestUtility.IsFailed(RequestUtility.PostGetJson(auditRequest).Datas, synchResult);
 
             return synchResult;
-        }
-
-        private static bool IsFailed(string datas, SynchResult synchResult)
-        {
-            var result = JsonConvert.DeserializeObject<SaveResult>(datas);
-            if (result.Result.ResponseStatus.IsSuccess)
-            {
-                return false;
-            }
-            synchResult.IsSuccess = false;
-            StringBuilder sbErrorMsg = new StringBuilder();
-            foreach (RepoError err in result.Result.ResponseStatus.Errors)
-            {
-                sbErrorMsg.AppendLine(err.Message);
-            }
-            synchResult.errorDesc = sbErrorMsg.ToString();
-            return true;
         }
 
     }

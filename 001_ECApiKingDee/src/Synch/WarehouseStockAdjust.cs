@@ -270,19 +270,19 @@ namespace ECApi.KingDee.Synch {
             } else {
                 if (!string.IsNullOrEmpty(marketIds)) {
                     string formId = "STK_MISCELLANEOUS";
-                    // Each document is submitted before it is audited; neither response is
-                    // checked, so success here reflects only the saves.
+                    // Each document is submitted before it is audited; a refused step marks the
+                    // upload failed with its messages, and a refused submit skips the audit.
                     SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { marketIds } });
-                    RequestUtility.PostGetJson(apiRequestBack);
                     AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { marketIds } });
-                    RequestUtility.PostGetJson(apiRequestBackAudit);
+                    if (!RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBack).Datas, result))
+                        RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBackAudit).Datas, result);
                 }
                 if (!string.IsNullOrEmpty(marketOutIds)) {
                     string formId = "STK_MisDelivery";
                     SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { marketOutIds } });
-                    RequestUtility.PostGetJson(apiRequestBack);
                     AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { marketOutIds } });
-                    RequestUtility.PostGetJson(apiRequestBackAudit);
+                    if (!RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBack).Datas, result))
+                        RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBackAudit).Datas, result);
                 }
                 // code is set only on success; when no rows moved, it is an empty string.
                 result.code = string.Join(",", codes);

@@ -1,6 +1,9 @@
 using ECApi.Base;
 using ECApi.KingDee.Entities;
+using Kingdee.BOS.WebApi.DataEntities;
+using Newtonsoft.Json;
 using System;
+using System.Text;
 
 namespace ECApi.KingDee.Utilities
 {
@@ -67,6 +70,26 @@ namespace ECApi.KingDee.Utilities
             }
         }
 
+        /// <summary>
+        /// Reads a submit or audit reply. A business failure sets IsSuccess false with the
+        /// reply's error messages, one per line, and returns true.
+        /// </summary>
+        public static bool IsFailed(string datas, SynchResult synchResult)
+        {
+            var result = JsonConvert.DeserializeObject<SaveResult>(datas);
+            if (result.Result.ResponseStatus.IsSuccess)
+            {
+                return false;
+            }
+            synchResult.IsSuccess = false;
+            StringBuilder sbErrorMsg = new StringBuilder();
+            foreach (RepoError err in result.Result.ResponseStatus.Errors)
+            {
+                sbErrorMsg.AppendLine(err.Message);
+            }
+            synchResult.errorDesc = sbErrorMsg.ToString();
+            return true;
+        }
 
     }
 }

@@ -221,8 +221,9 @@ namespace ECApi.YonYou.Synch
                 goodsItemEntity.UnitPrice = DataConverter.ToDecimal(goodsSkuRow["UnitPrice"]);
                 goodsItemEntity.Price = DataConverter.ToDecimal(goodItem.iquotedprice);
                 // Discount is the quoted price over the catalogue unit price, e.g. 80 / 100 gives
-                // 0.8; a zero unit price makes this throw.
-                goodsItemEntity.Discount = DataConverter.ToDecimal(goodsItemEntity.Price / goodsItemEntity.UnitPrice);
+                // 0.8; a zero unit price leaves it as read from the SKU.
+                if (goodsItemEntity.UnitPrice != 0M)
+                    goodsItemEntity.Discount = DataConverter.ToDecimal(goodsItemEntity.Price / goodsItemEntity.UnitPrice);
                 goodsItemEntity.Quantity = DataConverter.ToDecimal(goodItem.iquantity);
                 goodsItemEntity.InstructionId = instructionId;
                 goodsItemEntity.ReceiptId = receiptId;

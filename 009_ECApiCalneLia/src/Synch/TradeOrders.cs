@@ -380,7 +380,8 @@ namespace ECApi.CalneLia.Synch
 
             //update EcTrade status
             var DbHelper = new SQLHelper();
-            DbHelper.ExecuteNonQuery("UPDATE dbo.EcTrade SET [Status] = 'SELLER_HAS_PROCESSED' WHERE [Status] = 'WAIT_SELLER_SEND_GOODS' AND TradeId = @TradeId", new { TradeId = synchRequest.BillId });
+            if (result.success)
+                DbHelper.ExecuteNonQuery("UPDATE dbo.EcTrade SET [Status] = 'SELLER_HAS_PROCESSED' WHERE [Status] = 'WAIT_SELLER_SEND_GOODS' AND TradeId = @TradeId", new { TradeId = synchRequest.BillId });
             return result;
         }
 

@@ -499,6 +499,7 @@ namespace ECApi.Jst.Synch
         public SynchResult Upload(SynchUpload synchRequest)
         {
             SynchResult ret = new SynchResult();
+            bool hasFailed = false;
             DataTable dtGoodsMain = synchRequest.GetData<DataTable>("GoodsMain");
             DataTable dtGoodsSku = synchRequest.GetData<DataTable>("GoodsSku");
             if (dtGoodsMain == null || dtGoodsMain.Rows.Count == 0) throw new Exception("找不到货品信息");
@@ -587,13 +588,19 @@ namespace ECApi.Jst.Synch
                     }
                     skuRequest.BranchId = synchRequest.BranchId;
                     ApiResult skuResponse = RequestUtility.PostGetJson<ApiResult>(skuRequest);
+                    // A failed product keeps the result failed, so later successful products do
+                    // not hide it.
                     if (skuResponse.code == 0)
                     {
-                        ret.IsSuccess = true;
-                        ret.errorDesc = "操作成功";
+                        if (!hasFailed)
+                        {
+                            ret.IsSuccess = true;
+                            ret.errorDesc = "操作成功";
+                        }
                     }
                     else
                     {
+                        hasFailed = true;
                         ret.IsSuccess = false;
                         ret.errorDesc = "货号：" + goodsno + "；异常" + skuResponse.msg;
                         // Stops the remaining batches of this product only. The loop moves on to

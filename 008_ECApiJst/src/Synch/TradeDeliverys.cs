@@ -927,6 +927,13 @@ namespace ECApi.Jst.Synch
             ordersOutSimpleQuery.CustomerId = apiInfo.CustomerId;
             ordersOutSimpleQuery.SetTargetAppKey(apiInfo.TargetAppKey);
             JushuitanSaleoutListQueryResponse response = QimenUtility.QmExecute(ordersOutSimpleQuery, synchDownload.BranchId, "", apiInfo);
+            if (response.Code != "1")
+            {
+                synchResult.IsSuccess = false;
+                synchResult.errorCode = response.Code;
+                synchResult.errorDesc = string.IsNullOrWhiteSpace(response.SubMessage) ? response.Message : response.SubMessage;
+                return synchResult;
+            }
             synchResult.subErrorDesc = response.Message;
             synchResult.IsSuccess = true;
             // An empty page returns success without has_next, as in Download.

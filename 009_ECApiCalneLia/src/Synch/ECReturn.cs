@@ -55,6 +55,7 @@ namespace ECApi.CalneLia.Synch
             var trandeId = dr["TradeId"].ToString();
 
             string code = "";
+            GyJsonResult failed = null;
             var sql = "SELECT COUNT(1) FROM GYAPIBillLog WHERE ModuleId=@ModuleId AND ItemNo=@ItemNo AND IsSuccee = 1 AND PlatformType='管易'";
             var pars = new ComradeSoft.SqlClient.SqlParameterList();
             pars.Add("ModuleId", "TradeOrders");
@@ -163,6 +164,8 @@ namespace ECApi.CalneLia.Synch
                     request.refund_detail.Add(drefund);
 
                     var result2 = RequestUtility.PostGetJson<GyJsonResult>(request);
+                    // The first refused post decides the result, whatever later groups answer.
+                    if (!result2.success && failed == null) failed = result2;
                     // Response codes of all groups are joined with commas, in group order.
                     if (code == "") code = result2.code;
                     else code += "," + result2.code;
@@ -210,9 +213,10 @@ namespace ECApi.CalneLia.Synch
 
             }
 
-            // Success is set even if individual return posts failed; only the joined codes show
-            // their outcome.
-            result.IsSuccess = true;
+            // A refused return post fails the upload with its message; the joined codes show
+            // every group's outcome.
+            result.IsSuccess = failed == null;
+            if (failed != null) result.errorDesc = failed.errorDesc;
         
             result.code = code;
             return result;

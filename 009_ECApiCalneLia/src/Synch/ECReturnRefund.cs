@@ -71,6 +71,7 @@ namespace ECApi.CalneLia.Synch
             // "@GoodsId0,@GoodsId1,@GoodsId2"; with no rows the IN list is empty.
             var goodIdStr = string.Join(",", Enumerable.Range(0, dtGoodsDetail.Rows.Count).Select(g => "@GoodsId" + g));
             string code = "";
+            GyJsonResult failed = null;
 
             // Type 1 always refunds; Type 2 only when the option above is on.
             if (type == 1 || (type==2 && T_UP_REFUND))
@@ -154,6 +155,8 @@ namespace ECApi.CalneLia.Synch
                     }
                     request.item_detail = item_detail;
                     var result2 = RequestUtility.PostGetJson<GyJsonResult>(request);
+                    // The first refused post decides the result, whatever later groups answer.
+                    if (!result2.success && failed == null) failed = result2;
                     if (code == "") code = result2.code;
                     else code += "," + result2.code;
                 }
@@ -195,8 +198,8 @@ namespace ECApi.CalneLia.Synch
             {
 
             }
-            result.IsSuccess = true;
-            result.errorDesc = "操作成功";
+            result.IsSuccess = failed == null;
+            result.errorDesc = failed == null ? "操作成功" : failed.errorDesc;
 
             result.code = code;
             return result;

@@ -95,6 +95,16 @@ namespace ECApi.Tests
             Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM GYAPILog WHERE BillId='T1' AND IsSuccee=1")));
         }
 
+        [Theory]
+        [InlineData("{\"success\":false,\"errorDesc\":\"店铺不存在\"}", "WAIT_SELLER_SEND_GOODS")]
+        [InlineData("{\"success\":true,\"code\":\"SO7\"}", "SELLER_HAS_PROCESSED")]
+        public void TradeOrdersFailsOnARefusedOrderAndMovesOnlyAnAcceptedTrade(string sales, string status)
+        {
+            using var p = Seed(Trade, sales, "{\"success\":false,\"errorDesc\":\"费用单失败\"}");
+            Assert.False((bool)Upload("TradeOrders", "T1")["IsSuccess"]);
+            Assert.Equal(status, Scalar("SELECT Status FROM ECTrade"));
+        }
+
         [Fact]
         public void TradeOrdersTakesThePaperSceneOwnWarehouseAndNoneForOtherScenes()
         {

@@ -77,6 +77,17 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,AccountId) VALUES ('C1','CUS1','
         }
 
         [Fact]
+        public void Instruction1_RefusedInstruction_FailsWithoutTheOutbound()
+        {
+            var reqs = Upload("Instruction1", "I1", "INSERT INTO ErpInstruction(InstructionId,Type,OutItemId,InItemId) VALUES ('I1',1,'W1','W1')",
+                out JObject result, Reply(true, "指令已存在"), Reply());
+
+            Assert.False((bool)result["IsSuccess"]);
+            Assert.Equal("指令已存在", (string)result["errorDesc"]);
+            Assert.Single(reqs);
+        }
+
+        [Fact]
         public void Upload_FromAVirtualWarehouse_IsSkipped()
         {
             var reqs = Upload("ReceiptNotice", "RN2", "INSERT INTO ErpReceiptNotice(ReceiptNoticeId,WarehouseId) VALUES ('RN2','W2')", out JObject result);

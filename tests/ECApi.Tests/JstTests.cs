@@ -190,6 +190,15 @@ INSERT INTO ErpPurchaseGoodsDetail(PurchaseGoodsId,ColorId,SizeId,SpecId,Quantit
             Assert.Equal(line, i["qty"] + "|" + i["refund_qty"] + "|" + i["refund_status"]);
         }
 
+        [Fact]
+        public void TradeOrders_ReportsARefundOnTheLineOfItsPriceOnly()
+        {
+            using var fp = Jst("INSERT INTO ECTradeDetail(TradeId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('T1',1,1,1,1,1,10),('T1',1,1,1,1,1,8);"
+                + "INSERT INTO ECReturn(ReturnId,TradeId,Status) VALUES('R1','T1','已发起');INSERT INTO ECReturnDetail(ReturnId,GoodsId,ColorId,SizeId,SpecId,Quantity,DiscountPrice) VALUES('R1',1,1,1,1,1,8);", Ok);
+            Run("upload", "TradeOrders", "T1");
+            Assert.Equal("8|1,10|0", string.Join(",", Body(fp)[0]["items"].Select(i => (decimal)i["base_price"] + "|" + i["refund_qty"])));
+        }
+
         const string Sorting = @"INSERT INTO ErpSorting(SortingID,SortingDate,BranchId,WarehouseId,CustomerId,Remark) VALUES('SO1','2026-01-04',1,'W1','C1','r');
 INSERT INTO ErpSortingGoods(SortingGoodsID,SortingID,GoodsId,Price) VALUES('SG1','SO1',1,9);
 INSERT INTO ErpSortingGoodsDetail(SortingGoodsID,ColorId,SizeId,SpecId,Quantity) VALUES('SG1',1,1,1,4);";
@@ -405,6 +414,15 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
         }
 
         [Fact]
+        public void TradeDeliverys_ShipsAVariantMissingFromTheSortingBillOnce()
+        {
+            using var fp = Jst(DeliverySeed + Sorting + "INSERT INTO View_GYAPIBarCode(GoodsId,SizeId,SpecId,ColorId,BranchId,GYSku_code,GYItem_code,BarCode,PlatformType) VALUES(1,1,1,2,1,'SKU2','G1','B2','聚水潭');",
+                Page("{\"o_id\":605,\"so_id\":\"SO1\",\"shop_id\":\"10\",\"wms_co_id\":12,\"items\":[{\"sku_id\":\"SKU2\",\"qty\":2}]}"));
+            Run("download", "TradeDeliverys");
+            Assert.Equal("2,2,2", string.Join(",", TestKit.Query("SELECT G.Quantity,D.ColorId,D.Quantity AS Pieces FROM ErpDeliveryGoods G JOIN ErpDeliveryGoodsDetail D ON D.DeliveryGoodsID = G.DeliveryGoodsID").Rows.Cast<System.Data.DataRow>().Single().ItemArray));
+        }
+
+        [Fact]
         public void DownloadRefusal_FailsThePage()
         {
             using var fp = Jst("", "{\"code\":120,\"msg\":\"token失效\"}");
@@ -435,6 +453,16 @@ INSERT INTO ErpReturn(ReturnID,ReturnDate,BranchId,CustomerId) VALUES('RT1','202
             Assert.Equal("501,GYAPIElectricityReturn,501", Rows(Data(r, "BillData")));
             Assert.StartsWith("method=jushuitan.refund.list.query&", (string)fp.Requests[0]["query"]);
             Assert.Equal("12_2,1,9.5", string.Join(",", TestKit.Query("SELECT warehousein_code,qty,price FROM GYAPIElectricityReturn A JOIN GYAPIElectricityReturnItem I ON I.code = A.code").Rows[0].ItemArray));
+        }
+
+        [Theory]
+        [InlineData("TradeReturn")]
+        [InlineData("TradeDeliverys")]
+        public void Qimen_RefusedQuery_FailsThePage(string module)
+        {
+            using var fp = Jst(DeliverySeed, "{\"response\":{\"code\":\"50\",\"message\":\"Invalid session\"}}");
+            var r = Run("qimen", module);
+            Assert.Equal("False|50|Invalid session", r["IsSuccess"] + "|" + r["errorCode"] + "|" + r["errorDesc"]);
         }
 
         [Fact]

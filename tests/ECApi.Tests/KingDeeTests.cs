@@ -138,6 +138,18 @@ INSERT INTO ErpFreight(FreightId,DeliveryId,ExpressNo) VALUES ('F1','D1','EX1');
             Assert.Equal(3, reqs.Count);
         }
 
+        [Fact]
+        public void ReturnStock_WhenTheSubmitIsRefused_FailsWithoutAuditing()
+        {
+            string refused = Ok("{\"Result\":{\"ResponseStatus\":{\"IsSuccess\":false,\"Errors\":[{\"Message\":\"未提交\"}]}}}");
+            var reqs = Upload("ReturnStock", "R1", Receipt, out JObject result, Saved("TH1"), refused);
+
+            Assert.False((bool)result["IsSuccess"]);
+            Assert.Equal("TH1", (string)result["code"]);
+            Assert.Contains("未提交", (string)result["errorDesc"]);
+            Assert.Equal(2, reqs.Count);
+        }
+
         const string Adjust = @"
 INSERT INTO ErpStockAdjust(StockAdjustID,WarehouseId,AdjustDate) VALUES ('A1','W1','2026-12-01');
 INSERT INTO ErpStockAdjustGoods(StockAdjustGoodsID,StockAdjustID,GoodsId,UnitPrice,Quantity) VALUES ('A1-1','A1',1,100,2),('A1-2','A1',1,100,-1);

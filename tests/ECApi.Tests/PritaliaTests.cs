@@ -162,7 +162,9 @@ namespace ECApi.Tests
             Bill("ErpReceipt", "ReceiptId", "RC1", "WarehouseId,CustomerId,BranchId,ReceiptDate,CreateTime,Type", "'W1','C1',1,'2026-01-02','2026-01-02',3");
             AssertOk(Up("ReceiptCustomerReturn", "RC1"), "pfthd.add");
             Assert.Equal("RC1", (string)Data()["djbh"]);
+            Assert.Equal("KH1", (string)Data()["khCode"]);
             AssertOk(Up("ReceiptShopReturn", "RC1"), "pfthd.add");
+            Assert.Equal("KH1", (string)Data()["khCode"]);
         }
 
         [Fact]
@@ -170,6 +172,7 @@ namespace ECApi.Tests
         {
             Bill("ErpDelivery", "DeliveryId", "DE1", "WarehouseId,CustomerId,BranchId,DeliveryDate,ManualNo", "'W1','C1',1,'2026-01-02','M1'");
             AssertOk(Up("WareDelivery", "DE1"), "pfxhd.add");
+            Assert.Equal("KH1", (string)Data()["khCode"]);
         }
 
         // ---- uploads: whole stock (syncKc) ----
@@ -552,6 +555,15 @@ namespace ECApi.Tests
             JObject r = Create("ECNetSaleSendBillCancel", "{\"orderBillCode\":\"M1\",\"status\":\"3\"}");
             Assert.False((bool)r["IsSuccess"]);
             Assert.Equal("单据已发货", TestKit.Query("SELECT ExceptionMsg FROM GYAPIBillDownloadLog").Rows[0][0]);
+            Assert.Equal("WAIT_SELLER_SEND_GOODS", TestKit.Query("SELECT Status FROM ECTrade").Rows[0][0]);
+        }
+
+        [Fact]
+        public void ECNetSaleSendBillCancelClosesNothingWhenALaterBillIsShipped()
+        {
+            TestKit.Exec(Trade + SendBill + "INSERT INTO ErpNetSaleSendBill(SaleSendBillId,TradeId,ManualNo,CustomerId,SendWarehouseId,BranchId,Status) VALUES('NS2','T1','M1','C1','W1',1,'WAIT_BUYER_CONFIRM_GOODS');");
+            Assert.False((bool)Create("ECNetSaleSendBillCancel", "{\"orderBillCode\":\"M1\",\"status\":\"3\"}")["IsSuccess"]);
+            Assert.Equal("WAIT_SELLER_SEND_GOODS", TestKit.Query("SELECT Status FROM ErpNetSaleSendBill WHERE SaleSendBillId = 'NS1'").Rows[0][0]);
             Assert.Equal("WAIT_SELLER_SEND_GOODS", TestKit.Query("SELECT Status FROM ECTrade").Rows[0][0]);
         }
     }

@@ -77,6 +77,17 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,CustomerName,AccountId) VALUES (
         }
 
         [Fact]
+        public void WarehouseInfo_WithoutARoleCategory_FailsAndAddsNothing()
+        {
+            using var p = Start("INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,Length,Value) VALUES ('ErpWarehouse',1,'WH',3,0);",
+                "[{\"cWhcode\":\"W01\",\"cWhname\":\"Main\"}]");
+            var r = Run("download", "YonYou", "WarehouseInfo");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal("仓库权限分类不存在", (string)r["errorDesc"]);
+            Assert.Equal(0L, One("SELECT COUNT(*) FROM ErpWarehouse"));
+        }
+
+        [Fact]
         public void GoodsInfo_Download_AddsGoodsBrandDefaultsAndBarcode()
         {
             using var p = Start(@"INSERT INTO ErpBaseGoodsRoleCategory(RoleCategoryId,RoleCategory,BranchId) VALUES (7,'默认',1);

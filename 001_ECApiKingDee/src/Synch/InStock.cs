@@ -114,15 +114,15 @@ namespace ECApi.KingDee.Synch
                 long goodsId = DataConverter.ToLong(row["GoodsId"], 0);
                 string goodsNo = DataConverter.ToString(row["GoodsNo"]);
                 decimal price = DataConverter.ToDecimal(row["Price"]);
-                string uint1 = DataConverter.ToString(row["Unit"]);
+                string unit = DataConverter.ToString(row["Unit"]);
                 int quantity = DataConverter.ToInt(row["Quantity"]);
 
                 string colorCode = DataConverter.ToString(row["ColorCode"]);
                 string size = DataConverter.ToString(row["Size"]);
 
-                if (string.IsNullOrEmpty(uint1))
+                if (string.IsNullOrEmpty(unit))
                 {
-                    uint1 = "Pcs";
+                    unit = "Pcs";
                 }
 
                 // Inbound lines use this unit for stock and pricing, defaulting to "Pcs". The base
@@ -141,7 +141,7 @@ namespace ECApi.KingDee.Synch
                     FPrice = price,
                     FStockId = new FNumberObj() { FNumber = erpWarehouse.WarehouseCode },
                     FOWNERTYPEID = "BD_OwnerOrg",
-                    FRemainInStockUnitId = new FNumberObj() { FNumber = uint1 },
+                    FRemainInStockUnitId = new FNumberObj() { FNumber = unit },
                     FRemainInStockQty = quantity,
                     FRealQty = quantity,
                     FPriceBaseQty = quantity,

@@ -120,16 +120,16 @@ namespace ECApi.KingDee.Synch
                 long goodsId = DataConverter.ToLong(row["GoodsId"], 0);
                 string goodsNo = DataConverter.ToString(row["GoodsNo"]);
                 decimal price = DataConverter.ToDecimal(row["Price"]);
-                string uint1 = DataConverter.ToString(row["Unit"]);
+                string unit = DataConverter.ToString(row["Unit"]);
                 int quantity = DataConverter.ToInt(row["Quantity"]);
 
                 string colorCode = DataConverter.ToString(row["ColorCode"]);
                 string size = DataConverter.ToString(row["Size"]);
 
                 // An empty base unit falls back to "Pcs".
-                if (string.IsNullOrEmpty(uint1))
+                if (string.IsNullOrEmpty(unit))
                 {
-                    uint1 = "Pcs";
+                    unit = "Pcs";
                 }
 
                 // This value is worked out but never used on outbound lines, which carry the base
@@ -144,7 +144,7 @@ namespace ECApi.KingDee.Synch
                 {
                     FMaterialID = new FNumberObj() { FNumber = goodsNo },
                     FAuxPropId = new { FMaterialAuxFlexValue1 = new FNumberObj() { FNumber = colorCode }, FMaterialAuxFlexValue2 = new FNumberObj() { FNumber = size } },
-                    FUnitID = new FNumberObj() { FNumber = uint1 },
+                    FUnitID = new FNumberObj() { FNumber = unit },
                     FRealQty = quantity,
                     FPrice = price,
                     FOwnerTypeID = "BD_OwnerOrg",

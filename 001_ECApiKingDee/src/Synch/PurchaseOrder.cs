@@ -65,19 +65,19 @@ namespace ECApi.KingDee.Synch
             //获取采购订单列表，FID和FBillNo是请求的字段
             SynchResult returnResult= RequestUtility.PostGetJson(requestModel);
             //列顺序跟查询的字段的顺序一致
-            List<List<object>> excelPurchaseOrderDataList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<List<object>>>(returnResult.Datas);
+            List<List<object>> purchaseOrderRows = Newtonsoft.Json.JsonConvert.DeserializeObject<List<List<object>>>(returnResult.Datas);
             // An empty or null list still returns IsSuccess = true, because no order in range
             // counts as a successful run.
-            if (excelPurchaseOrderDataList == null || excelPurchaseOrderDataList.Count == 0)
+            if (purchaseOrderRows == null || purchaseOrderRows.Count == 0)
             {
                 return result;
             }
 
             // Orders are handled one at a time. A failure inside CreatePurchase is recorded in
             // that order's log row and the loop goes on to the next order.
-            for (int i = 0; i < excelPurchaseOrderDataList.Count; i++)
+            for (int i = 0; i < purchaseOrderRows.Count; i++)
             {
-                List<object> row = excelPurchaseOrderDataList[i];
+                List<object> row = purchaseOrderRows[i];
                 // Column positions follow FieldKeys "FID,FBillNo", so row[0] is FID and row[1] is
                 // FBillNo. Changing FieldKeys means changing these indexes too.
                 string FID = DataConverter.ToString(row[0]);

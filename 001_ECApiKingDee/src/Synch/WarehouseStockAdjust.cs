@@ -58,8 +58,8 @@ namespace ECApi.KingDee.Synch {
             // of AB'1 becomes AB''1.
             string stockAdjustIdSql = (stockAdjust.StockAdjustID ?? string.Empty).Replace("'", "''");
 
-            string marketIds = string.Empty;
-            string marketOutIds = string.Empty;
+            string receiptNo = string.Empty;
+            string issueNo = string.Empty;
             StringBuilder errorDescs = new StringBuilder();
             List<string> codes = new List<string>();
             sb.Clear();
@@ -106,7 +106,7 @@ namespace ECApi.KingDee.Synch {
                     string unit = DataConverter.ToString(dr["Unit"]);
                     int quantity = DataConverter.ToInt(dr["Quantity"]);
                     string colorCode = DataConverter.ToString(dr["ColorCode"]);
-                    string sizeCodee = DataConverter.ToString(dr["Size"]);
+                    string sizeCode = DataConverter.ToString(dr["Size"]);
 
                     // Goods without a unit are sent as Pcs.
                     if (string.IsNullOrEmpty(unit)) {
@@ -123,7 +123,7 @@ namespace ECApi.KingDee.Synch {
                         FMaterialID = new FNumberObj { FNumber = goodsNo },
                         FAuxPropId = new {
                             FATTRIBUTE = new FNumberObj { FNumber = colorCode },
-                            FATTRIBUTE2 = new FNumberObj { FNumber = sizeCodee }
+                            FATTRIBUTE2 = new FNumberObj { FNumber = sizeCode }
                         },
                         FUnitID = new FNumberObj { FNumber = unit },
                         FRealQty = quantity,
@@ -155,8 +155,8 @@ namespace ECApi.KingDee.Synch {
                         errorDescs.AppendLine(err.Message);
                     }
                 } else {
-                    marketIds = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
-                    codes.Add(marketIds);
+                    receiptNo = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
+                    codes.Add(receiptNo);
                 }
             }
 
@@ -199,7 +199,7 @@ namespace ECApi.KingDee.Synch {
                     // becomes an issue quantity of 3.
                     int quantity = 0 - DataConverter.ToInt(dr["Quantity"]);
                     string colorCode = DataConverter.ToString(dr["ColorCode"]);
-                    string sizeCodee = DataConverter.ToString(dr["Size"]);
+                    string sizeCode = DataConverter.ToString(dr["Size"]);
 
                     if (string.IsNullOrEmpty(unit)) {
                         unit = "Pcs";
@@ -214,7 +214,7 @@ namespace ECApi.KingDee.Synch {
                         FMaterialID = new FNumberObj { FNumber = goodsNo },
                         FAuxPropId = new {
                             FATTRIBUTE = new FNumberObj { FNumber = colorCode },
-                            FATTRIBUTE2 = new FNumberObj { FNumber = sizeCodee }
+                            FATTRIBUTE2 = new FNumberObj { FNumber = sizeCode }
                         },
                         FUnitID = new FNumberObj { FNumber = unit },
                         FRealQty = quantity,
@@ -245,8 +245,8 @@ namespace ECApi.KingDee.Synch {
                         errorDescs.AppendLine(err.Message);
                     }
                 } else {
-                    marketOutIds = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
-                    codes.Add(marketOutIds);
+                    issueNo = saveResult.Result.ResponseStatus.SuccessEntitys[0].Number;
+                    codes.Add(issueNo);
                 }
             }
 
@@ -256,31 +256,31 @@ namespace ECApi.KingDee.Synch {
                 result.IsSuccess = false;
                 // Rollback removes only documents saved in this call, so a receipt is not left
                 // behind when the issue failed, and the reverse.
-                if (!string.IsNullOrEmpty(marketIds)) {
+                if (!string.IsNullOrEmpty(receiptNo)) {
                     string formId = "STK_MISCELLANEOUS";
-                    DeleteRequest apiRequestBack = new DeleteRequest(formId, new { Numbers = new List<string> { marketIds } });
+                    DeleteRequest apiRequestBack = new DeleteRequest(formId, new { Numbers = new List<string> { receiptNo } });
                     // Delete responses are not checked.
                     RequestUtility.PostGetJson(apiRequestBack);
                 }
-                if (!string.IsNullOrEmpty(marketOutIds)) {
+                if (!string.IsNullOrEmpty(issueNo)) {
                     string formId = "STK_MisDelivery";
-                    DeleteRequest apiRequestBack = new DeleteRequest(formId, new { Numbers = new List<string> { marketOutIds } });
+                    DeleteRequest apiRequestBack = new DeleteRequest(formId, new { Numbers = new List<string> { issueNo } });
                     RequestUtility.PostGetJson(apiRequestBack);
                 }
             } else {
-                if (!string.IsNullOrEmpty(marketIds)) {
+                if (!string.IsNullOrEmpty(receiptNo)) {
                     string formId = "STK_MISCELLANEOUS";
                     // Each document is submitted before it is audited; a refused step marks the
                     // upload failed with its messages, and a refused submit skips the audit.
-                    SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { marketIds } });
-                    AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { marketIds } });
+                    SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { receiptNo } });
+                    AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { receiptNo } });
                     if (!RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBack).Datas, result))
                         RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBackAudit).Datas, result);
                 }
-                if (!string.IsNullOrEmpty(marketOutIds)) {
+                if (!string.IsNullOrEmpty(issueNo)) {
                     string formId = "STK_MisDelivery";
-                    SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { marketOutIds } });
-                    AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { marketOutIds } });
+                    SubmitRequest apiRequestBack = new SubmitRequest(formId, new { Numbers = new List<string> { issueNo } });
+                    AuditRequest apiRequestBackAudit = new AuditRequest(formId, new { Numbers = new List<string> { issueNo } });
                     if (!RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBack).Datas, result))
                         RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBackAudit).Datas, result);
                 }

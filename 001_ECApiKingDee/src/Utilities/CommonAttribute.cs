@@ -59,7 +59,7 @@ namespace ECApi.KingDee.Utilities
             {
                 #region 查询库里是否有token
 
-                DateTime authoDate;
+                DateTime tokenExpiry;
                 // Only the newest row for this ApiType is checked, so older rows stay in the table
                 // and are never read again.
                 var dtResult = sqlHelper.ExecuteDataTable("SELECT * FROM ErpApiToken WHERE AutoId = (SELECT MAX(AutoId) FROM ErpApiToken WHERE ApiType = 'KingDeeApiCertificate')");
@@ -67,8 +67,8 @@ namespace ECApi.KingDee.Utilities
                 {
                     // The exp column is read as seconds since 1970 and converted with
                     // Convert.ToInt32, so a value outside the Int32 range throws here.
-                    authoDate = Comradesoft.Cloud.API.Helper.APITime.GetDateTimeFrom1970Ticks(Convert.ToInt32(dtResult.Rows[0]["exp"]));
-                    if (authoDate > DateTime.Now)
+                    tokenExpiry = Comradesoft.Cloud.API.Helper.APITime.GetDateTimeFrom1970Ticks(Convert.ToInt32(dtResult.Rows[0]["exp"]));
+                    if (tokenExpiry > DateTime.Now)
                         item.Token = dtResult.Rows[0]["Token"].ToString();
                 }
 

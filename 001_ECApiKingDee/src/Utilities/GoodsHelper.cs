@@ -37,8 +37,7 @@ namespace ECApi.KingDee.Utilities
             sbSql.AppendLine("SELECT TOP 1 CustomItem" + ViewOrder);
             sbSql.AppendLine("FROM dbo.ErpGoods WITH(NOLOCK)");
             sbSql.AppendLine("WHERE GoodsId = '" + goodsId + "'");
-            string price = ComradeSoft.Common.DataConverter.ToString(sqlHelper.ExecuteScalar(sbSql.ToString()));
-            return price;
+            return ComradeSoft.Common.DataConverter.ToString(sqlHelper.ExecuteScalar(sbSql.ToString()));
         }
     }
 }

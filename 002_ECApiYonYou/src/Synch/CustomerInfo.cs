@@ -144,18 +144,18 @@ namespace ECApi.YonYou.Synch
             }
 
             //插入门店
-            foreach (ErpCustomer erpCusome in erpCustomerList)
+            foreach (ErpCustomer erpCustomer in erpCustomerList)
             {
-                erpCusome.CustomerId = ECApi.Base.SingletonUtils.GetInstance().GetNo("ErpCustomer", BranchId);
-                erpCusome.MathodId = mathodId;
-                erpCusome.RoleCategoryId = CustomerRoleCategoryId;
-                erpCusome.BranchId = BranchId;
-                erpCusome.CreateTime = DateTime.Now;
-                erpCusome.CreateUserId = 0;
-                erpCusome.CreateUserName = "YouYou下载";
-                erpCusome.UpdateTime = DateTime.Now;
-                erpCusome.UpdateUserId = 0;
-                erpCusome.UpdateUserName = "YouYou下载";
+                erpCustomer.CustomerId = ECApi.Base.SingletonUtils.GetInstance().GetNo("ErpCustomer", BranchId);
+                erpCustomer.MathodId = mathodId;
+                erpCustomer.RoleCategoryId = CustomerRoleCategoryId;
+                erpCustomer.BranchId = BranchId;
+                erpCustomer.CreateTime = DateTime.Now;
+                erpCustomer.CreateUserId = 0;
+                erpCustomer.CreateUserName = "YouYou下载";
+                erpCustomer.UpdateTime = DateTime.Now;
+                erpCustomer.UpdateUserId = 0;
+                erpCustomer.UpdateUserName = "YouYou下载";
             }
             ComradeSoft.SqlClient.EntityHelper.InsertByEntity(erpCustomerList);
 

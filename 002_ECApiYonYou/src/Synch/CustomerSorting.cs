@@ -24,13 +24,13 @@ namespace ECApi.YonYou.Synch
 
             var dtMainData = synchRequest.GetData<DataTable>("MainData");
             if (dtMainData == null || dtMainData.Rows.Count == 0) throw new Exception("找不到单据信息");
-            string tempStr = Utilities.BillVerifyHelper.CheckMainInfo(dtMainData, "", "gyCustCode", "BillSource");
+            string skipReason = Utilities.BillVerifyHelper.CheckMainInfo(dtMainData, "", "gyCustCode", "BillSource");
 
-            if (!string.IsNullOrWhiteSpace(tempStr))
+            if (!string.IsNullOrWhiteSpace(skipReason))
             {
                 SynchResult sr = new SynchResult();
                 sr.IsSuccess = false;
-                sr.errorDesc = tempStr;
+                sr.errorDesc = skipReason;
                 return sr;
             }
 
@@ -64,18 +64,18 @@ namespace ECApi.YonYou.Synch
             #region 处理单据明细
             for (int index = 0; index < dtGoodsDetailData.Rows.Count; index++)
             {
-                var chile = dtGoodsDetailData.Rows[index];
+                var goodsRow = dtGoodsDetailData.Rows[index];
 
                 SaveIntermediateDetail sald = new SaveIntermediateDetail()
                 {
                     cwhcode = DataConverter.ToString(drData["gyWareCode"]),//仓库编码
-                    cinvcode = DataConverter.ToString(chile["GoodsNo"]),//存货编码
-                    iquantity = DataConverter.ToDecimal(chile["Quantity"]),//数量
-                    iquotedprice = DataConverter.ToDecimal(chile["UnitPrice"]),//无税单价
-                    iTaxUnitPrice = DataConverter.ToDecimal(chile["Price"]),//含单价
-                    KL = DataConverter.ToDecimal(chile["Discount"]) * 100,//折扣
-                    iDisCount = (DataConverter.ToDecimal(chile["UnitPrice"]) - DataConverter.ToDecimal(chile["Price"])) * DataConverter.ToDecimal(chile["Quantity"]),//折扣金额
-                    isum = DataConverter.ToDecimal(chile["Quantity"]) * DataConverter.ToDecimal(chile["Price"]),//价税合计
+                    cinvcode = DataConverter.ToString(goodsRow["GoodsNo"]),//存货编码
+                    iquantity = DataConverter.ToDecimal(goodsRow["Quantity"]),//数量
+                    iquotedprice = DataConverter.ToDecimal(goodsRow["UnitPrice"]),//无税单价
+                    iTaxUnitPrice = DataConverter.ToDecimal(goodsRow["Price"]),//含单价
+                    KL = DataConverter.ToDecimal(goodsRow["Discount"]) * 100,//折扣
+                    iDisCount = (DataConverter.ToDecimal(goodsRow["UnitPrice"]) - DataConverter.ToDecimal(goodsRow["Price"])) * DataConverter.ToDecimal(goodsRow["Quantity"]),//折扣金额
+                    isum = DataConverter.ToDecimal(goodsRow["Quantity"]) * DataConverter.ToDecimal(goodsRow["Price"]),//价税合计
                     itaxrate = 13,//税率
                     citemcode = DataConverter.ToString(drData["SalesItemCode"]), //销售项目
                     pid = index.ToString() + 1

@@ -25,20 +25,20 @@ namespace ECApi.YonYou.Synch
             if (synchDownload.ContainsKey("CustomerCode")) GetBalanceREquest.ccuscode = synchDownload.GetWhereItem_String("CustomerCode");
 
             GetBalanceREquest.BranchId = synchDownload.BranchId;
-            var customerList = Utilities.RequestUtility.JsonGetData<GetBalanceResponse>(GetBalanceREquest);
-            DataTable arvalDataTable = new DataTable();
-            arvalDataTable.Columns.Add("yBillId", typeof(string));
-            arvalDataTable.Columns.Add("billType", typeof(string));
-            arvalDataTable.Columns.Add("billId", typeof(string));
+            var balanceList = Utilities.RequestUtility.JsonGetData<GetBalanceResponse>(GetBalanceREquest);
+            DataTable resultBillTable = new DataTable();
+            resultBillTable.Columns.Add("yBillId", typeof(string));
+            resultBillTable.Columns.Add("billType", typeof(string));
+            resultBillTable.Columns.Add("billId", typeof(string));
 
             try
             {
                 sql.Open();
                 sql.IsAutoClose = false;
-                if (customerList != null && customerList.Count > 0)
+                if (balanceList != null && balanceList.Count > 0)
                 {
                     #region 余额数据处理
-                    DataTable dt = ComradeSoft.SqlClient.EntityHelper.ConvertToDataTable<Entities.Response.GetBalanceResponse>(customerList);
+                    DataTable dt = ComradeSoft.SqlClient.EntityHelper.ConvertToDataTable<Entities.Response.GetBalanceResponse>(balanceList);
                     string ResultTemp = sql.DataTableToTempTable(dt);
 
                     ComradeSoft.SqlClient.SqlParameterList accountParaList = new ComradeSoft.SqlClient.SqlParameterList();
@@ -71,18 +71,18 @@ namespace ECApi.YonYou.Synch
                                 {
                                     foreach (DataRow dr in dt1.Rows)
                                     {
-                                        arvalDataTable.Rows.Add("", dr["billType"], dr["billId"]);
+                                        resultBillTable.Rows.Add("", dr["billType"], dr["billId"]);
                                     }
                                 }
                             }
                             else
                             {
-                                arvalDataTable.Rows.Add("", "ErrorBill", tempResult.errorDesc);
+                                resultBillTable.Rows.Add("", "ErrorBill", tempResult.errorDesc);
                                 continue;
                             }
                         }
                         result.IsSuccess = true;
-                        result.AddDatas(new a<bool, DataTable>(false, arvalDataTable));
+                        result.AddDatas(new a<bool, DataTable>(false, resultBillTable));
                     }
                     else
                     {
@@ -99,7 +99,7 @@ namespace ECApi.YonYou.Synch
             catch (Exception e)
             {
                 result.IsSuccess = false;
-                result.errorDesc = e.Message.ToString();
+                result.errorDesc = e.Message;
             }
             finally
             {

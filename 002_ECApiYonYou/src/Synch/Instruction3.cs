@@ -67,15 +67,15 @@ namespace ECApi.YonYou.Synch
                 saveIntermediateDetail.citemcode = DataConverter.ToString(billRow["SalesItemCode"]);
                 // pid is the row index followed by "1", so rows 0, 1 and 10 give "01", "11" and
                 // "101".
-                saveIntermediateDetail.pid = ((i).ToString()) + ((1).ToString());
+                saveIntermediateDetail.pid = i.ToString() + "1";
                 saveData.detail.Add(saveIntermediateDetail);
             }
 
-            GetSaveIntermediateRequest requestY = new GetSaveIntermediateRequest();
-            requestY.BranchId = synchRequest.BranchId;
-            requestY.BillId = synchRequest.BillId;
-            requestY.jsonObject = saveData;
-            GetSaveIntermediateResponse response = RequestUtility.PostGetJson<GetSaveIntermediateResponse>(requestY);
+            GetSaveIntermediateRequest request = new GetSaveIntermediateRequest();
+            request.BranchId = synchRequest.BranchId;
+            request.BillId = synchRequest.BillId;
+            request.jsonObject = saveData;
+            GetSaveIntermediateResponse response = RequestUtility.PostGetJson<GetSaveIntermediateResponse>(request);
             // Only status "200" counts as success; any other status passes the ERP's Info text
             // back as the error.
             if (response.StatusCode == "200")

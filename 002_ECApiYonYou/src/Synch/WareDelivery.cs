@@ -136,7 +136,7 @@ namespace ECApi.YonYou.Synch
                 // Without an id there is no key for the duplicate check, so only the body is
                 // logged, under a timestamp code, and that happens only when no ModuleCode was
                 // supplied.
-                if ((object)dispatchlistItem == null || (object)dispatchlistItem.id == (object)null)
+                if ((object)dispatchlistItem == null || dispatchlistItem.id == null)
                 {
                     if (string.IsNullOrWhiteSpace(billData.ModuleCode))
                     {
@@ -161,7 +161,7 @@ namespace ECApi.YonYou.Synch
                 var downloadBill = EntityHelper.GetEntityByWhere_NoLock<GYAPIBillDownloadLog>
                                      ("WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                                     new { ModuleId = "WareDelivery", ModuleCode = dispatchlistItem.id }, null);
-                if ((object)downloadBill == (object)null)
+                if (downloadBill == null)
                 {
                     downloadBill = new GYAPIBillDownloadLog()
                     {
@@ -183,25 +183,25 @@ namespace ECApi.YonYou.Synch
                     result.errorDesc = "单据已操作";
                     return result;
                 }//部分生成过单据 检查
-                var productOutInfo = EntityHelper.GetEntityByWhere_NoLock<ErpDelivery>
+                var existingDelivery = EntityHelper.GetEntityByWhere_NoLock<ErpDelivery>
                                         ("WHERE ManualNo = @ManualNo", new { ManualNo = dispatchlistItem.id }, null);
                 // A delivery already exists for this id, so the log is marked done and no second
                 // delivery is created.
-                if ((object)productOutInfo != (object)null)
+                if (existingDelivery != null)
                 {
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
                         IsSuccee = true,
                         BillType = "ErpDelivery",
                         BillSummary = "仓库出货单",
-                        BillId = productOutInfo.DeliveryID,
+                        BillId = existingDelivery.DeliveryID,
                         ExceptionMsg = ""
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
                         new { ModuleId = "WareDelivery", ModuleCode = dispatchlistItem.id });
 
                     result.IsSuccess = true;
                     result.errorDesc = "单据已生成，请检查数据";
-                    resultTable.Rows.Add(dispatchlistItem.id, "ErpDelivery", productOutInfo.DeliveryID);
+                    resultTable.Rows.Add(dispatchlistItem.id, "ErpDelivery", existingDelivery.DeliveryID);
                     result.AddDatas(new { BillData = resultTable });
                     return result;
                 }
@@ -263,21 +263,20 @@ namespace ECApi.YonYou.Synch
             if ((object)currentCustomer == null)
                 throw new Exception("找不到对应的发货店铺:" + dispatchlistItem.ccuscode);
 
-            var currentMeasures = new ErpBaseSalesItem();
-            currentMeasures = EntityHelper.GetEntityByField<ErpBaseSalesItem>("SalesItemCode", dispatchlistItem.cstcode);
+            var currentMeasures = EntityHelper.GetEntityByField<ErpBaseSalesItem>("SalesItemCode", dispatchlistItem.cstcode);
 
             // The delivery number is taken before any lookup that can throw, so a failed bill uses
             // up a number.
-            var nosett = SingletonUtils.GetInstance().GetNo("ErpDelivery", branchId);
+            var deliveryId = SingletonUtils.GetInstance().GetNo("ErpDelivery", branchId);
             #region 创建主表
             var targetFormInfo = new ErpDelivery();
-            targetFormInfo.DeliveryID = nosett;
+            targetFormInfo.DeliveryID = deliveryId;
             targetFormInfo.ManualNo = dispatchlistItem.id;
             targetFormInfo.DeliveryDate = dispatchlistItem.ddate.ToDateNoNull();
             targetFormInfo.CustomerId = currentCustomer.CustomerId;
             // This sales item from the header cstcode is replaced by the first line's citemcode
             // below, which is required.
-            if ((object)currentMeasures != (object)null)
+            if (currentMeasures != null)
                 targetFormInfo.SalesItemId = currentMeasures.SalesItemId;
 
 
@@ -302,10 +301,10 @@ namespace ECApi.YonYou.Synch
             #endregion
             #region 创建从表
             var currentSort = EntityHelper.GetEntityByField<ErpSorting>("SortingID", dispatchlistItem.cdlcode);
-            if ((object)currentSort == (object)null)
+            if (currentSort == null)
                 throw new Exception("找不到对应的原单信息");
 
-            List<ErpDeliveryGoods> inItemsList = new List<ErpDeliveryGoods>();
+            List<ErpDeliveryGoods> deliveryGoodsList = new List<ErpDeliveryGoods>();
 
             GYAPIWarehouse currentWarehouse = null;
             ErpBaseSalesItem currentBusiness = null;
@@ -325,60 +324,60 @@ namespace ECApi.YonYou.Synch
 
                 var currentSku = skuList[0];
 
-                var inItemObj = currentSku.Comrade_ToObject<ErpDeliveryGoods>();
+                var deliveryGoods = currentSku.Comrade_ToObject<ErpDeliveryGoods>();
 
                 // The warehouse and sales item are taken from the first non-zero line only; later
                 // lines with other codes do not change the header.
-                if ((object)currentWarehouse == (object)null)
+                if (currentWarehouse == null)
                 {
                     currentWarehouse =
                         EntityHelper.GetEntityByField<GYAPIWarehouse>("GYCode", item.cwhcode);
-                    if ((object)currentWarehouse == (object)null)
+                    if (currentWarehouse == null)
                         throw new Exception("找不到对应的发货仓库:" + item.cwhcode);
                     targetFormInfo.WarehouseId = currentWarehouse.WarehouseId;
                 }
-                if ((object)currentBusiness == (object)null)
+                if (currentBusiness == null)
                 {
                     currentBusiness =
                     EntityHelper.GetEntityByField<ErpBaseSalesItem>("SalesItemCode", item.citemcode);
-                    if ((object)currentBusiness == (object)null)
+                    if (currentBusiness == null)
                         throw new Exception("找不到对应的销售项目:" + item.citemcode);
                     targetFormInfo.SalesItemId = currentBusiness.SalesItemId;
                 }
 
-                inItemObj.OrderID = orderId;
-                inItemObj.SortingID = dispatchlistItem.cdlcode;
-                inItemObj.OrderType = currentSort.OrderType;
-                inItemObj.OrderTypeText = currentSort.OrderTypeText;
-                inItemObj.Quantity = item.fOutQuantity.ToDecimal();
-                inItemObj.UnitPrice = currentSku["UnitPrice"].ToDecimal();//原单价
-                inItemObj.Price = item.iquotedprice.ToDecimal();//折扣价
+                deliveryGoods.OrderID = orderId;
+                deliveryGoods.SortingID = dispatchlistItem.cdlcode;
+                deliveryGoods.OrderType = currentSort.OrderType;
+                deliveryGoods.OrderTypeText = currentSort.OrderTypeText;
+                deliveryGoods.Quantity = item.fOutQuantity.ToDecimal();
+                deliveryGoods.UnitPrice = currentSku["UnitPrice"].ToDecimal();//原单价
+                deliveryGoods.Price = item.iquotedprice.ToDecimal();//折扣价
                 // The discount is quoted price divided by list price, e.g. 80 / 100 = 0.8. A zero
                 // UnitPrice leaves it as read from the SKU.
-                if (inItemObj.UnitPrice != 0M)
-                    inItemObj.Discount = (inItemObj.Price / inItemObj.UnitPrice).ToDecimal();
+                if (deliveryGoods.UnitPrice != 0M)
+                    deliveryGoods.Discount = (deliveryGoods.Price / deliveryGoods.UnitPrice).ToDecimal();
 
-                inItemObj.DeliveryID = nosett;
+                deliveryGoods.DeliveryID = deliveryId;
                 // Goods ids come from the delivery number plus a counter that advances only for
                 // lines that are kept, so they run 1, 2, 3 without gaps.
-                inItemObj.DeliveryGoodsID = ECApiUtils.GetBillGoodsId(nosett, inItemsIndex);
+                deliveryGoods.DeliveryGoodsID = ECApiUtils.GetBillGoodsId(deliveryId, inItemsIndex);
 
-                inItemObj.GoodsDetails = new List<ErpDeliveryGoodsDetail>();
+                deliveryGoods.GoodsDetails = new List<ErpDeliveryGoodsDetail>();
                 var detailItem = currentSku.Comrade_ToObject<ErpDeliveryGoodsDetail>();
                 detailItem.Quantity = item.fOutQuantity.ToDecimal();
-                detailItem.DeliveryGoodsID = inItemObj.DeliveryGoodsID;
+                detailItem.DeliveryGoodsID = deliveryGoods.DeliveryGoodsID;
 
-                inItemObj.GoodsDetails.Add(detailItem);
+                deliveryGoods.GoodsDetails.Add(detailItem);
 
                 inItemsIndex++;
-                inItemsList.Add(inItemObj);
+                deliveryGoodsList.Add(deliveryGoods);
             }
 
-            targetFormInfo.Goodss = inItemsList;
+            targetFormInfo.Goodss = deliveryGoodsList;
             #endregion
 
             EntityHelper.InsertByEntity(targetFormInfo, true);
-            return nosett;
+            return deliveryId;
         }
 
         public SynchResult Upload(SynchUpload synchRequest)

@@ -34,17 +34,17 @@ namespace ECApi.YonYou.Synch
                 sql.IsAutoClose = false;
                 if (responseList != null && responseList.Count > 0)
                 {
-                    DataTable dt_SortingList = EntityHelper.ConvertToDataTable(responseList);
-                    string ResultTemp = sql.DataTableToTempTable(dt_SortingList);
+                    DataTable dtWarehouses = EntityHelper.ConvertToDataTable(responseList);
+                    string ResultTemp = sql.DataTableToTempTable(dtWarehouses);
                     // Grouping turns repeated code/name pairs into one row each; this returned
                     // table lists every fetched warehouse, including those that already exist.
-                    DataTable SortingList = sql.ExecuteDataTableUnCommitted("SELECT cWhcode WarehouseCode,cWhname WarehouseName FROM " + ResultTemp + " GROUP BY cWhcode,cWhname");
+                    DataTable dtDistinctWarehouses = sql.ExecuteDataTableUnCommitted("SELECT cWhcode WarehouseCode,cWhname WarehouseName FROM " + ResultTemp + " GROUP BY cWhcode,cWhname");
 
                     DataTable dt_GyExcuteResult_Contrast = new DataTable();
                     dt_GyExcuteResult_Contrast.Columns.Add("GyCode", typeof(string));
                     dt_GyExcuteResult_Contrast.Columns.Add("GyName", typeof(string));
 
-                    foreach (DataRow dr in SortingList.Rows)
+                    foreach (DataRow dr in dtDistinctWarehouses.Rows)
                     {
 
                         dt_GyExcuteResult_Contrast.Rows.Add(
@@ -86,8 +86,8 @@ namespace ECApi.YonYou.Synch
             // Matching uses code and name together, so a warehouse renamed at the source is
             // inserted again as a new row.
             sql.ExecuteDataTableUnCommitted($@"DELETE {ResultTemp} WHERE EXISTS (SELECT 1 FROM ErpWarehouse B WHERE cWhcode = B.WarehouseCode AND cWhname  = B.WarehouseName)");
-            DataTable dt_BillAddress_New = sql.ExecuteDataTableUnCommitted("SELECT cWhcode WarehouseCode,cWhname WarehouseName FROM " + ResultTemp + " GROUP BY cWhcode,cWhname");
-            List<ErpWarehouse> erpWarehouse = EntityHelper.GetListByDataTable<ErpWarehouse>(dt_BillAddress_New);
+            DataTable dtNewWarehouses = sql.ExecuteDataTableUnCommitted("SELECT cWhcode WarehouseCode,cWhname WarehouseName FROM " + ResultTemp + " GROUP BY cWhcode,cWhname");
+            List<ErpWarehouse> erpWarehouse = EntityHelper.GetListByDataTable<ErpWarehouse>(dtNewWarehouses);
 
             // TOP 1 with no ORDER BY means that with several categories, which one is used is not
             // fixed.
@@ -99,19 +99,19 @@ namespace ECApi.YonYou.Synch
                 return Result;
             }
             long RoleCategoryId = SqlDataConvert.ToLong(roleInfo.Rows[0][0], 0);
-            foreach (var hour in erpWarehouse)
+            foreach (var warehouse in erpWarehouse)
             {
                 // Each new warehouse gets its own number from the branch sequence.
-                hour.WarehouseId = SingletonUtils.GetInstance().GetNo("ErpWarehouse", BranchId);
-                hour.RoleCategoryId = RoleCategoryId;
-                hour.BranchId = BranchId;
-                hour.Isvirtual = false;
-                hour.CreateTime = DateTime.Now;
-                hour.CreateUserName = "YouYou下载";
-                hour.CreateUserId = 0;
-                hour.UpdateTime = DateTime.Now;
-                hour.UpdateUserName = "YouYou下载";
-                hour.UpdateUserId = 0;
+                warehouse.WarehouseId = SingletonUtils.GetInstance().GetNo("ErpWarehouse", BranchId);
+                warehouse.RoleCategoryId = RoleCategoryId;
+                warehouse.BranchId = BranchId;
+                warehouse.Isvirtual = false;
+                warehouse.CreateTime = DateTime.Now;
+                warehouse.CreateUserName = "YouYou下载";
+                warehouse.CreateUserId = 0;
+                warehouse.UpdateTime = DateTime.Now;
+                warehouse.UpdateUserName = "YouYou下载";
+                warehouse.UpdateUserId = 0;
             }
             EntityHelper.InsertByEntity(erpWarehouse);
             Result.IsSuccess = true;

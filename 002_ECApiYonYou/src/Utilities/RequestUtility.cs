@@ -23,17 +23,15 @@ namespace ECApi.YonYou.Utilities
         /// <returns></returns>
         public static List<T> JsonGetData<T>(Object obj)
         {
-            string responseData = "", Request = "";
+            string responseData = "";
             ApiRequest request = (ApiRequest)obj;
             EntitiesApiInfo apiInfo = CommonAttribute.GetApiInfo(request.BranchId);
             string url = apiInfo.JstURL + request.method + request.getParameter();
-            Request = request.method + request.getParameter();
             responseData = HttpGet(url);
 
             //记录请求日志
             YonYou.Utilities.SynchUtility.SaveLog(request.method, request.BillId, request.getParameter(), responseData, (responseData == "" ? false : true), "", request.BranchId);
-            var obj1 = JsonConvert.DeserializeObject<List<T>>(responseData);
-            return obj1;
+            return JsonConvert.DeserializeObject<List<T>>(responseData);
         }
 
         /// <summary>
@@ -53,8 +51,7 @@ namespace ECApi.YonYou.Utilities
             {
                 using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8")))
                 {
-                    string srcString = sr.ReadToEnd();
-                    return srcString;
+                    return sr.ReadToEnd();
                 }
             }
         }
@@ -76,8 +73,7 @@ namespace ECApi.YonYou.Utilities
 
             //记录请求日志
             YonYou.Utilities.SynchUtility.SaveLog(apiRequest.method, apiRequest.BillId, apiRequest.getParameter(), responseData, (responseData == "" ? false : true), "", apiRequest.BranchId);
-            var obj1 = JsonConvert.DeserializeObject<T>(responseData);
-            return obj1;
+            return JsonConvert.DeserializeObject<T>(responseData);
         }
 
         /// <summary>
@@ -104,8 +100,7 @@ namespace ECApi.YonYou.Utilities
             {
                 using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("utf-8")))
                 {
-                    string srcString = sr.ReadToEnd();
-                    return srcString;
+                    return sr.ReadToEnd();
                 }
             }
         }

@@ -16,15 +16,15 @@ namespace ECApi.BillSynchData
     {
         public SynchData GetSynchData(string BillId, Dictionary<string, string> dicWhere = null)
         {
-            string strWhere = string.Empty;
+            string action = string.Empty;
             if (dicWhere != null && dicWhere.ContainsKey("Action"))
-                strWhere = dicWhere["Action"];
+                action = dicWhere["Action"];
 
             // Any other or missing Action value, including null dicWhere, falls through to the
             // plain goods sync below.
-            if (strWhere == "GetE3GoodsList") {
+            if (action == "GetE3GoodsList") {
                 return GetE3GoodsList(BillId, dicWhere);
-            } else if (strWhere == "GetE3GoodsInfo") {
+            } else if (action == "GetE3GoodsInfo") {
                 return GetE3GoodsInfo(BillId, dicWhere);
             } else {
                 long BranchId = 0;
@@ -194,8 +194,7 @@ namespace ECApi.BillSynchData
             // condition and stays null.
             sbStr.AppendLine("UPDATE #GoodsSkuData SET BarCode = GbBarCode WHERE BarCode = ''");
             sbStr.AppendLine("SELECT * FROM #GoodsSkuData");
-            DataTable dtSkuData = sqlHelper.ExecuteDataTable(sbStr.ToString());
-            return dtSkuData;
+            return sqlHelper.ExecuteDataTable(sbStr.ToString());
         }
 
         /// <summary>

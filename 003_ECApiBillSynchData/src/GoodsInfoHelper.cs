@@ -20,7 +20,7 @@ namespace ECApi.BillSynchData
             // Only enabled public attributes of this branch are used; if none exist the result is
             // an empty string.
             string sql = "SELECT AttributeName,ViewOrder FROM ErpBaseGoodsPublicAttribute A  WHERE BranchId = @BranchId AND IsEnable = 1";
-            DataTable dtI = new SQLHelper().ExecuteDataTable(sql.ToString(), new { BranchId });
+            DataTable dtI = new SQLHelper().ExecuteDataTable(sql, new { BranchId });
 
             string str = "";
             foreach (DataRow row in dtI.Rows)

@@ -25,15 +25,15 @@ namespace ECApi.DorteDex.Synch
             DataTable MainData = synchRequest.GetData<DataTable>("MainData");
             if (MainData == null || MainData.Rows.Count == 0)
                 throw new Exception("找不到单据信息");
-            DataRow drServer = MainData.Rows[0];
+            DataRow drMainData = MainData.Rows[0];
 
             OrderCancelItem item = new OrderCancelItem();
             OrderCancelRequest request = new OrderCancelRequest();
 
             item.warehouseId = "";
-            string BillType = DataConverter.ToString(drServer["BillType"]);
-            string BillId = DataConverter.ToString(drServer["BillId"]);
-            string AccountType = DataConverter.ToString(drServer["AccountType"]);
+            string BillType = DataConverter.ToString(drMainData["BillType"]);
+            string BillId = DataConverter.ToString(drMainData["BillId"]);
+            string AccountType = DataConverter.ToString(drMainData["AccountType"]);
 
             string ModuleId = "";
             // Maps the ERP bill type to the module id that the upload log uses. An unknown type

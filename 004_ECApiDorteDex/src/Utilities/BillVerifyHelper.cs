@@ -21,7 +21,7 @@ namespace ECApi.DorteDex.Utilities
             // empty data.
             if (dtMainData == null || dtMainData.Rows.Count == 0)
                 throw new Exception("找不到单据信息");
-            DataRow drServer = dtMainData.Rows[0];
+            DataRow drMainData = dtMainData.Rows[0];
 
             // The check runs only when the column exists. Callers can therefore pass tables
             // without a warehouse or customer column.
@@ -32,7 +32,7 @@ namespace ECApi.DorteDex.Utilities
                 // A trailing comma is appended so the match below is made against "code," entries.
                 // For example, the option "A1,B2" becomes "A1,B2,", and "B2," matches.
                 gyOption += ",";
-                string wareCode = DataConverter.ToString(drServer[gyWareCodeColumnName]);
+                string wareCode = DataConverter.ToString(drMainData[gyWareCodeColumnName]);
                 // A warehouse code missing from a non-empty option list returns a skip message
                 // instead of throwing.
                 if (!string.IsNullOrWhiteSpace(gyOption.Trim(',')) && !gyOption.Contains(wareCode + ","))
@@ -48,7 +48,7 @@ namespace ECApi.DorteDex.Utilities
                 // A trailing comma is added for the match, so the last entry in this option
                 // matches whether or not the stored option already ends with a comma. A shop
                 // missing from a non-empty option list returns a skip message.
-                string custCode = DataConverter.ToString(drServer[gyCustCodeColumnName]);
+                string custCode = DataConverter.ToString(drMainData[gyCustCodeColumnName]);
                 if (!string.IsNullOrWhiteSpace(gyOption) && !(gyOption + ",").Contains(custCode + ","))
                 {
                     return "404系统跳过:不在限定店铺范围";

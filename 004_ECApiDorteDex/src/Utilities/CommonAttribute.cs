@@ -25,8 +25,6 @@ namespace ECApi.DorteDex.Utilities
         /// <returns></returns>
         public static ErpApiToken GetApiInfo()
         {
-            StringBuilder btn = new StringBuilder();
-            SQLHelper st = new SQLHelper();
             try
             {
                 // Only one credential row is expected for this ApiType. Reads use no lock.
@@ -35,7 +33,7 @@ namespace ECApi.DorteDex.Utilities
                 {
                     // exp holds seconds since 1970. A token is reused until that moment has passed
                     // in local time.
-                    DateTime time = APITime.GetDateTimeFrom1970Ticks(Convert.ToInt32(entity.exp));
+                    DateTime time = APITime.GetDateTimeFrom1970Ticks(entity.exp);
                     if (time > DateTime.Now)
                         return entity;
                 }

@@ -14,7 +14,7 @@ namespace ECApi.DorteDex.Utilities
         /// </summary>
         public static void SaveLog(String ApiName, String BillId, String RequstBody, String ResponseBody, bool IsSuccee, String ExceptionMsg, long BranchId)
         {
-            SQLHelper st = new SQLHelper();
+            SQLHelper sqlHelper = new SQLHelper();
             String sql = "INSERT INTO dbo.GYAPILog(" +
                        "ApiName," +
                        "BillId ," +
@@ -51,7 +51,7 @@ namespace ECApi.DorteDex.Utilities
             slist.Add("ExceptionMsg", ExceptionMsg);
             slist.Add("BranchId", BranchId);
 
-            st.ExecuteNonQuery(sql, slist);
+            sqlHelper.ExecuteNonQuery(sql, slist);
         }
     }
 }

@@ -125,17 +125,17 @@ namespace ECApi.Base
                     if (count > 1)
                     {
                         //在第一个的基础上++
-                        string noCoding = no.Substring(0, no.Length - entCoding.Length);   //编码前面部份
-                        string noPreLoadStart = no.Substring(noCoding.Length, entCoding.Length); //实际编码数据
-                        int beginLoad = DataConverter.ToInt(noPreLoadStart); //取整数
+                        string noPrefix = no.Substring(0, no.Length - entCoding.Length);   //编码前面部份
+                        string sequenceText = no.Substring(noPrefix.Length, entCoding.Length); //实际编码数据
+                        int sequence = DataConverter.ToInt(sequenceText); //取整数
 
                         for (int icount = 1; icount < count; icount++)
                         {
-                            beginLoad++; //+1
+                            sequence++; //+1
                             // Continuing the example with count 3, the list becomes 000015, 000016
                             // and 000017. The width is a minimum, so overflow makes the number
                             // longer instead of wrapping.
-                            noList.Add(noCoding + beginLoad.ToString("d" + entCoding.Length));
+                            noList.Add(noPrefix + sequence.ToString("d" + entCoding.Length));
                         }
                     }
 
@@ -156,8 +156,7 @@ namespace ECApi.Base
         public string GetNo(string codingCode, long Level2BranchId)
         {
             // Takes the first number from a block of one.
-            string No = GetNo(codingCode, Level2BranchId, 1)[0];
-            return No;
+            return GetNo(codingCode, Level2BranchId, 1)[0];
         }
 
 

@@ -84,10 +84,10 @@ namespace ECApi.Pritalia.Synch
                     EntityHelper.InsertByEntity(log);
                 }
 
-                List<ErpNetSaleSendBill> dt_except = EntityHelper.GetListByWhere_NoLock<ErpNetSaleSendBill>("WHERE ManualNo = @ManualNo AND [Status] <> 'TRADE_CLOSED'", new { ManualNo = bill.orderBillCode });
+                List<ErpNetSaleSendBill> openSendBills = EntityHelper.GetListByWhere_NoLock<ErpNetSaleSendBill>("WHERE ManualNo = @ManualNo AND [Status] <> 'TRADE_CLOSED'", new { ManualNo = bill.orderBillCode });
 
                 // No open delivery order counts as success, so the pusher stops retrying.
-                if (dt_except == null || dt_except.Count == 0)
+                if (openSendBills == null || openSendBills.Count == 0)
                 {
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
@@ -108,18 +108,18 @@ namespace ECApi.Pritalia.Synch
 
                 var strbillid = "";
 
-                foreach (var dr_except in dt_except.OrderByDescending(x => x != null && (x.Status == "WAIT_BUYER_CONFIRM_GOODS" || x.Status == "TRADE_FINISHED" || x.Status == "Part_WAIT_BUYER_CONFIRM_GOODS")))
+                foreach (var sendBill in openSendBills.OrderByDescending(x => x != null && (x.Status == "WAIT_BUYER_CONFIRM_GOODS" || x.Status == "TRADE_FINISHED" || x.Status == "Part_WAIT_BUYER_CONFIRM_GOODS")))
                 {
                     // One shipped or finished order aborts the loop; such orders are visited
                     // first, so nothing is closed before the abort.
-                    if (dr_except != null && (dr_except.Status == "WAIT_BUYER_CONFIRM_GOODS" || dr_except.Status == "TRADE_FINISHED" || dr_except.Status == "Part_WAIT_BUYER_CONFIRM_GOODS"))
+                    if (sendBill != null && (sendBill.Status == "WAIT_BUYER_CONFIRM_GOODS" || sendBill.Status == "TRADE_FINISHED" || sendBill.Status == "Part_WAIT_BUYER_CONFIRM_GOODS"))
                     {
                         EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                         {
                             IsSuccee = 0,
                             BillType = "ErpNetSaleSendBill",
                             BillSummary = "网售发货单",
-                            BillId = dr_except.SaleSendBillId,
+                            BillId = sendBill.SaleSendBillId,
                             ExceptionMsg = "单据已发货"
                         }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode AND IsSuccee = 0", new
                         {
@@ -136,14 +136,14 @@ namespace ECApi.Pritalia.Synch
                     // timestamped note to the existing remark.
                     String sql_close = " UPDATE dbo.ECTrade SET [Status] = 'TRADE_CLOSED', SellerRemark = ISNULL(SellerRemark, '') + ',E3上传传关闭订单" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE TradeId = @TradeId AND TradeFrom = '电商' "
                     + " UPDATE dbo.ErpNetSaleSendBill SET [Status] = 'TRADE_CLOSED', Remark = ISNULL(Remark, '') + ',E3上传关闭订单" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "'  WHERE SaleSendBillId = @SaleSendBillId";
-                    new SQLHelper().ExecuteNonQuery(sql_close.ToString(), new { TradeId = dr_except.TradeId, SaleSendBillId = dr_except.SaleSendBillId });
+                    new SQLHelper().ExecuteNonQuery(sql_close, new { TradeId = sendBill.TradeId, SaleSendBillId = sendBill.SaleSendBillId });
 
                     // Collects closed delivery order ids as a comma list, e.g. "A1,A2", returned
                     // in result.code.
                     if (strbillid == "")
-                        strbillid = dr_except.SaleSendBillId;
+                        strbillid = sendBill.SaleSendBillId;
                     else
-                        strbillid += "," + dr_except.SaleSendBillId;
+                        strbillid += "," + sendBill.SaleSendBillId;
                 }
 
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new

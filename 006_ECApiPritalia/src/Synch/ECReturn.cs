@@ -37,19 +37,19 @@ namespace ECApi.Pritalia.Synch
             orderDetailGetRequest.BranchId = synchRequest.BranchId;
             orderDetailGetRequest.billId = synchRequest.BillId;
             orderDetailGetRequest.order_sn = TradeId;
-            SynchResult syntaRet = RequestUtility.PostGetJson(orderDetailGetRequest);
-            var itemDetail = new OrderDetailGetResponse();
+            SynchResult detailResult = RequestUtility.PostGetJson(orderDetailGetRequest);
+            var orderResponse = new OrderDetailGetResponse();
             // The reply may hold either a list or a single object. When no list comes back, the
             // single item is tried so that one order is still found.
-            itemDetail.orderDetails = syntaRet.GetData<List<OrderDetailGetItem>>();
-            if(itemDetail.orderDetails==null || itemDetail.orderDetails.Count==0)
+            orderResponse.orderDetails = detailResult.GetData<List<OrderDetailGetItem>>();
+            if(orderResponse.orderDetails==null || orderResponse.orderDetails.Count==0)
             {
-                itemDetail.orderDetails = new List<OrderDetailGetItem>();
-                var x1 = syntaRet.GetData<OrderDetailGetItem>();
-                if (x1 != null) itemDetail.orderDetails.Add(x1);
+                orderResponse.orderDetails = new List<OrderDetailGetItem>();
+                var singleDetail = detailResult.GetData<OrderDetailGetItem>();
+                if (singleDetail != null) orderResponse.orderDetails.Add(singleDetail);
             }
 
-            if (itemDetail.orderDetails == null||itemDetail.orderDetails.Count==0)
+            if (orderResponse.orderDetails == null||orderResponse.orderDetails.Count==0)
                 throw new Exception("网售订单未上传：" + TradeId);
 
             //退货预
@@ -57,7 +57,7 @@ namespace ECApi.Pritalia.Synch
             {
                 // First pass: shipping_status 9 is skipped, but status 7 or order_status 5 on any
                 // order throws before anything is cancelled.
-                foreach (var it in itemDetail.orderDetails)
+                foreach (var it in orderResponse.orderDetails)
                 {
                     if (it.shipping_status == 9)
                     { }
@@ -70,7 +70,7 @@ namespace ECApi.Pritalia.Synch
                 int cancelCount = 0;
                 // Orders with shipping_status 9 are left out. resRet keeps the first failed cancel
                 // call, or else the result of the last one.
-                foreach (var it in itemDetail.orderDetails)
+                foreach (var it in orderResponse.orderDetails)
                 {
                     if (it.shipping_status == 9)
                     { }
@@ -101,10 +101,10 @@ namespace ECApi.Pritalia.Synch
             {
                 //正货
                 //找到对应的订单号
-                var order_sn = itemDetail.orderDetails[0].e3_order_sn; //兼容
+                var order_sn = orderResponse.orderDetails[0].e3_order_sn; //兼容
                 // The first remote order number is the default; an exact match on ManualNo takes
                 // its place.
-                foreach (var it in itemDetail.orderDetails)
+                foreach (var it in orderResponse.orderDetails)
                 {
                     if (it.e3_order_sn == ManualNo)
                     {
@@ -115,14 +115,14 @@ namespace ECApi.Pritalia.Synch
                 var return_ck_code = DataConverter.ToString(dr["GyReturnUnitCode"]);
                 var postRequest = new OrderReturnAddRequest();
                 //全部退货
-                var req = new SellReturnItem();
-                req.order_sn=order_sn;
-                req.deal_code=TradeId;
-                req.return_ck_code=return_ck_code;
-                req.return_kw_code="";
+                var returnItem = new SellReturnItem();
+                returnItem.order_sn=order_sn;
+                returnItem.deal_code=TradeId;
+                returnItem.return_ck_code=return_ck_code;
+                returnItem.return_kw_code="";
                 // return_type 1 together with the "全部退货" note: the whole order is returned with
                 // the given lines.
-                req.return_type=1;
+                returnItem.return_type=1;
                 postRequest.BranchId = synchRequest.BranchId;
                 postRequest.billId = synchRequest.BillId;
                 DataTable dt = synchRequest.GetData<DataTable>("GoodsDetailData");
@@ -133,14 +133,14 @@ namespace ECApi.Pritalia.Synch
                 dic.Add("Discount", "discount");
                 dic.Add("Quantity", "goods_number");
                 dic.Add("UnitPrice", "market_price");
-                req.order_return_goods = dt.Comrade_ToListObject<OrderReturnGoodsItem>(dic);
+                returnItem.order_return_goods = dt.Comrade_ToListObject<OrderReturnGoodsItem>(dic);
                 // shop_price copies the mapped discount price after mapping, since no column feeds
                 // it directly.
-                req.order_return_goods.ForEach(p=> { p.shop_price = p.goods_price; });
+                returnItem.order_return_goods.ForEach(p=> { p.shop_price = p.goods_price; });
                 postRequest.ListData = new List<SellReturnItem>();
                 postRequest.BranchId = synchRequest.BranchId;
                 postRequest.billId = synchRequest.BillId;
-                postRequest.ListData.Add(req);
+                postRequest.ListData.Add(returnItem);
                 return RequestUtility.PostGetJson(postRequest);
             }
         }

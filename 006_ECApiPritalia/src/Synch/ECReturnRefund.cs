@@ -38,16 +38,16 @@ namespace ECApi.Pritalia.Synch
             orderReq.billId = synchRequest.BillId;
             orderReq.order_sn = TradeId;
 
-            var orderResuktJson = RequestUtility.PostGetJson(orderReq);
+            var orderResult = RequestUtility.PostGetJson(orderReq);
 
             var orderResponse = new Entities.Request.OrderData.OrderDetailGetResponse();
             // The detail response may hold a list or a single object; the list is tried first,
             // then one item is wrapped into a list.
-            orderResponse.orderDetails = orderResuktJson.GetData<List<Entities.Request.OrderData.OrderDetailGetItem>>();
+            orderResponse.orderDetails = orderResult.GetData<List<Entities.Request.OrderData.OrderDetailGetItem>>();
             if (orderResponse.orderDetails == null || orderResponse.orderDetails.Count == 0)
             {
                 orderResponse.orderDetails = new List<Entities.Request.OrderData.OrderDetailGetItem>();
-                var tmp = orderResuktJson.GetData<Entities.Request.OrderData.OrderDetailGetItem>();
+                var tmp = orderResult.GetData<Entities.Request.OrderData.OrderDetailGetItem>();
                 if (tmp != null)
                 {
                     orderResponse.orderDetails.Add(tmp);
@@ -83,7 +83,7 @@ namespace ECApi.Pritalia.Synch
 
                 SynchResult result = new SynchResult();
                 result.IsSuccess = true;
-                var hasCancel = 0;
+                var cancelCount = 0;
                 // One cancel request goes out per delivery order; result keeps the first failed
                 // response, or the last one when every call succeeds.
                 foreach (var item in orderResponse.orderDetails)
@@ -92,7 +92,7 @@ namespace ECApi.Pritalia.Synch
                     {
                         continue;
                     }
-                    hasCancel++;
+                    cancelCount++;
                     var orderCancelReq = new Entities.Request.OrderData.OrderCancelDeliveryRequest();
                     orderCancelReq.order_sn = item.e3_order_sn;
                     orderCancelReq.BranchId = synchRequest.BranchId;
@@ -107,7 +107,7 @@ namespace ECApi.Pritalia.Synch
                 }
                 // When every order was already skipped, no request is sent and success is
                 // reported.
-                if (hasCancel == 0)
+                if (cancelCount == 0)
                 {
                     result.IsSuccess = true;
                     result.errorDesc = "E3已全部取消";

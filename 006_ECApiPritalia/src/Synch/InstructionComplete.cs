@@ -23,13 +23,13 @@ namespace ECApi.Pritalia.Synch
         {
             SynchResult result = new SynchResult();
             StringBuilder SQLString = new StringBuilder();
-            DataTable dtCount = new DataTable();
+            DataTable dtBillLog = new DataTable();
             SQLString.Length = 0;
             SQLString.AppendLine("SELECT ExceptionMsg,IsSuccee FROM GYAPIBillLog A ");
             SQLString.AppendLine("WHERE A.ItemNo = @BillId AND A.ModuleId IN ('CustomerSorting','PuReturnNotice','Instruction1')");
-            dtCount = new SQLHelper().ExecuteDataTable(SQLString.ToString(), new { BillId = synchRequest.BillId });
+            dtBillLog = new SQLHelper().ExecuteDataTable(SQLString.ToString(), new { BillId = synchRequest.BillId });
             // A bill that was never uploaded is skipped as success, so completion is not retried.
-            if (dtCount == null || dtCount.Rows.Count == 0)
+            if (dtBillLog == null || dtBillLog.Rows.Count == 0)
             {
                 result.IsSuccess = true;
                 result.errorDesc = "404系统跳过:单据未上传";
@@ -39,10 +39,10 @@ namespace ECApi.Pritalia.Synch
             {
                 // Only the first matching log row decides; when several modules logged the bill,
                 // row order picks which one counts.
-                DataRow drCount = dtCount.Rows[0];
+                DataRow drBillLog = dtBillLog.Rows[0];
 
                 // A failed original upload is skipped as success rather than sent for completion.
-                if (!DataConverter.ToBool(drCount["IsSuccee"]))
+                if (!DataConverter.ToBool(drBillLog["IsSuccee"]))
                 {
                     result.IsSuccess = true;
                     result.errorDesc = "原单据上传失败，跳过上传";

@@ -116,17 +116,17 @@ namespace ECApi.Pritalia.Synch
                
                 dtBillData.Rows.Add(pfthdListItem.djbh, "ErpReceipt" + billType, billNo);
                 
-                String handlerCode = dtBillData.Comrade_Join("billId", ",");
+                String billIds = dtBillData.Comrade_Join("billId", ",");
                 // IsSuccee stays false after creation because the receipt is only at its first,
                 // unsubmitted workflow node; a later run marks it successful once it finds the
                 // receipt by ManualNo.
                 if (billType == 4)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = handlerCode,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = billIds,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });
                 }
                 else if (billType == 3)
                 {
-                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = handlerCode,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });                    
+                    EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = billIds,ExceptionMsg="单据已生成，未审结" }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "ReceiptShopReturn", ModuleCode = pfthdListItem.djbh });                    
                 }
 
                 synchResult.IsSuccess = true;
@@ -168,9 +168,9 @@ namespace ECApi.Pritalia.Synch
             string skus = items.Comrade_Join("sku", ",", true);
             DataTable dtGoodsInfo = ECApiUtils.GetGoodsInfoBySkus(skus);
 
-            string handlerCode = SingletonUtils.GetInstance().GetNo("ErpReceipt", BranchId);
+            string receiptId = SingletonUtils.GetInstance().GetNo("ErpReceipt", BranchId);
             ErpReceipt receipt = new ErpReceipt();
-            receipt.ReceiptId = handlerCode;
+            receipt.ReceiptId = receiptId;
             receipt.ManualNo = pfthdListItem.djbh;
             receipt.WarehouseId = warehouse.WarehouseId;
             // zdrq is read with .Value, so a note without it throws and is logged as failed.
@@ -198,7 +198,7 @@ namespace ECApi.Pritalia.Synch
             receipt.UpdateTime = DateTime.Now;
             receipt.UpdateUserName = "E3下载";
 
-            List<ErpReceiptGoods> listSkus = new List<ErpReceiptGoods>();
+            List<ErpReceiptGoods> receiptGoods = new List<ErpReceiptGoods>();
             int num = 1;
             foreach (PfthdDetailItem item in items)
             {
@@ -222,13 +222,13 @@ namespace ECApi.Pritalia.Synch
                 // Lines are merged per GoodsId, so two colour or size SKUs of the same goods share
                 // one goods row and its summed quantity, while each SKU still adds its own detail
                 // row.
-                ErpReceiptGoods erpOrderGoods = listSkus.Find(p => p.GoodsId == goodsTemp.GoodsId);
+                ErpReceiptGoods existingGoods = receiptGoods.Find(p => p.GoodsId == goodsTemp.GoodsId);
 
-                if (erpOrderGoods == null)
+                if (existingGoods == null)
                 {
                     // Line ids are numbered only for new goods rows, so ids run without gaps as 1,
                     // 2, 3 across distinct goods.
-                    goodsTemp.ReceiptGoodsId = ECApiUtils.GetBillGoodsId(handlerCode, num);                   
+                    goodsTemp.ReceiptGoodsId = ECApiUtils.GetBillGoodsId(receiptId, num);                   
                     goodsTemp.Price = DataConverter.ToDecimal(item.dj);
 
 
@@ -245,14 +245,14 @@ namespace ECApi.Pritalia.Synch
                     goodsTemp.GoodsDetails = new List<ErpReceiptGoodsDetail>();
 
                     num++;
-                    listSkus.Add(goodsTemp);
+                    receiptGoods.Add(goodsTemp);
                 }
                 else
                 {
                     // On a merge the price and discount of the first line for that goods are kept;
                     // only the quantity grows.
-                    erpOrderGoods.Quantity = goodsTemp.Quantity + erpOrderGoods.Quantity;
-                    goodsTemp = erpOrderGoods;
+                    existingGoods.Quantity = goodsTemp.Quantity + existingGoods.Quantity;
+                    goodsTemp = existingGoods;
                 }
                 ErpReceiptGoodsDetail detailTemp = dr.Comrade_ToObject<ErpReceiptGoodsDetail>();
                 detailTemp.Quantity = DataConverter.ToDecimal(item.sl);
@@ -260,13 +260,13 @@ namespace ECApi.Pritalia.Synch
                 goodsTemp.GoodsDetails.Add(detailTemp);
 
             }
-            receipt.Goodss = listSkus;
+            receipt.Goodss = receiptGoods;
             // Assigned before insert so the caller knows which receipt type was created even if it
             // inspects the out value after a failure-free return.
             BillType = DataConverter.ToInt(receipt.Type);
 
             EntityHelper.InsertByEntity(receipt, true);
-            return handlerCode;
+            return receiptId;
 
         }
 
@@ -298,11 +298,11 @@ namespace ECApi.Pritalia.Synch
             if (synchResult.IsSuccess)
             {
                 PfthdListGetResponse response = synchResult.GetData<PfthdListGetResponse>();
-                bool boolPage = true;
+                bool hasNext = true;
                 // HashNext is false once pageNo × pageSize passes totalResult, e.g. page 3 × 50 =
                 // 150 > 140 means no further page.
                 if (response.page.pageNo * response.page.pageSize > response.page.totalResult)
-                    boolPage = false;
+                    hasNext = false;
                 foreach (PfthdListItem item in response.pfthdListGet)
                 {
                     DBillData billData = new DBillData();
@@ -326,7 +326,7 @@ namespace ECApi.Pritalia.Synch
                         dtBillData.Rows.Add(item.djbh, "ErrorBill", theSynchResult.errorDesc);
                     }
                 }
-                synchResult.AddDatas(new { HashNext = boolPage, BillData = dtBillData });
+                synchResult.AddDatas(new { HashNext = hasNext, BillData = dtBillData });
             }
 
             return synchResult;

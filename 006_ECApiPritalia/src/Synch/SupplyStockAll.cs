@@ -56,8 +56,7 @@ namespace ECApi.Pritalia.Synch
             req.BranchId = synchRequest.BranchId;
             req.billId = synchRequest.BillId;
 
-            var resultJson = RequestUtility.PostGetJson(req);
-            return resultJson;
+            return RequestUtility.PostGetJson(req);
         }
     }
 }

@@ -410,7 +410,7 @@ namespace ECApi.Pritalia.Synch
             ErpNetSaleSendBill netSaleSendBill = new ErpNetSaleSendBill();
             netSaleSendBill.SaleSendBillId = saleSendBillId;
             netSaleSendBill.ManualNo = orderItem.order_sn; //电商单号
-            netSaleSendBill.LogisticsID = orderItem.shipping_code ?? null; //物流名称Id 为null时在保存后重计算   邮费估算
+            netSaleSendBill.LogisticsID = orderItem.shipping_code; //物流名称Id 为null时在保存后重计算   邮费估算
             netSaleSendBill.ExpressNo = orderItem.shipping_sn; //物流单号
             netSaleSendBill.Weight = DataConverter.ToDecimal(orderItem.weigh); //重量为空时重新计算 重量估算
             netSaleSendBill.PostFee = DataConverter.ToDecimal(orderItem.shipping_fee); //邮费为空时在重新计算
@@ -434,8 +434,8 @@ namespace ECApi.Pritalia.Synch
             netSaleSendBill.ReceiverDistrict = tradeItem.ReceiverDistrict;
             netSaleSendBill.ReceiverWay = tradeItem.ReceiverWay;
             netSaleSendBill.ReceiverPhone = tradeItem.ReceiverPhone;
-            netSaleSendBill.BuyerRemark = tradeItem.BuyerRemark ?? null;
-            netSaleSendBill.Address = tradeItem.Address ?? null;
+            netSaleSendBill.BuyerRemark = tradeItem.BuyerRemark;
+            netSaleSendBill.Address = tradeItem.Address;
             netSaleSendBill.Status = "WAIT_SELLER_SEND_GOODS";
             netSaleSendBill.Remark = DataConverter.ToString(tradeItem.BuyerRemark);
             netSaleSendBill.TradeFrom = "电商-已发货";

@@ -465,10 +465,10 @@ namespace ECApi.Pritalia.Synch
 
             #region 创建发货单
             // 获取发货单号
-            string branchId = SingletonUtils.GetInstance().GetNo(typeof(ErpNetSaleSendBill).Name, tradeItem.BranchId);
+            string saleSendBillId = SingletonUtils.GetInstance().GetNo(typeof(ErpNetSaleSendBill).Name, tradeItem.BranchId);
 
             ErpNetSaleSendBill newBill = new ErpNetSaleSendBill();
-            newBill.SaleSendBillId = branchId;
+            newBill.SaleSendBillId = saleSendBillId;
             newBill.ManualNo = taobao.orderBillCode;
             newBill.TradeId = tradeItem.TradeId;
 
@@ -506,19 +506,19 @@ namespace ECApi.Pritalia.Synch
             List<ErpNetSaleSendBillDetail> sendBillDetails = new List<ErpNetSaleSendBillDetail>();
 
             // 【网售发货明细表】
-            DataRow[] drgoodss;
-            DataRow drgoodss2;
+            DataRow[] matchedRows;
+            DataRow goodsRow;
             foreach (TaobaoPosWeborderSyncDetailItem orderItem in taobaoDetailItems)
             {
-                drgoodss = goodsInfoBySkus.Select("GYSku_code = '" + EscapeLiteral(orderItem.skuCode) + "'");
-                if (drgoodss == null || drgoodss.Length == 0) throw new Exception("找不到SKU" + orderItem.skuCode + "对应商品信息");
+                matchedRows = goodsInfoBySkus.Select("GYSku_code = '" + EscapeLiteral(orderItem.skuCode) + "'");
+                if (matchedRows == null || matchedRows.Length == 0) throw new Exception("找不到SKU" + orderItem.skuCode + "对应商品信息");
 
-                drgoodss2 = drgoodss[0];
+                goodsRow = matchedRows[0];
 
-                long GoodsId = DataConverter.ToLong(drgoodss2["GoodsId"], 0);
-                long ColorId = DataConverter.ToLong(drgoodss2["ColorId"], 0);
-                long SizeId = DataConverter.ToLong(drgoodss2["SizeId"], 0);
-                long SpecId = DataConverter.ToLong(drgoodss2["SpecId"], 0);
+                long GoodsId = DataConverter.ToLong(goodsRow["GoodsId"], 0);
+                long ColorId = DataConverter.ToLong(goodsRow["ColorId"], 0);
+                long SizeId = DataConverter.ToLong(goodsRow["SizeId"], 0);
+                long SpecId = DataConverter.ToLong(goodsRow["SpecId"], 0);
 
                 int Quantity = DataConverter.ToInt(orderItem.quantity);
                 List<ECTradeDetail> list = tradeDetails.FindAll(p => p.GoodsId == GoodsId && p.ColorId == ColorId && p.SizeId == SizeId && p.SpecId == SpecId && p.Quantity > 0);
@@ -581,7 +581,7 @@ namespace ECApi.Pritalia.Synch
                     }
                     else
                     {
-                        cloneTradeDetailSendBill = drgoodss2.Comrade_ToObject<ErpNetSaleSendBillDetail>();
+                        cloneTradeDetailSendBill = goodsRow.Comrade_ToObject<ErpNetSaleSendBillDetail>();
                     }
                     cloneTradeDetailSendBill.SaleSendBillId = newBill.SaleSendBillId;
                     cloneTradeDetailSendBill.Quantity = Quantity;
@@ -612,7 +612,7 @@ namespace ECApi.Pritalia.Synch
             }
             #endregion
 
-            return branchId;
+            return saleSendBillId;
         }
 
         private string GetVipNo()

@@ -33,8 +33,8 @@ namespace ECApi.Pritalia.Synch
                 foreach (DataRow dr in dtMain.Rows)
                 {
                     string egNum = DataConverter.ToString(dr["ManualNo"]);
-                    string kdNum = DataConverter.ToString(dr["LogisticsID"]);
-                    string kdName = DataConverter.ToString(dr["ExpressNo"]);
+                    string logisticsCode = DataConverter.ToString(dr["LogisticsID"]);
+                    string expressNo = DataConverter.ToString(dr["ExpressNo"]);
 
                     string cSql = "SELECT COUNT(1) FROM GYAPILog WITH(NOLOCK) WHERE ApiName ='taobao.pos.salesorder.update' and BillId = @BillId and IsSuccee = 1";
                     int cnt = new SQLHelper().ExecuteScalar_Int(cSql, new { BillId = egNum });
@@ -60,7 +60,7 @@ namespace ECApi.Pritalia.Synch
                     req.Delivery = "1";
                     req.DeliveryDate = DataConverter.ToString(dr["SendDate"]);
                     //发货状态
-                    if (string.IsNullOrWhiteSpace(kdNum))
+                    if (string.IsNullOrWhiteSpace(logisticsCode))
                     {
                         // With no courier, the order is sent as a customer pick-up and its own
                         // number stands in as the shipment number.
@@ -69,8 +69,8 @@ namespace ECApi.Pritalia.Synch
                     }
                     else
                     {
-                        req.ShippingCode = kdNum;
-                        req.ShippingSn = kdName;
+                        req.ShippingCode = logisticsCode;
+                        req.ShippingSn = expressNo;
                     }
                     req.Customerid = qimenApiInfo.CustomerId;
                     req.SetTargetAppKey(qimenApiInfo.TargetAppKey);

@@ -62,7 +62,7 @@ namespace ECApi.Pritalia.Synch
                         gyapiBillDownloadLog1.ModuleId = "WareDelivery";
                         gyapiBillDownloadLog1.ModuleCode = DateTime.Now.ToString("yyyyMMddHHmmsss");
                         gyapiBillDownloadLog1.ModuleBody = billData.objJson;
-                        gyapiBillDownloadLog1.DownloadTime = (DateTime?)DateTime.Now;
+                        gyapiBillDownloadLog1.DownloadTime = DateTime.Now;
                         gyapiBillDownloadLog1.PlatformType = EcPlatformType.百胜E3.ToString();
                         EntityHelper.InsertByEntity(gyapiBillDownloadLog1);
                     }
@@ -84,7 +84,7 @@ namespace ECApi.Pritalia.Synch
                     gyapiBillDownloadLog.ModuleId = "WareDelivery";
                     gyapiBillDownloadLog.ModuleCode = pfxhdListItem.djbh;
                     gyapiBillDownloadLog.ModuleBody = billData.objJson;
-                    gyapiBillDownloadLog.DownloadTime = (DateTime?)DateTime.Now;
+                    gyapiBillDownloadLog.DownloadTime = DateTime.Now;
                     gyapiBillDownloadLog.PlatformType = EcPlatformType.百胜E3.ToString();
                     EntityHelper.InsertByEntity(gyapiBillDownloadLog);
                 }
@@ -101,18 +101,18 @@ namespace ECApi.Pritalia.Synch
                 // A bill with this ManualNo already exists, for example left behind when an
                 // earlier run stopped before it could log success. Mark the log done and report
                 // the existing bill rather than inserting a duplicate.
-                ErpDelivery entityByWhere_NoLock = EntityHelper.GetEntityByWhere_NoLock<ErpDelivery>("WHERE ManualNo = @ManualNo", new
+                ErpDelivery existingDelivery = EntityHelper.GetEntityByWhere_NoLock<ErpDelivery>("WHERE ManualNo = @ManualNo", new
                 {
                     ManualNo = pfxhdListItem.djbh
                 }, null);
-                if (entityByWhere_NoLock != null)
+                if (existingDelivery != null)
                 {
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
-                        IsSuccee = (true),
+                        IsSuccee = true,
                         BillType = "ErpDelivery",
                         BillSummary = "仓库出货单",
-                        BillId = entityByWhere_NoLock.DeliveryID,
+                        BillId = existingDelivery.DeliveryID,
                         ExceptionMsg = ""
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {
@@ -128,7 +128,7 @@ namespace ECApi.Pritalia.Synch
                     {
                         pfxhdListItem.djbh,
                         "ErpDelivery",
-                        entityByWhere_NoLock.DeliveryID
+                        existingDelivery.DeliveryID
                     });
                     synchResult.AddDatas(new
                     {
@@ -136,19 +136,19 @@ namespace ECApi.Pritalia.Synch
                     });
                     return synchResult;
                 }
-                string gyshCode = CreateDelivery(pfxhdListItem, billData.BranchId);
+                string deliveryId = CreateDelivery(pfxhdListItem, billData.BranchId);
                 FBillTable.Rows.Add(new object[]
                 {
                     pfxhdListItem.djbh,
                     "ErpDelivery",
-                    gyshCode
+                    deliveryId
                 });
                 string BillIds = FBillTable.Comrade_Join("billId", ",");
                 // The log stays IsSuccee = false after a bill is created. On the next run the
                 // ManualNo check above finds the bill and only then flips the log to success.
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
-                    IsSuccee = (false),
+                    IsSuccee = false,
                     BillType = "ErpDelivery",
                     BillSummary = "仓库出货单",
                     BillId =BillIds,//平台生成的正式单据Id
@@ -176,7 +176,7 @@ namespace ECApi.Pritalia.Synch
                 {
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
-                        IsSuccee = (false),
+                        IsSuccee = false,
                         ExceptionMsg = ex.Message
                     }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new
                     {

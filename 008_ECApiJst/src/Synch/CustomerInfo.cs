@@ -15,31 +15,31 @@ namespace ECApi.Jst.Synch
         public SynchResult Download(SynchDownload synchDownload)
         {
             SynchResult synchResult = new SynchResult();
-            ShopRequest warehouseRequest = new ShopRequest();
-            warehouseRequest.BranchId = synchDownload.BranchId;
-            warehouseRequest.page_index = synchDownload.PageIndex;
-            warehouseRequest.page_size = synchDownload.PageSize;
+            ShopRequest shopRequest = new ShopRequest();
+            shopRequest.BranchId = synchDownload.BranchId;
+            shopRequest.page_index = synchDownload.PageIndex;
+            shopRequest.page_size = synchDownload.PageSize;
 
-            if (!(warehouseRequest.page_size < 100))
-                warehouseRequest.page_size = 100;
+            if (!(shopRequest.page_size < 100))
+                shopRequest.page_size = 100;
 
-            ShopResponse response = RequestUtility.PostGetJson<ShopResponse>(warehouseRequest);
+            ShopResponse response = RequestUtility.PostGetJson<ShopResponse>(shopRequest);
             if (response.code == 0)
             {
-                var queryWarehouseData = response.datas;
+                var shops = response.datas;
                 // An empty shop list still returns success with an empty table, so callers always
                 // receive BillData when the code is 0.
-                if (queryWarehouseData == null || queryWarehouseData.Count == 0)
-                    queryWarehouseData = new System.Collections.Generic.List<JstShop>();
+                if (shops == null || shops.Count == 0)
+                    shops = new System.Collections.Generic.List<JstShop>();
 
                 DataTable returnItemDatas = new DataTable();
                 returnItemDatas.Columns.Add("GyCode", typeof(string));
                 returnItemDatas.Columns.Add("GyName", typeof(string));
                 returnItemDatas.Columns.Add("GyNick", typeof(string));
 
-                foreach (var refundSingleQueryData in queryWarehouseData)
+                foreach (var shop in shops)
                 {
-                    returnItemDatas.Rows.Add(new object[] { refundSingleQueryData.shop_id, refundSingleQueryData.shop_name, refundSingleQueryData.nick});
+                    returnItemDatas.Rows.Add(new object[] { shop.shop_id, shop.shop_name, shop.nick});
                 }
 
                 synchResult.AddDatas(new { HasNext = response.has_next, BillData = returnItemDatas });

@@ -40,31 +40,31 @@ namespace ECApi.Jst.Synch
             // BillType 0 becomes a transfer between two company codes.
             if (BillType == 0)
             {
-                AllocateKcUploadItem ugsItem = new AllocateKcUploadItem();
-                ugsItem.so_id = synchRequest.BillId;
-                ugsItem.go_co_id = DataConverter.ToInt(DataConverter.ToString(dr["gyWareCode"]).Split('_')[0]);
-                ugsItem.link_co_id = DataConverter.ToInt(dr["gyCustCode"]);
-                ugsItem.remark = "出货指令单推送;" + synchRequest.BillId + DataConverter.ToString(dr["Remark"]);
+                AllocateKcUploadItem allocateItem = new AllocateKcUploadItem();
+                allocateItem.so_id = synchRequest.BillId;
+                allocateItem.go_co_id = DataConverter.ToInt(DataConverter.ToString(dr["gyWareCode"]).Split('_')[0]);
+                allocateItem.link_co_id = DataConverter.ToInt(dr["gyCustCode"]);
+                allocateItem.remark = "出货指令单推送;" + synchRequest.BillId + DataConverter.ToString(dr["Remark"]);
                 // Only the date part of SortingDate is sent for a transfer, while the order branch
                 // sends the full time.
-                ugsItem.io_date = DataConverter.ToDateNoNull(dr["SortingDate"].ToString()).ToString("yyyy-MM-dd");
+                allocateItem.io_date = DataConverter.ToDateNoNull(dr["SortingDate"].ToString()).ToString("yyyy-MM-dd");
                 // The transfer carries no price, so its lines use the sku item type that has no
                 // price.
-                ugsItem.price = 0;
-                ugsItem.items = new List<JstSkuNoPriceItem>();
+                allocateItem.price = 0;
+                allocateItem.items = new List<JstSkuNoPriceItem>();
                 for (int i = 0; i < goodsTable.Rows.Count; i++)
                 {
                     DataRow goodsRow = goodsTable.Rows[i];
                     JstSkuNoPriceItem item = new JstSkuNoPriceItem();
                     item.sku_id = DataConverter.ToString(goodsRow["SkuCode"]);
                     item.qty = DataConverter.ToInt(goodsRow["Quantity"]);
-                    ugsItem.items.Add(item);
+                    allocateItem.items.Add(item);
                 }
                 AllocateKcUploadRequest request = new AllocateKcUploadRequest();
                 request.BranchId = synchRequest.BranchId;
                 request.BillId = synchRequest.BillId;
                 request.NoNameData = new List<AllocateKcUploadItem>();
-                request.NoNameData.Add(ugsItem);
+                request.NoNameData.Add(allocateItem);
                 AllocateKcUploadResponse response = RequestUtility.PostGetJson<AllocateKcUploadResponse>(request);
                 if (response.code == 0)
                 {

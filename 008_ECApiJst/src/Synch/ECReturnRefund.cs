@@ -41,7 +41,7 @@ namespace ECApi.Jst.Synch
 
             var drMain = ds.Rows[0];
             string tradeId = Common.DataConverter.ToString(drMain["TradeId"]);
-                string tradeNo = Common.DataConverter.ToString(drMain["QuoteSaleSendBillId"]);
+                string saleSendBillId = Common.DataConverter.ToString(drMain["QuoteSaleSendBillId"]);
 
             //获取要处理的店铺
             string shopNoGyBranchIdStr = ECApiUtils.GetGyOptionByBranchId("电商店铺编号", synchRequest.BranchId);
@@ -59,23 +59,23 @@ namespace ECApi.Jst.Synch
             if (sqlHelper.ExecuteScalar_Int(sql) > 0)
             {
                 doProcess = true;
-                tradeNo = "";
+                saleSendBillId = "";
             }
             else
             {
                 // With no quoted sale bill on the row, the direct-delivery sale bill is looked up
                 // by trade id; the scalar may come back empty.
-                if (string.IsNullOrWhiteSpace(tradeNo))
+                if (string.IsNullOrWhiteSpace(saleSendBillId))
                 {
                     //查询判断是否已经转网上直送销售单
                     sql = @"SELECT SaleSendBillId FROM dbo.ErpNetSaleSendBill WHERE TradeId = '" + (tradeId ?? "").Replace("'", "''") + "'";
-                    tradeNo = sqlHelper.ExecuteScalar_String(sql);
+                    saleSendBillId = sqlHelper.ExecuteScalar_String(sql);
                 }
 
-                if (!string.IsNullOrWhiteSpace(tradeNo))
+                if (!string.IsNullOrWhiteSpace(saleSendBillId))
                 {
                     //验证单据是否已上传
-                    sql = @"SELECT COUNT(1) FROM dbo.GYAPIBillLog WHERE ModuleId = 'ECNetSaleSendBill' AND ItemNo='" + tradeNo.Replace("'", "''") + "'";
+                    sql = @"SELECT COUNT(1) FROM dbo.GYAPIBillLog WHERE ModuleId = 'ECNetSaleSendBill' AND ItemNo='" + saleSendBillId.Replace("'", "''") + "'";
                     if (sqlHelper.ExecuteScalar_Int(sql) > 0)
                     {
                         doProcess = true;
@@ -121,8 +121,8 @@ namespace ECApi.Jst.Synch
 
             // so_id is the sale bill number when one was found and uploaded, otherwise the trade
             // id.
-            if (!string.IsNullOrWhiteSpace(tradeNo))
-                orderCancelItem.so_id = tradeNo;
+            if (!string.IsNullOrWhiteSpace(saleSendBillId))
+                orderCancelItem.so_id = saleSendBillId;
             else
                 orderCancelItem.so_id = tradeId;//如果没有SO单,则用订单的ID
 

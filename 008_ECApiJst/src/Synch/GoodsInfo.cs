@@ -36,15 +36,15 @@ namespace ECApi.Jst.Synch
 
             SynchResult syncResult = new SynchResult();
 
-            MallItemQueryItem cinfoItem = null;
+            MallItemQueryItem mallItem = null;
             try
             {
-                if (billData.objData != null) cinfoItem = billData.objData as MallItemQueryItem;
-                else cinfoItem = JsonConvert.DeserializeObject<MallItemQueryItem>(billData.objJson);
+                if (billData.objData != null) mallItem = billData.objData as MallItemQueryItem;
+                else mallItem = JsonConvert.DeserializeObject<MallItemQueryItem>(billData.objJson);
                 // Keeps a payload for the log even when the caller passed only the object. This
                 // lets the stored body be replayed later.
-                if (string.IsNullOrWhiteSpace(billData.objJson)) billData.objJson = JsonConvert.SerializeObject(cinfoItem);
-                if (cinfoItem == null || string.IsNullOrWhiteSpace(cinfoItem.i_id))
+                if (string.IsNullOrWhiteSpace(billData.objJson)) billData.objJson = JsonConvert.SerializeObject(mallItem);
+                if (mallItem == null || string.IsNullOrWhiteSpace(mallItem.i_id))
                 {
                     // With no i_id there is no key to find an existing log row. A new row is
                     // written under a timestamp code, but only when ModuleCode is empty, so
@@ -64,12 +64,12 @@ namespace ECApi.Jst.Synch
                     return syncResult;
                 }
                 // One log row per product i_id. Later runs reuse it instead of inserting another.
-                GYAPIBillDownloadLog gYAPIBillLog2 = EntityHelper.GetEntityByWhere_NoLock<GYAPIBillDownloadLog>("WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",new { ModuleId = "GoodsInfo",ModuleCode = cinfoItem.i_id }); 
+                GYAPIBillDownloadLog gYAPIBillLog2 = EntityHelper.GetEntityByWhere_NoLock<GYAPIBillDownloadLog>("WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",new { ModuleId = "GoodsInfo",ModuleCode = mallItem.i_id }); 
                 if(gYAPIBillLog2 == null)
                 {
                     gYAPIBillLog2 = new GYAPIBillDownloadLog();
                     gYAPIBillLog2.ModuleId = "GoodsInfo";
-                    gYAPIBillLog2.ModuleCode = cinfoItem.i_id;
+                    gYAPIBillLog2.ModuleCode = mallItem.i_id;
                     gYAPIBillLog2.ModuleBody = billData.objJson;
                     gYAPIBillLog2.DownloadTime = DateTime.Now;
                     gYAPIBillLog2.PlatformType = EcPlatformType.聚水潭.ToString();
@@ -79,7 +79,7 @@ namespace ECApi.Jst.Synch
                 // and time are refreshed so the log shows the latest body.
                 if (gYAPIBillLog2.IsSuccee)
                 {
-                    UpdateGoods(cinfoItem, billData.BranchId);
+                    UpdateGoods(mallItem, billData.BranchId);
                     gYAPIBillLog2.ModuleBody = billData.objJson;//刷新一次报文，有可能上次报文解析异常，其实最新报文没有异常
                     gYAPIBillLog2.DownloadTime = DateTime.Now;
                     EntityHelper.UpdateByEntity(gYAPIBillLog2);
@@ -87,24 +87,24 @@ namespace ECApi.Jst.Synch
                     syncResult.errorDesc = "单据已操作";
                     return syncResult;
                 }
-                ErpGoods spdEntity = EntityHelper.GetEntityByWhere_NoLock<ErpGoods>("WHERE GoodsNo = @i_id",new { i_id = cinfoItem.i_id });
+                ErpGoods spdEntity = EntityHelper.GetEntityByWhere_NoLock<ErpGoods>("WHERE GoodsNo = @i_id",new { i_id = mallItem.i_id });
                 // The ERP product exists but the log was not marked successful, for example after
                 // a failure partway through. Updating it and then marking the log lets a manual
                 // retry finish the job without creating a duplicate.
                 if (spdEntity != null)
                 {//单据已生成
-                    UpdateGoods(cinfoItem, billData.BranchId);//不存在依旧进行更新，以此方法进行手工重试
+                    UpdateGoods(mallItem, billData.BranchId);//不存在依旧进行更新，以此方法进行手工重试
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true ,BillType = "ErpGoods",BillSummary = "货品资料",BillId = spdEntity.GoodsNo },
-                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id });
+                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = mallItem.i_id });
                     syncResult.IsSuccess = true;
                     syncResult.errorDesc = "单据已生成,请检查数据";
                     return syncResult;
                 }
                 // The log is only marked successful after CreateGoods returns. Any exception
                 // leaves it unmarked, and the catch block below records the error.
-                CreateGoods(cinfoItem, billData.BranchId);
-                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpGoods", BillSummary = "货品资料", BillId = cinfoItem.i_id, ExceptionMsg = "" },
-                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id });
+                CreateGoods(mallItem, billData.BranchId);
+                EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = true, BillType = "ErpGoods", BillSummary = "货品资料", BillId = mallItem.i_id, ExceptionMsg = "" },
+                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = mallItem.i_id });
                 syncResult.IsSuccess = true;
                 syncResult.errorDesc = "操作成功";
                 syncResult.AddDatas(new { BillData = dt });
@@ -116,10 +116,10 @@ namespace ECApi.Jst.Synch
                 syncResult.errorDesc = ex.Message;
                 // Only possible once the payload has parsed. Before that there is no i_id to find
                 // the log row.
-                if (cinfoItem != null)
+                if (mallItem != null)
                 {//记录处理异常
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, ExceptionMsg = ex.Message },
-                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = cinfoItem.i_id.ToString() });
+                        "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode", new { ModuleId = "GoodsInfo", ModuleCode = mallItem.i_id.ToString() });
                 }
                 return syncResult;
             }
@@ -138,7 +138,7 @@ namespace ECApi.Jst.Synch
             // puts s_price there. A positive value also stores c_price as a per-product price row
             // under that price id.
             int CostPriceType = ECApiUtils.GetGyOptionIntByBranchId("成本价类型", Lever2BranchId);
-            GYAPISupply gYAPISpply = EntityHelper.GetEntityByField<GYAPISupply>("GyCode", mallItemQueryItem.supplier_id.GetValueOrDefault().ToString());
+            GYAPISupply gyApiSupply = EntityHelper.GetEntityByField<GYAPISupply>("GyCode", mallItemQueryItem.supplier_id.GetValueOrDefault().ToString());
             ErpBaseGoodsRoleCategory spdRoleItem = EntityHelper.GetEntityByField<ErpBaseGoodsRoleCategory>("RoleCategory", "默认");
             ErpBaseGoodsBrand spdBrand = EntityHelper.GetEntityByField<ErpBaseGoodsBrand>("BrandName", mallItemQueryItem.brand);
             ErpBaseGoodsCategory spdCat = null;
@@ -174,9 +174,9 @@ namespace ECApi.Jst.Synch
             goodsItem.UpdateUserName = "聚水潭下载";
             goodsItem.IsHasSku = true;
             goodsItem.SupplyGoodsNo = mallItemQueryItem.supplier_i_id;
-            if (gYAPISpply != null)
+            if (gyApiSupply != null)
             {
-                goodsItem.SupplyId = gYAPISpply.SupplyId;
+                goodsItem.SupplyId = gyApiSupply.SupplyId;
             }
             // Every product gets the spec named "0". The same lookup is repeated in UpdateSkuInfo,
             // so barcodes use that spec id.
@@ -253,25 +253,25 @@ namespace ECApi.Jst.Synch
             // The price row is written before the main UPDATE, and not in the same transaction.
             if (CostPriceType > 0)
             {
-                ErpGoodsPriceType currpt = EntityHelper.GetEntityByWhere_NoLock<ErpGoodsPriceType>("WHERE GoodsId = @GoodsId AND PriceId = @PriceId", new { GoodsId = GoodsId, PriceId = CostPriceType });
-                if (currpt == null)
+                ErpGoodsPriceType goodsPriceType = EntityHelper.GetEntityByWhere_NoLock<ErpGoodsPriceType>("WHERE GoodsId = @GoodsId AND PriceId = @PriceId", new { GoodsId = GoodsId, PriceId = CostPriceType });
+                if (goodsPriceType == null)
                 {//不存在的时候对商品其他成本进行添加
                     ErpBasePriceType basePriceType = EntityHelper.GetEntityById<ErpBasePriceType>(CostPriceType.ToString());
-                    currpt = new ErpGoodsPriceType();
-                    currpt.PriceId = CostPriceType;
-                    if (basePriceType != null) currpt.PriceName = basePriceType.PriceName;
-                    currpt.UnitPrice = mallItemQueryItem.c_price.GetValueOrDefault();
-                    currpt.CreateTime = DateTime.Now;
-                    currpt.CreateUserName = "聚水潭下载";
-                    currpt.UpdateTime = DateTime.Now;
-                    currpt.UpdateUserName = "聚水潭下载";
-                    currpt.GoodsId = GoodsId;
-                    EntityHelper.InsertByEntity(currpt);
+                    goodsPriceType = new ErpGoodsPriceType();
+                    goodsPriceType.PriceId = CostPriceType;
+                    if (basePriceType != null) goodsPriceType.PriceName = basePriceType.PriceName;
+                    goodsPriceType.UnitPrice = mallItemQueryItem.c_price.GetValueOrDefault();
+                    goodsPriceType.CreateTime = DateTime.Now;
+                    goodsPriceType.CreateUserName = "聚水潭下载";
+                    goodsPriceType.UpdateTime = DateTime.Now;
+                    goodsPriceType.UpdateUserName = "聚水潭下载";
+                    goodsPriceType.GoodsId = GoodsId;
+                    EntityHelper.InsertByEntity(goodsPriceType);
                 }
                 else
                 {
-                    currpt.UnitPrice = mallItemQueryItem.c_price.GetValueOrDefault();
-                    EntityHelper.UpdateByEntity(currpt);
+                    goodsPriceType.UnitPrice = mallItemQueryItem.c_price.GetValueOrDefault();
+                    EntityHelper.UpdateByEntity(goodsPriceType);
                 }
             }
             // Both prices are always sent as parameters. The text built above decides which one
@@ -334,12 +334,12 @@ namespace ECApi.Jst.Synch
                 // Full-width semicolons are turned into ASCII ones so that "红；L" and "红;L" both
                 // split into colour and size.
                 skuItem.properties_value = skuItem.properties_value.Replace('；', ';');
-                List<string> procsp = skuItem.properties_value.Split(';').ToList();//获取输入的属性
+                List<string> propertyParts = skuItem.properties_value.Split(';').ToList();//获取输入的属性
                 // Throwing here aborts the whole product, including SKUs already processed in this
                 // loop.
-                if (procsp.Count < 2) throw new Exception("规格信息无法解析");
-                string color = procsp[0];//默认输入的第一列为颜色
-                string Size = procsp[1];//默认输入的第二列为尺码
+                if (propertyParts.Count < 2) throw new Exception("规格信息无法解析");
+                string color = propertyParts[0];//默认输入的第一列为颜色
+                string Size = propertyParts[1];//默认输入的第二列为尺码
                 //尺码属性判断
                 ErpGoodsSize gsizeItem = gsAddList.Find(p => p.Size == Size);
                 if (gsizeItem == null)
@@ -466,11 +466,11 @@ namespace ECApi.Jst.Synch
                 syncResult.IsSuccess = true;
                 foreach (MallItemQueryItem mallItemQueryItem in mqResponse.datas)
                 {
-                    DBillData fhBillData = new DBillData();
-                    fhBillData.BranchId = synchDownload.BranchId;
-                    fhBillData.objData = mallItemQueryItem;
-                    fhBillData.objJson = JsonConvert.SerializeObject(mallItemQueryItem);
-                    SynchResult ret = this.CreadeDownloadBill(fhBillData);
+                    DBillData billData = new DBillData();
+                    billData.BranchId = synchDownload.BranchId;
+                    billData.objData = mallItemQueryItem;
+                    billData.objJson = JsonConvert.SerializeObject(mallItemQueryItem);
+                    SynchResult ret = this.CreadeDownloadBill(billData);
                     if (ret.IsSuccess)
                     {
                         DataTable dtSuccd = ret.GetData<DataTable>("BillData");

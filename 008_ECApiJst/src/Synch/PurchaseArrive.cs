@@ -48,7 +48,7 @@ namespace ECApi.Jst.Synch
 
                 // Without io_id there is no key to log by, so the body is logged under a timestamp
                 // code only when ModuleCode is blank.
-                if ((object)inPurchaseData == null || inPurchaseData.io_id == null)
+                if (inPurchaseData == null || inPurchaseData.io_id == null)
                 {
                     if (string.IsNullOrWhiteSpace(billData.ModuleCode))
                     {
@@ -74,7 +74,7 @@ namespace ECApi.Jst.Synch
                     null);
                 // The log row is created once per io_id; later downloads of the same record reuse
                 // it.
-                if ((object)downloadLog == null)
+                if (downloadLog == null)
                 {
                     downloadLog = new GYAPIBillDownloadLog()
                     {
@@ -117,7 +117,7 @@ namespace ECApi.Jst.Synch
 
                 // A receipt exists but the log is not marked successful: the log is linked to it
                 // and the existing id is returned instead of creating a duplicate.
-                if ((object)receiptBill != null)
+                if (receiptBill != null)
                 {
                     EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                     {
@@ -143,13 +143,13 @@ namespace ECApi.Jst.Synch
 
                 dtBill.Rows.Add(inPurchaseData.io_id, "ErpReceipt1", ReceiptId);
                 // Stores every generated bill id, comma-joined, on the log row.
-                string ebt = dtBill.Comrade_Join("billId", ",");
+                string billIds = dtBill.Comrade_Join("billId", ",");
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = false,
                     BillType = "ErpReceipt",
                     BillSummary = "采购收货单",
-                    BillId = ebt,
+                    BillId = billIds,
                     ExceptionMsg = "单据已生成，未审核"
                 },
                         "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode",
@@ -231,10 +231,10 @@ namespace ECApi.Jst.Synch
                 billData.objJson = JsonConvert.SerializeObject(item);
                 // Each record is handled on its own; a failure becomes an "ErrorBill" row and does
                 // not stop the rest of the page.
-                SynchResult rand = CreadeDownloadBill(billData);
-                if (rand.IsSuccess)
+                SynchResult billResult = CreadeDownloadBill(billData);
+                if (billResult.IsSuccess)
                 {
-                    DataTable dtR = rand.GetData<DataTable>("BillData");
+                    DataTable dtR = billResult.GetData<DataTable>("BillData");
                     if (dtR != null && dtR.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dtR.Rows)
@@ -245,7 +245,7 @@ namespace ECApi.Jst.Synch
                 }
                 else
                 {
-                    dtBill.Rows.Add(item.io_id, "ErrorBill", rand.errorDesc);
+                    dtBill.Rows.Add(item.io_id, "ErrorBill", billResult.errorDesc);
                 }
             }
             // HasNext tells the caller whether to fetch another page.
@@ -274,7 +274,7 @@ namespace ECApi.Jst.Synch
             // 1.仓库
             GYAPIWarehouse warehouse = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", inPurchaseData.wms_co_id + "_" + inPurchaseData.wh_id);
             // Warehouses are matched by the combined code "wms_co_id_wh_id".
-            if ((object)warehouse == null || string.IsNullOrWhiteSpace(warehouse.WarehouseId))
+            if (warehouse == null || string.IsNullOrWhiteSpace(warehouse.WarehouseId))
                 throw new Exception("找不到对应的仓库单位:" + inPurchaseData.warehouse);
 
             //2.供应商
@@ -284,15 +284,15 @@ namespace ECApi.Jst.Synch
             if (!string.IsNullOrWhiteSpace(inPurchaseData.supplier_id))
             {
                 GYAPISupply gySupply = EntityHelper.GetEntityByField<GYAPISupply>("GyCode", inPurchaseData.supplier_id);
-                if ((object)gySupply == null || string.IsNullOrWhiteSpace(gySupply.SupplyId))
+                if (gySupply == null || string.IsNullOrWhiteSpace(gySupply.SupplyId))
                     throw new Exception("找不到对应的供应商单位:" + inPurchaseData.supplier_id);
                 SupplyId = gySupply.SupplyId;
             }
             else
             {
-                string defcustomer = ECApiUtils.GetGyOptionByBranchId("默认供应商编号", BranchId);
-                ErpSupply defErpSupply = EntityHelper.GetEntityByField<ErpSupply>("SupplyCode", defcustomer);
-                if ((object)defErpSupply == null || string.IsNullOrWhiteSpace(defErpSupply.SupplyId))
+                string defaultSupplyCode = ECApiUtils.GetGyOptionByBranchId("默认供应商编号", BranchId);
+                ErpSupply defErpSupply = EntityHelper.GetEntityByField<ErpSupply>("SupplyCode", defaultSupplyCode);
+                if (defErpSupply == null || string.IsNullOrWhiteSpace(defErpSupply.SupplyId))
                     throw new Exception("请设置默认供应商信息.模块-API参数设置");
                 SupplyId = defErpSupply.SupplyId;
             }
@@ -325,17 +325,17 @@ namespace ECApi.Jst.Synch
             };
             List<ErpReceiptGoods> receiptGoodsList = new List<ErpReceiptGoods>();
             int itemCount = 1;
-            foreach (var goodsBill in skus)
+            foreach (var skuItem in skus)
             {
                 // Single quotes are doubled because the sku goes into a DataTable.Select filter
                 // string.
-                var goodsRows = goods.Select("GYSku_code = '" + ("" + goodsBill.sku_id).Replace("'", "''") + "'");
+                var goodsRows = goods.Select("GYSku_code = '" + ("" + skuItem.sku_id).Replace("'", "''") + "'");
                 if (goodsRows == null || goodsRows.Length == 0)
-                    throw new Exception("找不到Sku：" + goodsBill.sku_id + "，对应商品信息");
+                    throw new Exception("找不到Sku：" + skuItem.sku_id + "，对应商品信息");
                 var goodsRow = goodsRows[0];
 
                 ErpReceiptGoods goodsTemp = goodsRow.Comrade_ToObject<ErpReceiptGoods>();
-                goodsTemp.Quantity = goodsBill.qty.ToDecimal();
+                goodsTemp.Quantity = skuItem.qty.ToDecimal();
                 // Several source lines with the same goods share one receipt line; quantities add
                 // up, and each source line is kept as its own detail row under it.
                 var line = receiptGoodsList.Find(p => p.GoodsId == goodsTemp.GoodsId);
@@ -345,7 +345,7 @@ namespace ECApi.Jst.Synch
                     // added, so merged lines do not leave gaps.
                     goodsTemp.ReceiptGoodsId = ECApiUtils.GetBillGoodsId(ReceiptId, itemCount);
                     goodsTemp.PurchaseID = inPurchaseData.po_id;
-                    goodsTemp.Price = goodsBill.cost_price.ToDecimal();
+                    goodsTemp.Price = skuItem.cost_price.ToDecimal();
                     goodsTemp.CostPrice = 0;
                     // Discount is Price over UnitPrice; a zero UnitPrice would divide by zero, so
                     // it is set to 0. Example: price 8, unit price 10 gives 0.8.
@@ -364,7 +364,7 @@ namespace ECApi.Jst.Synch
                     goodsTemp = line;
                 }
                 ErpReceiptGoodsDetail receiptGoodsDetail = goodsRow.Comrade_ToObject<ErpReceiptGoodsDetail>();
-                receiptGoodsDetail.Quantity = goodsBill.qty.ToDecimal();
+                receiptGoodsDetail.Quantity = skuItem.qty.ToDecimal();
                 receiptGoodsDetail.ReceiptGoodsId = goodsTemp.ReceiptGoodsId;
                 goodsTemp.GoodsDetails.Add(receiptGoodsDetail);
             }

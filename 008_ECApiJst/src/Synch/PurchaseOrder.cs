@@ -86,12 +86,12 @@ namespace ECApi.Jst.Synch
 
             purchaseRequest.items = skuList;
             
-            var saleSendBillRequest = new PurchaseUploadRequest();
-            saleSendBillRequest.BranchId = synchRequest.BranchId;
-            saleSendBillRequest.BillId = synchRequest.BillId;
-            saleSendBillRequest.NoNameData = purchaseRequest;
+            var purchaseUploadRequest = new PurchaseUploadRequest();
+            purchaseUploadRequest.BranchId = synchRequest.BranchId;
+            purchaseUploadRequest.BillId = synchRequest.BillId;
+            purchaseUploadRequest.NoNameData = purchaseRequest;
 
-            var jstResult = RequestUtility.PostGetJson<Entities.ApiResult>(saleSendBillRequest);
+            var jstResult = RequestUtility.PostGetJson<Entities.ApiResult>(purchaseUploadRequest);
             if (jstResult.code == 0)
             {
                 sr.IsSuccess = true;

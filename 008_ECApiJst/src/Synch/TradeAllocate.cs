@@ -197,12 +197,12 @@ namespace ECApi.Jst.Synch
             string gyWarehouseCode = warehouseCode + "_" + allocateQueryItem.wh_id;//出库仓库编码
             string gyInWarehouseCode = linkWarehouseCode + "_" + allocateQueryItem.link_wh_id;//入库仓库编码
 
-            GYAPIWarehouse warehouInfo = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyWarehouseCode);
-            GYAPIWarehouse inWarehouInfo = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyInWarehouseCode);
-            if (warehouInfo == null)
+            GYAPIWarehouse warehouseInfo = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyWarehouseCode);
+            GYAPIWarehouse inWarehouseInfo = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyInWarehouseCode);
+            if (warehouseInfo == null)
                 throw new Exception("找不到对应的调出仓库单位:" + allocateQueryItem.warehouse);
 
-            if (inWarehouInfo == null)
+            if (inWarehouseInfo == null)
                 throw new Exception("找不到对应的调入仓库单位:" + allocateQueryItem.link_warehouse);
 
             List<AllocateQueryResponseSkuItem> goodsItems = allocateQueryItem.items;
@@ -215,8 +215,8 @@ namespace ECApi.Jst.Synch
             string OutboundId = SingletonUtils.GetInstance().GetNo("ErpOutbound", branchId);
             ErpOutbound outboundBill = new ErpOutbound();
             outboundBill.OutboundId = OutboundId;
-            outboundBill.WarehouseId = warehouInfo.WarehouseId;
-            outboundBill.InWarehouseId = inWarehouInfo.WarehouseId;
+            outboundBill.WarehouseId = warehouseInfo.WarehouseId;
+            outboundBill.InWarehouseId = inWarehouseInfo.WarehouseId;
             outboundBill.OutboundDate = allocateQueryItem.io_date.HasValue ? allocateQueryItem.io_date.Value : DateTime.Now.Date;
             outboundBill.ManualNo = allocateQueryItem.io_id.ToString();
             outboundBill.BranchId = branchId;
@@ -335,21 +335,21 @@ namespace ECApi.Jst.Synch
             if (allocateQueryRes.datas == null || allocateQueryRes.datas.Count == 0) return synchResult;
 
             List<string> gyCodes = DataUtility.GetGYWarehouse(synchDownload.BranchId);
-            foreach (var purOrdersItem in allocateQueryRes.datas)
+            foreach (var allocateItem in allocateQueryRes.datas)
             {
                 // Only confirmed transfer-out records become outbound bills. Transfer-in records
                 // and unconfirmed records are skipped.
-                if (purOrdersItem.status != "Confirmed")
+                if (allocateItem.status != "Confirmed")
                 {
                     continue;
                 }
-                if (purOrdersItem.type != "调拨出")
+                if (allocateItem.type != "调拨出")
                 {
                     continue;//调拨出庫表示生成出库单,调拨入库表示生成入库单
                 }
 
-                string warehouseCode = purOrdersItem.wms_co_id;//仓库编码
-                string gyWarehouseCode = warehouseCode + "_" + purOrdersItem.wh_id;
+                string warehouseCode = allocateItem.wms_co_id;//仓库编码
+                string gyWarehouseCode = warehouseCode + "_" + allocateItem.wh_id;
                 // Records from warehouses not mapped for this branch are skipped rather than
                 // reported as errors.
                 if (gyCodes.FindIndex(p => p == gyWarehouseCode) < 0)
@@ -359,8 +359,8 @@ namespace ECApi.Jst.Synch
 
                 DBillData billData = new DBillData();
                 billData.BranchId = synchDownload.BranchId;
-                billData.objData = purOrdersItem;
-                billData.objJson = (JsonConvert.SerializeObject(purOrdersItem));
+                billData.objData = allocateItem;
+                billData.objJson = (JsonConvert.SerializeObject(allocateItem));
                 SynchResult clientResult = CreadeDownloadBill(billData);
                 if (clientResult.IsSuccess)
                 {
@@ -377,7 +377,7 @@ namespace ECApi.Jst.Synch
                 {
                     // Failed records are reported in the result table with billType "ErrorBill"
                     // and the error text in place of a bill id.
-                    billTable.Rows.Add(new object[] { purOrdersItem.io_id, "ErrorBill", clientResult.errorDesc });
+                    billTable.Rows.Add(new object[] { allocateItem.io_id, "ErrorBill", clientResult.errorDesc });
                 }
             }
             // has_next is passed back so the caller can request the next page.

@@ -296,10 +296,10 @@ namespace ECApi.Jst.Synch
                 billData.BranchId = synchDownload.BranchId;
                 billData.objData = item;
                 billData.objJson = JsonConvert.SerializeObject(item);
-                var mItem = CreadeDownloadBill(billData);
-                if (mItem.IsSuccess)
+                var billResult = CreadeDownloadBill(billData);
+                if (billResult.IsSuccess)
                 {
-                    var billDataTable = mItem.GetData<DataTable>("BillData");
+                    var billDataTable = billResult.GetData<DataTable>("BillData");
                     if (billDataTable != null && billDataTable.Rows.Count > 0)
                     {
                         foreach (DataRow row in billDataTable.Rows)
@@ -313,7 +313,7 @@ namespace ECApi.Jst.Synch
                     // A failed order is reported in the same table as successful ones, with
                     // billType "ErrorBill" and the error text in the billId column, so one bad
                     // order does not stop the rest of the page.
-                    downDataTable.Rows.Add(item.o_id, "ErrorBill", mItem.errorDesc);
+                    downDataTable.Rows.Add(item.o_id, "ErrorBill", billResult.errorDesc);
                 }
             }
             synchDown.AddDatas(new { has_next = response.has_next, downDataTable = downDataTable });
@@ -344,7 +344,7 @@ namespace ECApi.Jst.Synch
             string skusString = orderSkuItems.Comrade_Join("sku_id", ",", true);
             DataTable dtGoodsItem = ECApiUtils.GetGoodsInfoBySkus(skusString);
             var saleSendBillDetailItems = EntityHelper.GetListByWhere_NoLock<ErpNetSaleSendBillDetail>("WHERE SaleSendBillId = @SaleSendBillId", new { SaleSendBillId = saleSendBillItem.SaleSendBillId });
-            List<ErpNetSaleSendBillDfDetail> saleSendBillDfDetials = new List<ErpNetSaleSendBillDfDetail>();
+            List<ErpNetSaleSendBillDfDetail> saleSendBillDfDetails = new List<ErpNetSaleSendBillDfDetail>();
             foreach (var skusItem in orderSkuItems)
             {
                 // Single quotes are doubled because the SKU is placed inside a DataTable filter
@@ -364,8 +364,8 @@ namespace ECApi.Jst.Synch
                 {
                     foreach (var saleSendBillDetailTemp in saleSendBillDetails)
                     {
-                        var miJSonString = JsonConvert.SerializeObject(saleSendBillDetailTemp);
-                        ErpNetSaleSendBillDfDetail saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDfDetail>(miJSonString);
+                        var detailJson = JsonConvert.SerializeObject(saleSendBillDetailTemp);
+                        ErpNetSaleSendBillDfDetail saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDfDetail>(detailJson);
                         saleSendBillDetail.SaleSendBillId = saleSendBillItem.SaleSendBillId;
                         // The shipped quantity is spread across matching lines in order, reducing
                         // each line's remaining quantity in memory. Example: qty 5 against lines
@@ -386,7 +386,7 @@ namespace ECApi.Jst.Synch
                         saleSendBillDetail.ExpressNo = orderItem.l_id;
                         saleSendBillDetail.Weight = DataConverter.ToDecimal(orderItem.f_weight);
                         saleSendBillDetail.PostFee = DataConverter.ToDecimal(orderItem.freight);
-                        saleSendBillDfDetials.Add(saleSendBillDetail);
+                        saleSendBillDfDetails.Add(saleSendBillDetail);
                     }
                 }
                 else  if (billIndex == 0)
@@ -395,8 +395,8 @@ namespace ECApi.Jst.Synch
                     ErpNetSaleSendBillDfDetail saleSendBillDetailItem = new ErpNetSaleSendBillDfDetail();
                     if (saleSendBillDetails != null && saleSendBillDetails.Count > 0)
                     {
-                        var miJSonString = JsonConvert.SerializeObject(saleSendBillDetails[0]);
-                        saleSendBillDetailItem = JsonConvert.DeserializeObject<ErpNetSaleSendBillDfDetail>(miJSonString);
+                        var detailJson = JsonConvert.SerializeObject(saleSendBillDetails[0]);
+                        saleSendBillDetailItem = JsonConvert.DeserializeObject<ErpNetSaleSendBillDfDetail>(detailJson);
                         saleSendBillDetailItem.GoodsId = GoodsId;
                         saleSendBillDetailItem.ColorId = ColorId;
                         saleSendBillDetailItem.SizeId = SizeId;
@@ -414,11 +414,11 @@ namespace ECApi.Jst.Synch
                     saleSendBillDetailItem.ExpressNo = orderItem.l_id;
                     saleSendBillDetailItem.Weight = DataConverter.ToDecimal(orderItem.f_weight);
                     saleSendBillDetailItem.PostFee = DataConverter.ToDecimal(orderItem.freight);
-                    saleSendBillDfDetials.Add(saleSendBillDetailItem);
+                    saleSendBillDfDetails.Add(saleSendBillDetailItem);
                 }
             }
-            saleSendBillDfDetials.ForEach(p => p.SendGoodsBillId = orderItem.o_id.ToString());
-            EntityHelper.InsertByEntity(saleSendBillDfDetials);
+            saleSendBillDfDetails.ForEach(p => p.SendGoodsBillId = orderItem.o_id.ToString());
+            EntityHelper.InsertByEntity(saleSendBillDfDetails);
             var tradeItem = EntityHelper.GetEntityByField<ECTrade>("TradeId", saleSendBillItem.TradeId);
             // UpdateAddress compares the order's address with the trade's, so it takes the trade
             // linked to the dispatch bill rather than the one found by so_id.
@@ -494,8 +494,8 @@ namespace ECApi.Jst.Synch
                 {
                     foreach (var tradeDetailTemp in tradeDetails)
                     {
-                        var miJSonString = JsonConvert.SerializeObject(tradeDetailTemp);
-                        ErpNetSaleSendBillDetail saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDetail>(miJSonString);
+                        var detailJson = JsonConvert.SerializeObject(tradeDetailTemp);
+                        ErpNetSaleSendBillDetail saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDetail>(detailJson);
                         saleSendBillDetail.SaleSendBillId = saleSendBillItem.SaleSendBillId;
                         // Same spreading rule as for the Df lines: the trade lines' remaining
                         // quantities are reduced in memory, and each created line holds the part
@@ -520,8 +520,8 @@ namespace ECApi.Jst.Synch
                     ErpNetSaleSendBillDetail saleSendBillDetail = new ErpNetSaleSendBillDetail();
                     if (tradeDetails != null && tradeDetails.Count > 0)
                     {
-                        var miJSonString = JsonConvert.SerializeObject(tradeDetails[0]);
-                        saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDetail>(miJSonString);
+                        var detailJson = JsonConvert.SerializeObject(tradeDetails[0]);
+                        saleSendBillDetail = JsonConvert.DeserializeObject<ErpNetSaleSendBillDetail>(detailJson);
                         saleSendBillDetail.GoodsId = GoodsId;
                         saleSendBillDetail.ColorId = ColorId;
                         saleSendBillDetail.SizeId = SizeId;
@@ -952,10 +952,10 @@ namespace ECApi.Jst.Synch
                 billData.BranchId = synchDownload.BranchId;
                 billData.objData = orderItem;
                 billData.objJson = JsonConvert.SerializeObject(orderItem);
-                var mItem = CreadeDownloadBill(billData);
-                if (mItem.IsSuccess)
+                var billResult = CreadeDownloadBill(billData);
+                if (billResult.IsSuccess)
                 {
-                    var billDataTable = mItem.GetData<DataTable>("BillData");
+                    var billDataTable = billResult.GetData<DataTable>("BillData");
                     if (billDataTable != null && billDataTable.Rows.Count > 0)
                     {
                         foreach (DataRow row in billDataTable.Rows)
@@ -966,7 +966,7 @@ namespace ECApi.Jst.Synch
                 }
                 else
                 {
-                    downDataTable.Rows.Add(item.OId, "ErrorBill", mItem.errorDesc);
+                    downDataTable.Rows.Add(item.OId, "ErrorBill", billResult.errorDesc);
                 }
             }
             synchResult.AddDatas(new { has_next = response.HasNext, downDataTable = downDataTable });

@@ -104,7 +104,7 @@ namespace ECApi.Jst.Synch
 				// elsewhere.
 				if (entBill != null)
 				{
-					if (entBill.Type == 4)
+					if (entBill.Type == (int)ErpReceiptBillType.店铺退货)
 					{
 						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_4", BillSummary = "收店铺退货单", BillId = entBill.ReceiptId, ExceptionMsg = "单据已生成，未审结" }
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
@@ -112,7 +112,7 @@ namespace ECApi.Jst.Synch
 
 						BillTable.Rows.Add(new object[] { otherInoutQueryItem.io_id, "ErpReceipt4", entBill.ReceiptId });
 					}
-					else if (entBill.Type == 3)
+					else if (entBill.Type == (int)ErpReceiptBillType.渠道退货)
 					{
 						EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new { IsSuccee = false, BillType = "ErpReceipt_3", BillSummary = "收渠道退货单", BillId = entBill.ReceiptId, ExceptionMsg = "单据已生成，未审结" }
 									, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
@@ -219,9 +219,9 @@ namespace ECApi.Jst.Synch
 		/// </summary>
 		string CreadeStockAdjust(OtherInoutQueryResponseItem otherInoutQueryItem, long branchId)
 		{
-			string warehouseId = otherInoutQueryItem.wms_co_id.ToString();
-			warehouseId += "_" + otherInoutQueryItem.wh_id.ToString();
-			GYAPIWarehouse GyWarehouse = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", warehouseId);
+			string gyWareCode = otherInoutQueryItem.wms_co_id.ToString();
+			gyWareCode += "_" + otherInoutQueryItem.wh_id.ToString();
+			GYAPIWarehouse GyWarehouse = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyWareCode);
 			if (GyWarehouse == null || string.IsNullOrWhiteSpace(GyWarehouse.WarehouseId))
 			{
 				throw new Exception("找不到对应的仓库单位:" + otherInoutQueryItem.warehouse);
@@ -315,9 +315,9 @@ namespace ECApi.Jst.Synch
 		/// </summary>
 		string CreadeReceipt(OtherInoutQueryResponseItem otherInoutQueryItem, ErpReturn returnBill, out int BillType)
 		{
-			string warehouseId = otherInoutQueryItem.wms_co_id.ToString();
-			warehouseId += "_" + otherInoutQueryItem.wh_id.ToString();
-			GYAPIWarehouse GyWarehouse = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", warehouseId);
+			string gyWareCode = otherInoutQueryItem.wms_co_id.ToString();
+			gyWareCode += "_" + otherInoutQueryItem.wh_id.ToString();
+			GYAPIWarehouse GyWarehouse = EntityHelper.GetEntityByField<GYAPIWarehouse>("GyCode", gyWareCode);
 			if (GyWarehouse == null || string.IsNullOrWhiteSpace(GyWarehouse.WarehouseId))
 			{
 				throw new Exception("找不到对应的仓库单位:" + otherInoutQueryItem.warehouse);
@@ -340,12 +340,12 @@ namespace ECApi.Jst.Synch
 			// BillType.
 			if (accountType == "自营")
 			{
-				erp.Type = 4;
+				erp.Type = (int)ErpReceiptBillType.店铺退货;
 				erp.WorkflowId = SingletonUtils.GetInstance().GetEntWorkflow("收店铺退货单审核", returnBill.BranchId).WorkflowId;
 			}
 			else
 			{
-				erp.Type = 3;
+				erp.Type = (int)ErpReceiptBillType.渠道退货;
 				erp.WorkflowId = SingletonUtils.GetInstance().GetEntWorkflow("收渠道退货单审核", returnBill.BranchId).WorkflowId;
 			}
 			erp.BillSource = "电商";
@@ -413,7 +413,7 @@ namespace ECApi.Jst.Synch
 
 			// BillType is read from the saved entity, so the caller's log branch always agrees
 			// with the receipt that was created.
-			BillType = erp.Type.ToInt();
+			BillType = erp.Type;
 
 			string returnId = receiptID;
 

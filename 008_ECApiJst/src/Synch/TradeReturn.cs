@@ -33,7 +33,7 @@ namespace ECApi.Jst.Synch
             resultBill.Columns.Add("billId", typeof(string));
 
             SQLHelper Helper = new SQLHelper();
-            SynchResult refrunData = new SynchResult();
+            SynchResult result = new SynchResult();
             RefundSingleQueryResponseItem refundSingleQueryData = null;
             try
             {
@@ -68,9 +68,9 @@ namespace ECApi.Jst.Synch
                         EntityHelper.InsertByEntity(entity);
                     }
 
-                    refrunData.IsSuccess = false;
-                    refrunData.errorDesc = "数据解析失败";
-                    return refrunData;
+                    result.IsSuccess = false;
+                    result.errorDesc = "数据解析失败";
+                    return result;
                 }
 
                 //下载记录日志
@@ -98,9 +98,9 @@ namespace ECApi.Jst.Synch
                 //无需重复操作
                 if (entityDownLog.IsSuccee)
                 {
-                    refrunData.IsSuccess = true;
-                    refrunData.errorDesc = "单据已操作";
-                    return refrunData;
+                    result.IsSuccess = true;
+                    result.errorDesc = "单据已操作";
+                    return result;
                 }
 
                 // A non-empty outer_as_id is treated as a reference to an existing ERP return. If
@@ -140,10 +140,10 @@ namespace ECApi.Jst.Synch
                         // failure.
                         resultBill.Rows.Add(new object[] { refundSingleQueryData.as_id.ToString(), "ECReturn", erpReturnBill.ReturnId });
 
-                        refrunData.IsSuccess = true;
-                        refrunData.errorDesc = "已找到退货单据";
-                        refrunData.AddDatas(new { BillData = resultBill });
-                        return refrunData;
+                        result.IsSuccess = true;
+                        result.errorDesc = "已找到退货单据";
+                        result.AddDatas(new { BillData = resultBill });
+                        return result;
                     }
                 }
 
@@ -171,15 +171,15 @@ namespace ECApi.Jst.Synch
                 // GYAPIElectricityReturn code is set from as_id.
                 resultBill.Rows.Add(new object[] { refundSingleQueryData.as_id.ToString(), "GYAPIElectricityReturn", refundSingleQueryData.as_id.ToString() });
 
-                refrunData.IsSuccess = true;
-                refrunData.errorDesc = "已生成电商退货单";
-                refrunData.AddDatas(new { BillData = resultBill });
-                return refrunData;
+                result.IsSuccess = true;
+                result.errorDesc = "已生成电商退货单";
+                result.AddDatas(new { BillData = resultBill });
+                return result;
             }
             catch (Exception ex)
             {
-                refrunData.IsSuccess = false;
-                refrunData.errorDesc = ex.Message;
+                result.IsSuccess = false;
+                result.errorDesc = ex.Message;
 
                 // If parsing failed, there is no as_id to key the update on, so no log row is
                 // touched.
@@ -199,7 +199,7 @@ namespace ECApi.Jst.Synch
                                 ModuleCode = refundSingleQueryData.as_id.ToString()
                             });
                 }
-                return refrunData;
+                return result;
             }
         }
 
@@ -486,18 +486,18 @@ namespace ECApi.Jst.Synch
 
             SynchResult synchResult = new SynchResult();
 
-            QimenApiInfo jstAppInfo = ECApiUtils.GetTaobaoApiInfo(synchDownload.BranchId);
+            QimenApiInfo qimenApiInfo = ECApiUtils.GetTaobaoApiInfo(synchDownload.BranchId);
             // A branch without Qimen settings is reported as a success with no data, so scheduling
             // treats it as nothing to do.
-            if (jstAppInfo == null || string.IsNullOrWhiteSpace(jstAppInfo.Url))
+            if (qimenApiInfo == null || string.IsNullOrWhiteSpace(qimenApiInfo.Url))
             {
                 synchResult.IsSuccess = true;
                 return synchResult;
             }
-            request.CustomerId = jstAppInfo.CustomerId;
-            request.SetTargetAppKey(jstAppInfo.TargetAppKey);
+            request.CustomerId = qimenApiInfo.CustomerId;
+            request.SetTargetAppKey(qimenApiInfo.TargetAppKey);
 
-            JushuitanRefundListQueryResponse response = QimenUtility.QmExecute(request, synchDownload.BranchId, "",jstAppInfo);
+            JushuitanRefundListQueryResponse response = QimenUtility.QmExecute(request, synchDownload.BranchId, "",qimenApiInfo);
             if (response.Code != "1")
             {
                 synchResult.IsSuccess = false;
@@ -515,15 +515,15 @@ namespace ECApi.Jst.Synch
                 return synchResult;
             }
 
-            foreach (var ordersDomain in response.Datas)
+            foreach (var refundDomain in response.Datas)
             {
                 //数据转换
-                RefundSingleQueryResponseItem reutrnItem = QmToItem(ordersDomain);
+                RefundSingleQueryResponseItem returnItem = QmToItem(refundDomain);
 
                 DBillData billData = new DBillData();
                 billData.BranchId = synchDownload.BranchId;
-                billData.objData = reutrnItem;
-                billData.objJson = JsonConvert.SerializeObject(reutrnItem);
+                billData.objData = returnItem;
+                billData.objJson = JsonConvert.SerializeObject(returnItem);
 
                 SynchResult result = CreadeDownloadBill(billData);
                 if (result.IsSuccess)
@@ -540,7 +540,7 @@ namespace ECApi.Jst.Synch
                 else
                 {
                     // Error rows are keyed by OId here, whereas Download uses as_id.
-                    resultBill.Rows.Add(new object[] { ordersDomain.OId, "ErrorBill", result.errorDesc });
+                    resultBill.Rows.Add(new object[] { refundDomain.OId, "ErrorBill", result.errorDesc });
                 }
             }
 
@@ -553,37 +553,37 @@ namespace ECApi.Jst.Synch
         /// handles both sources alike. AsId, WhId, WmsCoId and Items must be non-null, or this
         /// method throws.
         /// </summary>
-        private RefundSingleQueryResponseItem QmToItem(JushuitanRefundListQueryResponse.DatasDomain ordersDomain)
+        private RefundSingleQueryResponseItem QmToItem(JushuitanRefundListQueryResponse.DatasDomain refundDomain)
         {
-            RefundSingleQueryResponseItem reutrnItem = new RefundSingleQueryResponseItem();
-            reutrnItem.o_id = ordersDomain.OId ;
-            reutrnItem.so_id = ordersDomain.SoId ;
-            reutrnItem.shop_status = ordersDomain.ShopStatus ;
-            reutrnItem.refund = DataConverter.ToDecimal(ordersDomain.Refund) ;
-            reutrnItem.as_date = DataConverter.ToDateNoNull(ordersDomain.AsDate) ;
-            reutrnItem.as_id = ordersDomain.AsId.ToString() ;
-            reutrnItem.confirm_date = DataConverter.ToDate(ordersDomain.ConfirmDate) ;
+            RefundSingleQueryResponseItem returnItem = new RefundSingleQueryResponseItem();
+            returnItem.o_id = refundDomain.OId ;
+            returnItem.so_id = refundDomain.SoId ;
+            returnItem.shop_status = refundDomain.ShopStatus ;
+            returnItem.refund = DataConverter.ToDecimal(refundDomain.Refund) ;
+            returnItem.as_date = DataConverter.ToDateNoNull(refundDomain.AsDate) ;
+            returnItem.as_id = refundDomain.AsId.ToString() ;
+            returnItem.confirm_date = DataConverter.ToDate(refundDomain.ConfirmDate) ;
             // created is taken from AsDate, because this source maps no separate creation time.
-            reutrnItem.created = DataConverter.ToDate(ordersDomain.AsDate) ;
-            reutrnItem.status = ordersDomain.Status ;
-            reutrnItem.remark = ordersDomain.Remark ;
-            reutrnItem.shop_buyer_id = ordersDomain.ShopBuyerId ;
-            reutrnItem.shop_id = DataConverter.ToInt(ordersDomain.ShopId) ;
-            reutrnItem.wh_id = ordersDomain.WhId.ToString() ;
-            reutrnItem.wms_co_id = ordersDomain.WmsCoId .ToString();
-            reutrnItem.refund = DataConverter.ToDecimal(ordersDomain.Refund) ;
-            reutrnItem.type = ordersDomain.Type ;
-            reutrnItem.warehouse = ordersDomain.Warehouse ;
-            reutrnItem.freight = ordersDomain.Freight ;
-            reutrnItem.modified = DataConverter.ToDate(ordersDomain.Modified) ;
-            reutrnItem.l_id = ordersDomain.LId ;
-            reutrnItem.logistics_company = ordersDomain.LogisticsCompany ;
-            reutrnItem.drp_co_id_from = ordersDomain.DrpCoIdFrom ;
-            reutrnItem.good_status = ordersDomain.Status;
+            returnItem.created = DataConverter.ToDate(refundDomain.AsDate) ;
+            returnItem.status = refundDomain.Status ;
+            returnItem.remark = refundDomain.Remark ;
+            returnItem.shop_buyer_id = refundDomain.ShopBuyerId ;
+            returnItem.shop_id = DataConverter.ToInt(refundDomain.ShopId) ;
+            returnItem.wh_id = refundDomain.WhId.ToString() ;
+            returnItem.wms_co_id = refundDomain.WmsCoId .ToString();
+            returnItem.refund = DataConverter.ToDecimal(refundDomain.Refund) ;
+            returnItem.type = refundDomain.Type ;
+            returnItem.warehouse = refundDomain.Warehouse ;
+            returnItem.freight = refundDomain.Freight ;
+            returnItem.modified = DataConverter.ToDate(refundDomain.Modified) ;
+            returnItem.l_id = refundDomain.LId ;
+            returnItem.logistics_company = refundDomain.LogisticsCompany ;
+            returnItem.drp_co_id_from = refundDomain.DrpCoIdFrom ;
+            returnItem.good_status = refundDomain.Status;
 
-            reutrnItem.items = new List<RefundSingleQuerySkuItem>();
+            returnItem.items = new List<RefundSingleQuerySkuItem>();
 
-            foreach (JushuitanRefundListQueryResponse.ItemsDomain item in ordersDomain.Items)
+            foreach (JushuitanRefundListQueryResponse.ItemsDomain item in refundDomain.Items)
             {
                 RefundSingleQuerySkuItem skuItem = new RefundSingleQuerySkuItem();
                 skuItem.sku_id = item.SkuId ;
@@ -598,10 +598,10 @@ namespace ECApi.Jst.Synch
                 skuItem.properties_value = item.PropertiesValue ;
 
 
-                reutrnItem.items.Add(skuItem);
+                returnItem.items.Add(skuItem);
             }
 
-            return reutrnItem;
+            return returnItem;
         }
 
         public SynchResult Upload(SynchUpload synchRequest)

@@ -46,15 +46,15 @@ namespace ECApi.Jst.Synch
                 returnItemDatas.Columns.Add("GyCode", typeof(string));
                 returnItemDatas.Columns.Add("GyName", typeof(string));
 
-                foreach (var refundSingleQueryData in queryWarehouseData)
+                foreach (var warehouse in queryWarehouseData)
                 {
                     // Each warehouse company expands into four sub-warehouses with suffixes _1 to
                     // _4. These codes are the wms_co_id_wh_id form that
                     // CreadeGYAPIElectricityReturn looks up.
-                    returnItemDatas.Rows.Add(new object[] { refundSingleQueryData.wms_co_id + "_1", refundSingleQueryData.name + "主仓" });
-                    returnItemDatas.Rows.Add(new object[] { refundSingleQueryData.wms_co_id + "_2", refundSingleQueryData.name + "销退仓" });
-                    returnItemDatas.Rows.Add(new object[] { refundSingleQueryData.wms_co_id + "_3", refundSingleQueryData.name + "进货仓" });
-                    returnItemDatas.Rows.Add(new object[] { refundSingleQueryData.wms_co_id + "_4", refundSingleQueryData.name + "次品仓" });
+                    returnItemDatas.Rows.Add(new object[] { warehouse.wms_co_id + "_1", warehouse.name + "主仓" });
+                    returnItemDatas.Rows.Add(new object[] { warehouse.wms_co_id + "_2", warehouse.name + "销退仓" });
+                    returnItemDatas.Rows.Add(new object[] { warehouse.wms_co_id + "_3", warehouse.name + "进货仓" });
+                    returnItemDatas.Rows.Add(new object[] { warehouse.wms_co_id + "_4", warehouse.name + "次品仓" });
                 }
                 synchResult.AddDatas(new { HasNext = response.has_next, BillData = returnItemDatas });
                 synchResult.IsSuccess = true;

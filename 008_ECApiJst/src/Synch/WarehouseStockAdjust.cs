@@ -63,23 +63,23 @@ namespace ECApi.Jst.Synch
                     return sResult;
                 }
                 //判断单据是否下载过
-                GYAPIBillDownloadLog downerBill = EntityHelper.GetEntityByWhere_NoLock<GYAPIBillDownloadLog>("WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
+                GYAPIBillDownloadLog downloadLog = EntityHelper.GetEntityByWhere_NoLock<GYAPIBillDownloadLog>("WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
                     , new { ModuleId = "WarehouseStockAdjust", ModuleCode = inventoryCountQueryData.io_id });
                 // The first time an io_id is seen, a log row is inserted so the later updates
                 // keyed on ModuleId/ModuleCode have a row to change.
-                if (downerBill == null)
+                if (downloadLog == null)
                 {
-                    downerBill = new GYAPIBillDownloadLog();
-                    downerBill.ModuleId = "WarehouseStockAdjust";
-                    downerBill.ModuleCode = inventoryCountQueryData.io_id.ToString();
-                    downerBill.ModuleBody = billData.objJson;
-                    downerBill.DownloadTime = DateTime.Now;
-                    downerBill.PlatformType = EcPlatformType.THJ.ToString();
-                    EntityHelper.InsertByEntity(downerBill);
+                    downloadLog = new GYAPIBillDownloadLog();
+                    downloadLog.ModuleId = "WarehouseStockAdjust";
+                    downloadLog.ModuleCode = inventoryCountQueryData.io_id.ToString();
+                    downloadLog.ModuleBody = billData.objJson;
+                    downloadLog.DownloadTime = DateTime.Now;
+                    downloadLog.PlatformType = EcPlatformType.THJ.ToString();
+                    EntityHelper.InsertByEntity(downloadLog);
                 }
                 // If the log already shows success, the call returns success without creating a
                 // second bill.
-                if (downerBill.IsSuccee)
+                if (downloadLog.IsSuccee)
                 {
                     sResult.IsSuccess = true;
                     sResult.errorDesc = "单据已操作";
@@ -114,13 +114,13 @@ namespace ECApi.Jst.Synch
                 }
                 // The log is marked successful only after the bill has been inserted. If insertion
                 // throws, the catch records the error and the next run retries.
-                string step3SBillId = dtDownBills.Comrade_Join("billId", ",");
+                string billIds = dtDownBills.Comrade_Join("billId", ",");
                 EntityHelper.UpdateEntity<GYAPIBillDownloadLog>(new
                 {
                     IsSuccee = true,
                     BillType = "ErpStockAdjust",
                     BillSummary = "库存调整单",
-                    BillId = step3SBillId
+                    BillId = billIds
                 }, "WHERE ModuleId = @ModuleId AND ModuleCode = @ModuleCode"
                  , new { ModuleId = "WarehouseStockAdjust", ModuleCode = inventoryCountQueryData.io_id });
                 sResult.IsSuccess = true;
@@ -197,8 +197,8 @@ namespace ECApi.Jst.Synch
                 // Lines are merged by GoodsId. Several SKUs of the same goods, such as colours or
                 // sizes, sum into one line with one detail each. For example, quantities 3 and -2
                 // give 1. Line numbers only increase for new goods.
-                ErpStockAdjustGoods feGoods = sGoodss.Find(p => p.GoodsId == goodsTemp.GoodsId);
-                if (feGoods == null)
+                ErpStockAdjustGoods existingGoods = sGoodss.Find(p => p.GoodsId == goodsTemp.GoodsId);
+                if (existingGoods == null)
                 {
                     goodsTemp.StockAdjustGoodsID = ECApiUtils.GetBillGoodsId(sBillId, i);
                     goodsTemp.GoodsDetails = new List<ErpStockAdjustGoodsDetail>();
@@ -207,8 +207,8 @@ namespace ECApi.Jst.Synch
                 }
                 else
                 {
-                    feGoods.Quantity = goodsTemp.Quantity + feGoods.Quantity;
-                    goodsTemp = feGoods;
+                    existingGoods.Quantity = goodsTemp.Quantity + existingGoods.Quantity;
+                    goodsTemp = existingGoods;
                 }
                 ErpStockAdjustGoodsDetail goodDetailTemp = sGoodRow.Comrade_ToObject<ErpStockAdjustGoodsDetail>();
                 goodDetailTemp.Quantity = DataConverter.ToDecimal(item.qty);

@@ -54,7 +54,7 @@ namespace ECApi.CalneLia.Synch
             }
 
             DataRow dr = dtMain.Rows[0];
-            var trandeId = dr["TradeId"].ToString();
+            var tradeId = dr["TradeId"].ToString();
             TradeAddRequest request = new TradeAddRequest();
             request.BranchId = dr["BranchId"].ToLong();
             // With the member-shop option on, every order goes to the one configured shop instead
@@ -65,7 +65,7 @@ namespace ECApi.CalneLia.Synch
             else request.shop_code = dr["gyCustCode"].ToString();
             if (string.IsNullOrWhiteSpace(request.shop_code)) throw new Exception("找不到对应管易店铺");
             request.order_type_code = "销售订单";
-            request.seller_memo = "康雷网售发货单推送:" + synchRequest.BillId + "，网售订单："+ trandeId + ";" + dr["Remark"].ToString();
+            request.seller_memo = "康雷网售发货单推送:" + synchRequest.BillId + "，网售订单："+ tradeId + ";" + dr["Remark"].ToString();
             request.BillId = synchRequest.BillId;
             request.warehouse_code = dr["gyWareCode"].ToString();
             // Falls back to the second warehouse column when the first is blank; with both blank

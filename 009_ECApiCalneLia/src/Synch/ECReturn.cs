@@ -43,23 +43,23 @@ namespace ECApi.CalneLia.Synch
         
             DataRow dr = dtMain.Rows[0];
 
-            string platfromCommSalesOrderId = "";
+            string gyVipCode = "";
             DataTable dtEcVip = synchRequest.GetData<DataTable>("EcVipData");
             if (dtEcVip!=null && dtEcVip.Rows.Count > 0)
             {
                 var drEcVip = dtEcVip.Rows[0];
-                platfromCommSalesOrderId = drEcVip["GYVipCode"].ToString();
+                gyVipCode = drEcVip["GYVipCode"].ToString();
             }
 
             long type = dr["Type"].ToLong();
-            var trandeId = dr["TradeId"].ToString();
+            var tradeId = dr["TradeId"].ToString();
 
             string code = "";
             GyJsonResult failed = null;
             var sql = "SELECT COUNT(1) FROM GYAPIBillLog WHERE ModuleId=@ModuleId AND ItemNo=@ItemNo AND IsSuccee = 1 AND PlatformType='管易'";
             var pars = new ComradeSoft.SqlClient.SqlParameterList();
             pars.Add("ModuleId", "TradeOrders");
-            pars.Add("ItemNo", trandeId);
+            pars.Add("ItemNo", tradeId);
             var check = new ComradeSoft.SqlClient.SQLHelper().ExecuteScalar_Int(sql, pars);
             // Skipped returns are reported as failures with a "404" prefix in the message.
             if (check==0)
@@ -97,7 +97,7 @@ namespace ECApi.CalneLia.Synch
                     if (useVip)
                     {
                         request.shop_code = defaultShop_code;
-                        request.vip_code = platfromCommSalesOrderId;
+                        request.vip_code = gyVipCode;
                     }
                     else
                     {
@@ -107,13 +107,13 @@ namespace ECApi.CalneLia.Synch
 
                     if (string.IsNullOrWhiteSpace(request.shop_code)) throw new Exception("找不到对应管易店铺");
                     request.type_code = defaultstockin_type;
-                    request.note = $"退款退货单推送：{synchRequest.BillId};订单编号：{ trandeId};单据备注：{ remark }";
+                    request.note = $"退款退货单推送：{synchRequest.BillId};订单编号：{ tradeId};单据备注：{ remark }";
                     request.BillId = synchRequest.BillId;
                     // A blank xxCode leaves trade_code unset, so the return is matched only by
                     // trade_platform_code.
                     if (!string.IsNullOrWhiteSpace(xxCode))
                         request.trade_code = xxCode;
-                    request.trade_platform_code = trandeId;
+                    request.trade_platform_code = tradeId;
                     request.warehousein_code = defaultStockInCode;
                     request.receiver_name = vipName.RegexChar();
 
@@ -140,16 +140,16 @@ namespace ECApi.CalneLia.Synch
                         if(skuCode!= "无色码")
                             detailItem.sku_code = skuCode;
                         int quantity = drDetail["Quantity"].ToInt();
-                        decimal dealPrice = drDetail["UnitPrice"].ToDecimal();
-                        decimal dealPrice2 = drDetail["DiscountPrice"].ToDecimal();
+                        decimal unitPrice = drDetail["UnitPrice"].ToDecimal();
+                        decimal discountPrice = drDetail["DiscountPrice"].ToDecimal();
                         detailItem.qty = quantity.ToString();
-                        detailItem.originPrice = dealPrice.ToString();
-                        detailItem.price = dealPrice2.ToString();
-                        detailItem.amount = (dealPrice * (decimal)quantity).ToString();
-                        detailItem.amountAfter = (dealPrice2 * (decimal)quantity).ToString();
+                        detailItem.originPrice = unitPrice.ToString();
+                        detailItem.price = discountPrice.ToString();
+                        detailItem.amount = (unitPrice * quantity).ToString();
+                        detailItem.amountAfter = (discountPrice * quantity).ToString();
                         // This overwrites the amount set two lines up: the sent amount is the
                         // discount per unit times quantity, e.g. 100 and 80 with qty 2 gives 40.
-                        detailItem.amount = ((dealPrice- dealPrice2) * (decimal)quantity).ToString();
+                        detailItem.amount = ((unitPrice- discountPrice) * quantity).ToString();
                         item_detail.Add(detailItem);
                     }
 
@@ -197,11 +197,11 @@ namespace ECApi.CalneLia.Synch
                     // Pick-up voucher items were ordered under the trade id with "XN" appended, so
                     // their tid must match that.
                     if (goodType == nameof(GoodsType.提货券))
-                        request.tid = trandeId + "XN";
-                    else request.tid = trandeId;
+                        request.tid = tradeId + "XN";
+                    else request.tid = tradeId;
                     // Line id is trade id + barcode + discount price in cents rounded up, e.g.
                     // 12.345 gives "1235".
-                    request.oid = trandeId + barCode + ((int)Math.Ceiling(discountPrice * 100)).ToString();
+                    request.oid = tradeId + barCode + ((int)Math.Ceiling(discountPrice * 100)).ToString();
                     request.refund_state = 2;
                     request.BillId = synchRequest.BillId;
                     var jsonResult = RequestUtility.PostGetJson<GyJsonResult>(request);

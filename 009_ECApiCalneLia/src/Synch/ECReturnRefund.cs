@@ -40,16 +40,16 @@ namespace ECApi.CalneLia.Synch
             ECApiUtils.CheckGoodsInfo(dtGoodsDetail);
             DataRow dr = dtMain.Rows[0];
 
-            string platfromCommSalesOrderId = "";
+            string gyVipCode = "";
             DataTable dtEcVip = synchRequest.GetData<DataTable>("EcVipData");
             if (dtEcVip != null && dtEcVip.Rows.Count > 0)
             {
                 var drEcVip = dtEcVip.Rows[0];
-                platfromCommSalesOrderId = drEcVip["GYVipCode"].ToString();
+                gyVipCode = drEcVip["GYVipCode"].ToString();
             }
 
             long type = dr["Type"].ToLong();
-            var trandeId = dr["TradeId"].ToString();
+            var tradeId = dr["TradeId"].ToString();
             long branchId = dr["BranchId"].ToLong();
             // Decides whether a Type 2 return also produces a refund document here.
             bool T_UP_REFUND = ECApiUtils.GetGyOptionBoolByBranchId("网售退货单-上传生成退款单", branchId);
@@ -57,7 +57,7 @@ namespace ECApi.CalneLia.Synch
             var sql = "SELECT COUNT(1) FROM GYAPIBillLog WHERE ModuleId=@ModuleId AND ItemNo=@ItemNo AND IsSuccee = 1 AND PlatformType='管易'";
             var pars = new ComradeSoft.SqlClient.SqlParameterList();
             pars.Add("ModuleId", "TradeOrders");
-            pars.Add("ItemNo", trandeId);
+            pars.Add("ItemNo", tradeId);
             var check = new ComradeSoft.SqlClient.SQLHelper().ExecuteScalar_Int(sql, pars);
             // Unlike the return flow, a missing original order counts as success with a skip code,
             // so the bill is not retried as failed.
@@ -95,7 +95,7 @@ namespace ECApi.CalneLia.Synch
                     if (useVip)
                     {
                         request.shop_code = shop_code;
-                        request.vip_code = platfromCommSalesOrderId;
+                        request.vip_code = gyVipCode;
                     }
                     else
                     {
@@ -113,7 +113,7 @@ namespace ECApi.CalneLia.Synch
                                  JOIN dbo.ErpNetSaleSendBillYfDetail B ON B.SaleSendBillId = A.SaleSendBillId 
                                 WHERE A.TradeId = @TradeId AND A.Remark <> '虚拟商品生成' AND B.GoodsId IN({goodIdStr})";
                     var goodsPars = new ComradeSoft.SqlClient.SqlParameterList();
-                    goodsPars.Add("TradeId", trandeId);
+                    goodsPars.Add("TradeId", tradeId);
                     for (int g = 0; g < dtGoodsDetail.Rows.Count; g++)
                         goodsPars.Add("GoodsId" + g, dtGoodsDetail.Rows[g]["GoodsId"]);
                     var number = new ComradeSoft.SqlClient.SQLHelper().ExecuteScalar_Int(sql, goodsPars);
@@ -125,7 +125,7 @@ namespace ECApi.CalneLia.Synch
                     request.payment_type_code = "weixin";
                     // Every group's refund uses the whole bill ReturnAmount.
                     request.amount = totalAmt;
-                    request.note = $"退款推送：{synchRequest.BillId};订单编号：{ trandeId};单据备注：{ remark }";
+                    request.note = $"退款推送：{synchRequest.BillId};订单编号：{ tradeId};单据备注：{ remark }";
                     request.BillId = synchRequest.BillId;
                     List<GoodsBarCodeItem> item_detail = new List<GoodsBarCodeItem>();
                     for (int i = 0; i < dtGoodsDetail.Rows.Count; i++)
@@ -184,10 +184,10 @@ namespace ECApi.CalneLia.Synch
                     TradeReturnUpdateRequest request = new TradeReturnUpdateRequest();
                     request.BranchId = dr["BranchId"].ToLong();
                     if (goodType == nameof(GoodsType.提货券))
-                        request.tid = trandeId + "XN";
-                    else request.tid = trandeId;
+                        request.tid = tradeId + "XN";
+                    else request.tid = tradeId;
                     // Same line id rule: trade id + barcode + discount price in cents rounded up.
-                    request.oid = trandeId + barCode + ((int)Math.Ceiling(discountPrice * 100)).ToString();
+                    request.oid = tradeId + barCode + ((int)Math.Ceiling(discountPrice * 100)).ToString();
                     request.refund_state = 2;
                     request.BillId = synchRequest.BillId;
                     var jsonResult = RequestUtility.PostGetJson<GyJsonResult>(request);

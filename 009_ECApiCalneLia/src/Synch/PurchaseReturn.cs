@@ -58,15 +58,15 @@ namespace ECApi.CalneLia.Synch
             DataRow dr = dtMain.Rows[0];
 
             #region 主数据
-            PurchaseReturnRequest ppR = new PurchaseReturnRequest();
+            PurchaseReturnRequest returnRequest = new PurchaseReturnRequest();
             var purchaseReturnID = DataConverter.ToString(dr["PurchaseReturnId"]);
             // BillId here is the return bill's own number from the main row, not
             // synchRequest.BillId, which goes only into the note.
-            ppR.BillId = purchaseReturnID;//退货单单号
-            ppR.warehouse_code = DataConverter.ToString(dr["gyWareCode"]);//仓库编码
-            ppR.supplier_code = DataConverter.ToString(dr["gySupplyCode"]);//供货商编码
-            ppR.note = synchRequest.BillId + ";" + DataConverter.ToString(dr["Remark"]);//备注
-            ppR.BranchId = DataConverter.ToLong(dr["BranchId"], 0);
+            returnRequest.BillId = purchaseReturnID;//退货单单号
+            returnRequest.warehouse_code = DataConverter.ToString(dr["gyWareCode"]);//仓库编码
+            returnRequest.supplier_code = DataConverter.ToString(dr["gySupplyCode"]);//供货商编码
+            returnRequest.note = synchRequest.BillId + ";" + DataConverter.ToString(dr["Remark"]);//备注
+            returnRequest.BranchId = DataConverter.ToLong(dr["BranchId"], 0);
             #endregion
 
             #region 子数据
@@ -93,12 +93,12 @@ namespace ECApi.CalneLia.Synch
                 items.Add(item);
             }
 
-            ppR.detail_list = items.ToArray();
+            returnRequest.detail_list = items.ToArray();
 
             #endregion
 
             // Only a successful post leads to the outbound confirmation.
-            var res = RequestUtility.PostGetJson<GyJsonResult>(ppR);
+            var res = RequestUtility.PostGetJson<GyJsonResult>(returnRequest);
             if (res.success)
             {
                 result.code = res.code;
@@ -115,7 +115,7 @@ namespace ECApi.CalneLia.Synch
                     try
                     {
                         PurchaseReturnOutRequest req = new PurchaseReturnOutRequest();
-                        req.BranchId = ppR.BranchId;
+                        req.BranchId = returnRequest.BranchId;
                         // The confirmation refers to the return by the code the service just
                         // returned.
                         req.code = result.code;

@@ -40,34 +40,34 @@ namespace ECApi.CalneLia.Synch
             // separate result instead.
             SynchResult synchResult = new SynchResult();
             //单据主表信息
-            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+            DataTable mainTable = synchRequest.GetData<DataTable>("MainData");
 
             //验证单据主表信息，返回错误信息
-            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkHandleResult))
             {
-                SynchResult erroSynchResult = new SynchResult();
-                erroSynchResult.IsSuccess = false;
-                erroSynchResult.errorDesc = checkHandleResult;
-                return erroSynchResult;
+                SynchResult errorResult = new SynchResult();
+                errorResult.IsSuccess = false;
+                errorResult.errorDesc = checkHandleResult;
+                return errorResult;
             }
 
             //单据明细表信息
-            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
+            DataTable goodsDetailTable = synchRequest.GetData<DataTable>("GoodsDetailData");
             // Runs before Rows[0] is read, so a bad detail table fails here rather than inside the
             // loop.
-            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+            ECApiUtils.CheckGoodsInfo(goodsDetailTable);
 
             // Only the first main row is used; every binding goes to that one warehouse.
-            var mainData = wareHouseDT.Rows[0];
+            var mainData = mainTable.Rows[0];
             var gyWarehouseCode = DataConverter.ToString(mainData["gyWareCode"]);//管易仓库编码
 
             // Holds the first failed response, or the last one when every binding succeeds; with no
             // detail rows the default result (success false) is reported.
             GyJsonResult gyJsonResult = new GyJsonResult();
-            for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+            for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
             {
-                DataRow d = goodsUniqueCodeDT.Rows[i];
+                DataRow d = goodsDetailTable.Rows[i];
 
                 string gyBarCode = DataConverter.ToString(d["GyBarCode"]);
                 string locationCode = DataConverter.ToString(d["PositionCode"]);

@@ -39,23 +39,23 @@ namespace ECApi.CalneLia.Synch
         {
             SynchResult synchResult = new SynchResult();
             //单据主表信息
-            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+            DataTable mainTable = synchRequest.GetData<DataTable>("MainData");
 
             //验证单据主表信息，返回错误信息
-            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkHandleResult))
             {
-                SynchResult erroSynchResult = new SynchResult();
-                erroSynchResult.IsSuccess = false;
-                erroSynchResult.errorDesc = checkHandleResult;
-                return erroSynchResult;
+                SynchResult errorResult = new SynchResult();
+                errorResult.IsSuccess = false;
+                errorResult.errorDesc = checkHandleResult;
+                return errorResult;
             }
 
             //单据明细表信息
-            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
-            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+            DataTable goodsDetailTable = synchRequest.GetData<DataTable>("GoodsDetailData");
+            ECApiUtils.CheckGoodsInfo(goodsDetailTable);
 
-            var mainData = wareHouseDT.Rows[0];
+            var mainData = mainTable.Rows[0];
 
             StockCountRequest gyWHInvCountReq = new StockCountRequest();
 
@@ -66,11 +66,11 @@ namespace ECApi.CalneLia.Synch
             // same bill.
             gyWHInvCountReq.note = synchRequest.BillId + ";远拓全量盘点";
             gyWHInvCountReq.BranchId = DataConverter.ToLong(mainData["BranchId"], 0);
-            List<GoodsNoPriceItem> Listbarcode = new List<GoodsNoPriceItem>();
+            List<GoodsNoPriceItem> detailItems = new List<GoodsNoPriceItem>();
 
-            for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+            for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
             {
-                DataRow d = goodsUniqueCodeDT.Rows[i];
+                DataRow d = goodsDetailTable.Rows[i];
                 string skuCode = DataConverter.ToString(d["SkuCode"]);
                 string barCode = DataConverter.ToString(d["BarCode"]);
                 string goodsNo = DataConverter.ToString(d["GoodsNo"]);
@@ -79,18 +79,18 @@ namespace ECApi.CalneLia.Synch
                 // in full first.
                 if (string.IsNullOrWhiteSpace(skuCode))
                     throw new Exception("找不到管易条码信息，货号[" + goodsNo + "]条码[" + barCode + "]!");//属性
-                GoodsNoPriceItem skuale = new GoodsNoPriceItem();
-                skuale.item_code = DataConverter.ToString(d["GYItem_code"]);//商品外部Code
+                GoodsNoPriceItem detailItem = new GoodsNoPriceItem();
+                detailItem.item_code = DataConverter.ToString(d["GYItem_code"]);//商品外部Code
                 // The "无色码" marker means the goods have no SKU variant, so sku_code stays unset
                 // and only item_code identifies the line.
                 if (skuCode != "无色码")
-                    skuale.sku_code = skuCode; //sku外部Code
+                    detailItem.sku_code = skuCode; //sku外部Code
 
-                skuale.qty = DataConverter.ToInt(d["Quantity"]);// 明细数量 转成数字
-                skuale.note = "";//明细备注
-                Listbarcode.Add(skuale);
+                detailItem.qty = DataConverter.ToInt(d["Quantity"]);// 明细数量 转成数字
+                detailItem.note = "";//明细备注
+                detailItems.Add(detailItem);
             }
-            gyWHInvCountReq.details = Listbarcode;
+            gyWHInvCountReq.details = detailItems;
 
             // Keeps the first failed batch's response, or the last batch's response when all succeed.
             GyJsonResult gyJsonResultinvcount = null;

@@ -35,23 +35,23 @@ namespace ECApi.CalneLia.Synch
         {
             SynchResult synchResult = new SynchResult();
             //单据主表信息
-            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+            DataTable mainTable = synchRequest.GetData<DataTable>("MainData");
 
             //验证单据主表信息，返回错误信息
-            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkHandleResult))
             {
-                SynchResult erroSynchResult = new SynchResult();
-                erroSynchResult.IsSuccess = false;
-                erroSynchResult.errorDesc = checkHandleResult;
-                return erroSynchResult;
+                SynchResult errorResult = new SynchResult();
+                errorResult.IsSuccess = false;
+                errorResult.errorDesc = checkHandleResult;
+                return errorResult;
             }
 
             //单据明细表信息
-            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
-            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+            DataTable goodsDetailTable = synchRequest.GetData<DataTable>("GoodsDetailData");
+            ECApiUtils.CheckGoodsInfo(goodsDetailTable);
 
-            var mainData = wareHouseDT.Rows[0];
+            var mainData = mainTable.Rows[0];
 
             // The target document type is read from configuration on every upload, so changing the
             // table row switches the route without a rebuild.
@@ -69,12 +69,12 @@ namespace ECApi.CalneLia.Synch
                 gyWHInvCountReq.BranchId = DataConverter.ToLong(mainData["BranchId"], 0);
                 // Sized to the detail row count; every slot is filled or an exception ends the
                 // upload.
-                GoodsItem[] detailCountList = new GoodsItem[goodsUniqueCodeDT.Rows.Count];
+                GoodsItem[] detailCountList = new GoodsItem[goodsDetailTable.Rows.Count];
 
 
-                for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+                for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
                 {
-                    DataRow d = goodsUniqueCodeDT.Rows[i];
+                    DataRow d = goodsDetailTable.Rows[i];
                     string skuCode = DataConverter.ToString(d["SkuCode"]);
                     string barCode = DataConverter.ToString(d["BarCode"]);
                     string goodsNo = DataConverter.ToString(d["GoodsNo"]);
@@ -124,10 +124,10 @@ namespace ECApi.CalneLia.Synch
                 gyWHInvCountReq.wms_bizcode = synchRequest.BillId;//内部单据编号，唯一
                 gyWHInvCountReq.type = "";
                 
-               StockOtherGoodsItem[] detailinList = new StockOtherGoodsItem[goodsUniqueCodeDT.Rows.Count];
-                for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+               StockOtherGoodsItem[] detailinList = new StockOtherGoodsItem[goodsDetailTable.Rows.Count];
+                for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
                 {
-                    DataRow d = goodsUniqueCodeDT.Rows[i];
+                    DataRow d = goodsDetailTable.Rows[i];
                     string skuCode = DataConverter.ToString(d["SkuCode"]);
                     string barCode = DataConverter.ToString(d["BarCode"]);
                     string goodsNo = DataConverter.ToString(d["GoodsNo"]);

@@ -36,23 +36,23 @@ namespace ECApi.CalneLia.Synch
         {
             SynchResult synchResult = new SynchResult();
             //单据主表信息
-            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+            DataTable mainTable = synchRequest.GetData<DataTable>("MainData");
 
             //验证单据主表信息，返回错误信息
-            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkHandleResult))
             {
-                SynchResult erroSynchResult = new SynchResult();
-                erroSynchResult.IsSuccess = false;
-                erroSynchResult.errorDesc = checkHandleResult;
-                return erroSynchResult;
+                SynchResult errorResult = new SynchResult();
+                errorResult.IsSuccess = false;
+                errorResult.errorDesc = checkHandleResult;
+                return errorResult;
             }
 
             //单据明细表信息
-            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
-            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+            DataTable goodsDetailTable = synchRequest.GetData<DataTable>("GoodsDetailData");
+            ECApiUtils.CheckGoodsInfo(goodsDetailTable);
 
-            var mainData = wareHouseDT.Rows[0];
+            var mainData = mainTable.Rows[0];
 
             // The route depends on a configuration row; with no row the query result differs from
             // "其他出库单" and the adjustment route is taken.
@@ -66,12 +66,12 @@ namespace ECApi.CalneLia.Synch
                 gyWHInvCountReq.warehouse_code = DataConverter.ToString(mainData["gyWareCode"]);//管易仓库编码
                 gyWHInvCountReq.note = "远拓仓库调出单：" + synchRequest.BillId + ";" + DataConverter.ToString(mainData["Remark"]);
                 gyWHInvCountReq.BranchId = DataConverter.ToLong(mainData["BranchId"], 0);
-                GoodsItem[] detailCountList = new GoodsItem[goodsUniqueCodeDT.Rows.Count];
+                GoodsItem[] detailCountList = new GoodsItem[goodsDetailTable.Rows.Count];
 
 
-                for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+                for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
                 {
-                    DataRow d = goodsUniqueCodeDT.Rows[i];
+                    DataRow d = goodsDetailTable.Rows[i];
                     string skuCode = DataConverter.ToString(d["SkuCode"]);
                     string barCode = DataConverter.ToString(d["BarCode"]);
                     string goodsNo = DataConverter.ToString(d["GoodsNo"]);
@@ -123,10 +123,10 @@ namespace ECApi.CalneLia.Synch
                 gyWHInvCountReq.wms_bizcode = synchRequest.BillId;//内部单据编号，唯一
                 gyWHInvCountReq.type = "";
 
-                StockOtherGoodsItem[] detailoutList = new StockOtherGoodsItem[goodsUniqueCodeDT.Rows.Count];
-                for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+                StockOtherGoodsItem[] detailoutList = new StockOtherGoodsItem[goodsDetailTable.Rows.Count];
+                for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
                 {
-                    DataRow d = goodsUniqueCodeDT.Rows[i];
+                    DataRow d = goodsDetailTable.Rows[i];
                     string skuCode = DataConverter.ToString(d["SkuCode"]);
                     string barCode = DataConverter.ToString(d["BarCode"]);
                     string goodsNo = DataConverter.ToString(d["GoodsNo"]);

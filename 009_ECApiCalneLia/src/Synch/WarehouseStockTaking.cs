@@ -35,23 +35,23 @@ namespace ECApi.CalneLia.Synch
         {
             SynchResult synchResult = new SynchResult();
             //单据主表信息
-            DataTable wareHouseDT = synchRequest.GetData<DataTable>("MainData");
+            DataTable mainTable = synchRequest.GetData<DataTable>("MainData");
 
             //验证单据主表信息，返回错误信息
-            string checkHandleResult = BillVerifyHelper.CheckMainInfo(wareHouseDT, "gyWareCode", "", "BillSource");
+            string checkHandleResult = BillVerifyHelper.CheckMainInfo(mainTable, "gyWareCode", "", "BillSource");
             if (!string.IsNullOrWhiteSpace(checkHandleResult))
             {
-                SynchResult erroSynchResult = new SynchResult();
-                erroSynchResult.IsSuccess = false;
-                erroSynchResult.errorDesc = checkHandleResult;
-                return erroSynchResult;
+                SynchResult errorResult = new SynchResult();
+                errorResult.IsSuccess = false;
+                errorResult.errorDesc = checkHandleResult;
+                return errorResult;
             }
 
             //单据明细表信息
-            DataTable goodsUniqueCodeDT = synchRequest.GetData<DataTable>("GoodsDetailData");
-            ECApiUtils.CheckGoodsInfo(goodsUniqueCodeDT);
+            DataTable goodsDetailTable = synchRequest.GetData<DataTable>("GoodsDetailData");
+            ECApiUtils.CheckGoodsInfo(goodsDetailTable);
 
-            var mainData = wareHouseDT.Rows[0];
+            var mainData = mainTable.Rows[0];
 
 
             StockCountRequest gyWHInvCountReq = new StockCountRequest();
@@ -63,28 +63,28 @@ namespace ECApi.CalneLia.Synch
             // to its source bill.
             gyWHInvCountReq.note = "远拓仓库盘点单：" + synchRequest.BillId + ";" + DataConverter.ToString(mainData["Remark"]);
             gyWHInvCountReq.BranchId = DataConverter.ToLong(mainData["BranchId"], 0);
-            List<GoodsNoPriceItem> Listbarcode = new List<GoodsNoPriceItem>();
+            List<GoodsNoPriceItem> detailItems = new List<GoodsNoPriceItem>();
 
-            for (int i = 0; i < goodsUniqueCodeDT.Rows.Count; i++)
+            for (int i = 0; i < goodsDetailTable.Rows.Count; i++)
             {
-                DataRow d = goodsUniqueCodeDT.Rows[i];
+                DataRow d = goodsDetailTable.Rows[i];
                 string skuCode = DataConverter.ToString(d["SkuCode"]);
                 string barCode = DataConverter.ToString(d["BarCode"]);
                 string goodsNo = DataConverter.ToString(d["GoodsNo"]);
 
                 if (string.IsNullOrWhiteSpace(skuCode))
                     throw new Exception("找不到管易条码信息，货号[" + goodsNo + "]条码[" + barCode + "]!");//属性
-                GoodsNoPriceItem skuale = new GoodsNoPriceItem();
-                skuale.item_code = DataConverter.ToString(d["GYItem_code"]);//商品外部Code
+                GoodsNoPriceItem detailItem = new GoodsNoPriceItem();
+                detailItem.item_code = DataConverter.ToString(d["GYItem_code"]);//商品外部Code
                 // The "无色码" marker leaves sku_code unset so the line counts at item level only.
                 if (skuCode != "无色码")
-                    skuale.sku_code = skuCode; //sku外部Code
+                    detailItem.sku_code = skuCode; //sku外部Code
 
-                skuale.qty = DataConverter.ToInt(d["Quantity"]);// 明细数量 转成数字
-                skuale.note = DataConverter.ToString(d["Remark"]);
-                Listbarcode.Add(skuale);
+                detailItem.qty = DataConverter.ToInt(d["Quantity"]);// 明细数量 转成数字
+                detailItem.note = DataConverter.ToString(d["Remark"]);
+                detailItems.Add(detailItem);
             }
-            gyWHInvCountReq.details = Listbarcode;//条码
+            gyWHInvCountReq.details = detailItems;//条码
 
             // A single request carries every line, so a large bill is sent as one payload, unlike
             // the full inventory count.

@@ -1,5 +1,5 @@
 // Stand-in for the KingDee WebAPI data classes (Kingdee.BOS.WebApi.DataEntities), which no
-// package registry serves: only the members that 001_ECApiKingDee uses. They are plain data that
+// package registry serves: only the members that ECApi.KingDee uses. They are plain data that
 // is serialised into a request's ReqJson or read back from a reply's RspBody.
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the maker's cloud gateway client (Comradesoft.Cloud.API.Entity), which can't be had:
-// the envelope that 001_ECApiKingDee and 004_ECApiDorteDex post to the gateway and the one it
+// the envelope that ECApi.KingDee and ECApi.DorteDex post to the gateway and the one it
 // answers with. Only the members the callers use.
 namespace Comradesoft.Cloud.API.Entity
 {

@@ -1,5 +1,5 @@
 // Stand-in for the maker's cloud gateway client (Comradesoft.Cloud.API.Helper), which can't be had.
-// Own code, written from its callers in 001_ECApiKingDee and 004_ECApiDorteDex:
+// Own code, written from its callers in ECApi.KingDee and ECApi.DorteDex:
 // - APISignature.SignToRequest: Sign = lowercase hex HMAC-SHA256, keyed with the UTF-8 secret key,
 //   of LicenseId, AppKey, Method, TimeStamp, Token and ReqBody joined with '\n' (null as "").
 // - APIClient.DoPost: POSTs the JSON text to the URL over HttpClient and returns the reply's text.

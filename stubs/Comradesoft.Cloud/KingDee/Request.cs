@@ -1,5 +1,5 @@
 // Stand-in for the maker's KingDee bill models (Comradesoft.Cloud.KingDee.Models.Request), which
-// can't be had: the bills that 001_ECApiKingDee saves, with only the fields it sets. Each is the
+// can't be had: the bills that ECApi.KingDee saves, with only the fields it sets. Each is the
 // Model of a SaveParam and is sent as JSON under these field names.
 using System.Collections.Generic;
 using Kingdee.BOS.WebApi.DataEntities;

@@ -1,5 +1,5 @@
 // Stand-in for the maker's KingDee reply models (Comradesoft.Cloud.KingDee.Models.Response), which
-// can't be had: the View reply of a purchase order as 001_ECApiKingDee PurchaseOrder reads it.
+// can't be had: the View reply of a purchase order as ECApi.KingDee PurchaseOrder reads it.
 using System;
 using System.Collections.Generic;
 using Kingdee.BOS.WebApi.DataEntities;

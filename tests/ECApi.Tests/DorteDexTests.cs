@@ -98,6 +98,16 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,AccountId) VALUES ('C1','CUS1','
         }
 
         [Fact]
+        public void CustomerReturn_FromAWarehouseOutsideTheRestriction_IsSkipped()
+        {
+            var reqs = Upload("CustomerReturn", "RT1", "INSERT INTO ErpReturn(ReturnID,WarehouseId,CustomerId) VALUES ('RT1','W1','C1');INSERT INTO GYAPIOption(BranchId,Name,Data) VALUES (1,'WMS仓库限定','W3');", out JObject result, Reply());
+
+            Assert.False((bool)result["IsSuccess"]);
+            Assert.Equal("404系统跳过:不在限定仓库范围", (string)result["errorDesc"]);
+            Assert.Empty(reqs);
+        }
+
+        [Fact]
         public void OrderCancelInfo_CancelsAnUploadedBillAndHidesItsLog()
         {
             var reqs = Upload("OrderCancelInfo", "RV1", @"

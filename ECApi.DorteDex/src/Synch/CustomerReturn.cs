@@ -21,9 +21,16 @@ namespace ECApi.DorteDex.Synch
         public SynchResult Upload(SynchUpload synchRequest)
         {
             DataTable MainData = synchRequest.GetData<DataTable>("MainData");
-            // The returned message is not used, so the warehouse and shop restrictions never stop
-            // this push. The call still throws when the table is missing or empty.
+            // A warehouse or shop outside the WMS restrictions returns its "404系统跳过" message
+            // before anything is sent. The call throws when the table is missing or empty.
             string checkResult = Utilities.BillVerifyHelper.CheckMainInfo(MainData, synchRequest.BranchId, "WarehouseId", "CustomerId");
+            if (!string.IsNullOrEmpty(checkResult))
+            {
+                SynchResult result1 = new SynchResult();
+                result1.IsSuccess = false;
+                result1.errorDesc = checkResult;
+                return result1;
+            }
 
             DataRow drMainData = MainData.Rows[0];
 

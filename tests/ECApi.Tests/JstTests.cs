@@ -326,6 +326,15 @@ INSERT INTO ErpBarCode(BarCode,GoodsId,ColorId,SizeId,SpecId) SELECT 'B' || Size
         }
 
         [Fact]
+        public void WarehouseStockAdjust_ListsAnAdjustmentAlreadyMade()
+        {
+            using var fp = Jst("INSERT INTO ErpStockAdjust(StockAdjustID,ManualNo) VALUES('SA9','101');INSERT INTO GYAPIBillDownloadLog(ModuleId,ModuleCode,IsSuccee) VALUES('WarehouseStockAdjust','101',0);",
+                Page("{\"io_id\":101,\"wms_co_id\":12,\"wh_id\":1,\"items\":[{\"sku_id\":\"SKU1\",\"qty\":3}]}"));
+            Assert.Equal("101,ErpStockAdjust,SA9", Rows(Data(Run("download", "WarehouseStockAdjust"), "Data")));
+            Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM ErpStockAdjust"));
+        }
+
+        [Fact]
         public void PurchaseArrive_MakesReceiptsOnce()
         {
             var r = Twice("PurchaseArrive", Page("{\"io_id\":\"201\",\"po_id\":\"P1\",\"supplier_id\":\"7\",\"wms_co_id\":12,\"wh_id\":\"1\",\"io_date\":\"2026-02-02\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":4,\"cost_price\":8}]},{\"io_id\":\"202\",\"wms_co_id\":12,\"wh_id\":\"2\",\"items\":[{\"sku_id\":\"SKU1\",\"qty\":1}]}"),

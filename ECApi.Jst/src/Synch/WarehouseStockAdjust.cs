@@ -103,8 +103,7 @@ namespace ECApi.Jst.Synch
                     sResult.IsSuccess = true;
                     sResult.errorDesc = "单据已生成,请检查数据";
                     dtDownBills.Rows.Add(inventoryCountQueryData.io_id, "ErpStockAdjust", sBillData.StockAdjustID);
-                    // This early return adds no BillData, so Download records nothing for this
-                    // document even though it succeeds.
+                    sResult.AddDatas(new { BillData = dtDownBills });
                     return sResult;
                 }
                 else

@@ -176,8 +176,8 @@ namespace ECApi.CalneLia.Synch
                 result.errorDesc = "仅退款跳过";
             }
 
-            // Refund-state updates run for every goods row regardless of Type; failures here are
-            // swallowed, so the result stays successful.
+            // Refund-state updates run for every goods row regardless of Type; errors here are
+            // swallowed and never change the result.
             try
             {
                 List<GoodsBarCodeBatchItem> goodsItems = new List<GoodsBarCodeBatchItem>();

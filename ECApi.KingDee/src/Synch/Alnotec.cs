@@ -182,8 +182,8 @@ namespace ECApi.KingDee.Synch
             var saveRequest = new SaveRequest(posttype, saveParam);
             saveRequest.BranchId = synchRequest.BranchId;
             saveRequest.billId = synchRequest.BillId;
-            // Gateway failures throw out of this method; only business failures reported inside
-            // the save result come back as IsSuccess false.
+            // Gateway failures throw out of this method; business failures in the save, submit or
+            // audit result come back as IsSuccess false.
             var syncResult = RequestUtility.PostGetJson(saveRequest);
 
             // 反序列化 服务端返回数据

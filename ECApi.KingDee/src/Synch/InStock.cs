@@ -27,8 +27,8 @@ namespace ECApi.KingDee.Synch
         }
 
         /// <summary>
-        /// Same result rules as the outbound upload. Once the save succeeds the result is
-        /// successful, even if submit or approve fails afterwards.
+        /// Same result rules as the outbound upload: after a successful save, a refused submit or
+        /// approve still fails the result.
         /// </summary>
         public SynchResult Upload(SynchUpload synchRequest)
         {

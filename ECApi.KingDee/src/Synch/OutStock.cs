@@ -28,8 +28,8 @@ namespace ECApi.KingDee.Synch
 
         /// <summary>
         /// Returns IsSuccess false with errorDesc on missing settings or a rejected save. Once the
-        /// save succeeds, code holds the new ERP bill number and the submit and approve replies are
-        /// not checked, so the result stays successful even if either step fails.
+        /// save succeeds, code holds the new ERP bill number; a refused submit or approve also
+        /// returns IsSuccess false with its messages, and a refused submit skips the approve.
         /// </summary>
         public SynchResult Upload(SynchUpload synchRequest)
         {

@@ -170,8 +170,8 @@ namespace ECApi.KingDee.Synch
             var saveRequest = new SaveRequest(posttype, saveParam);
             saveRequest.BranchId = synchRequest.BranchId;
             saveRequest.billId = synchRequest.BillId;
-            // Gateway failures throw; only business failures in the save result return IsSuccess
-            // false.
+            // Gateway failures throw; business failures in the save, submit or audit result return
+            // IsSuccess false.
             var syncResult = RequestUtility.PostGetJson(saveRequest);
 
             // 反序列化 服务端返回数据

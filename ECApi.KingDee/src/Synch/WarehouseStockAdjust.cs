@@ -284,7 +284,8 @@ namespace ECApi.KingDee.Synch {
                     if (!RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBack).Datas, result))
                         RequestUtility.IsFailed(RequestUtility.PostGetJson(apiRequestBackAudit).Datas, result);
                 }
-                // code is set only on success; when no rows moved, it is an empty string.
+                // code is set once both saves succeed, even when a submit or audit is refused; when
+                // no rows moved, it is an empty string.
                 result.code = string.Join(",", codes);
             }
             return result;

@@ -268,6 +268,7 @@ namespace ECApi.Tests
             JToken order = Data()["data"][0];
             Assert.Single(order["items"]);
             Assert.Equal("T1", (string)order["order_sn"]);
+            Assert.Equal("13800000000", (string)order["receiver_tel"]);
             Assert.Equal("SKU1", (string)order["items"][0]["sku_sn"]);
             Assert.Equal(2, (int)order["items"][0]["goods_number"]);
             Assert.Equal(110m, (decimal)order["order_amount"]);

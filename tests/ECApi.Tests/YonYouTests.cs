@@ -64,6 +64,20 @@ INSERT INTO ErpCustomer(CustomerId,CustomerCode,CustomerName,AccountId) VALUES (
             Assert.Equal(2L, One("SELECT COUNT(*) FROM ErpCustomer"));
         }
 
+        [Theory]
+        [InlineData("INSERT INTO ErpBaseCustomerRoleCategory(BranchId) VALUES (1); INSERT INTO ErpBaseCustomerMathod(MathodName) VALUES ('库存');", "户口权限分类不存在")]
+        [InlineData("INSERT INTO ErpBaseFnSettlementAccountRoleCategory(BranchId) VALUES (1); INSERT INTO ErpBaseCustomerMathod(MathodName) VALUES ('库存');", "店铺权限分类不存在")]
+        [InlineData("INSERT INTO ErpBaseFnSettlementAccountRoleCategory(BranchId) VALUES (1); INSERT INTO ErpBaseCustomerRoleCategory(BranchId) VALUES (1);", "店铺经营不存在")]
+        public void CustomerInfo_WithoutACategoryOrMathod_FailsWithItsMessageAndAddsNoCustomer(string seed, string message)
+        {
+            using var p = Start(seed + "INSERT INTO EntCodingRule(CodingCode,BranchId,Heard,Length,Value) VALUES ('ErpFnSettlementAccount',1,'FA',3,0),('ErpCustomer',1,'CU',3,0);",
+                "[{\"ccuscode\":\"C01\",\"ccusname\":\"Shop One\"}]");
+            var r = Run("download", "YonYou", "CustomerInfo");
+            Assert.False((bool)r["IsSuccess"]);
+            Assert.Equal(message, (string)r["errorDesc"]);
+            Assert.Equal(0L, One("SELECT COUNT(*) FROM ErpCustomer"));
+        }
+
         [Fact]
         public void WarehouseInfo_Download_AddsTheNewWarehouses()
         {

@@ -217,9 +217,7 @@ namespace ECApi.Pritalia.Synch
             orderInfo.city_name = DataConverter.ToString(mainData["ReceiverCity"]);
             orderInfo.district_name = DataConverter.ToString(mainData["ReceiverDistrict"]);
             orderInfo.address = DataConverter.ToString(mainData["Address"]);
-            // The phone is also sent as text in mobile; ToInt of a number longer than an int can
-            // hold will not keep its value.
-            orderInfo.receiver_tel = DataConverter.ToInt(mainData["ReceiverPhone"]);
+            orderInfo.receiver_tel = DataConverter.ToString(mainData["ReceiverPhone"]);
             orderInfo.receiver_zip = 0;
             orderInfo.is_gift = 0;
             orderInfo.os_user_id = "";

@@ -42,7 +42,8 @@ namespace ECApi.YonYou.Synch
                     }
 
                     //创建店铺、结算户口信息
-                    CreatCustomer(ResultTemp, synchDownload.BranchId, sql);
+                    result = CreatCustomer(ResultTemp, synchDownload.BranchId, sql);
+                    if (!result.IsSuccess) return result;
 
                     result.AddDatas(new a<bool, DataTable>(false, ResultDataTable));
                     result.IsSuccess = true;
@@ -90,13 +91,13 @@ namespace ECApi.YonYou.Synch
 
             //权限户口分类ID
             DataTable dt = sql.ExecuteDataTableUnCommitted("SELECT TOP 1 RoleCategoryId FROM ErpBaseFnSettlementAccountRoleCategory WHERE BranchId = '" + BranchId + "'");
-            long RoleCategoryId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dt.Rows[0][0]);
             if(dt == null || dt.Rows.Count == 0)
             {
                 result.IsSuccess = false;
                 result.errorDesc = "户口权限分类不存在";
                 return result;
             }
+            long RoleCategoryId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dt.Rows[0][0]);
 
             //插入户口信息
             foreach (ErpFnSettlementAccount erpFnSettlement in erpFnSettlementList)
@@ -125,23 +126,23 @@ namespace ECApi.YonYou.Synch
 
             //店铺权限分类ID
             DataTable dtRoleCategory = sql.ExecuteDataTableUnCommitted("SELECT TOP 1 RoleCategoryId FROM ErpBaseCustomerRoleCategory WHERE BranchId = '" + BranchId + "'");
-            long CustomerRoleCategoryId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dtRoleCategory.Rows[0][0]);
             if(dtRoleCategory == null || dtRoleCategory.Rows.Count == 0)
             {
                 result.IsSuccess = false;
                 result.errorDesc = "店铺权限分类不存在";
                 return result;
             }
+            long CustomerRoleCategoryId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dtRoleCategory.Rows[0][0]);
 
             //店铺经营方式ItemID（没有则原为库存）
             DataTable dtItem = sql.ExecuteDataTableUnCommitted("SELECT TOP 1 MathodId FROM ErpBaseCustomerMathod");
-            long mathodId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dtItem.Rows[0][0]);
             if( dtItem == null|| dtItem.Rows.Count == 0)
             {
                 result.IsSuccess = false;
                 result.errorDesc = "店铺经营不存在";
                 return result;
             }
+            long mathodId = ComradeSoft.SqlClient.SqlDataConvert.ToLong(dtItem.Rows[0][0]);
 
             //插入门店
             foreach (ErpCustomer erpCustomer in erpCustomerList)
@@ -158,6 +159,7 @@ namespace ECApi.YonYou.Synch
                 erpCustomer.UpdateUserName = "YouYou下载";
             }
             ComradeSoft.SqlClient.EntityHelper.InsertByEntity(erpCustomerList);
+            result.IsSuccess = true;
 
             return result;
         }

@@ -161,7 +161,7 @@ namespace ECApi.Pritalia.Entities.Request.OrderData
         /// <summary>
         /// 买家联系电话
         /// </summary>
-        public int receiver_tel { get; set; }
+        public string receiver_tel { get; set; }
 
         /// <summary>
         /// 收货地址邮编
